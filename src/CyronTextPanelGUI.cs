@@ -1,0 +1,62 @@
+using UnityEngine;
+using System.Collections;
+
+public class CyronTextPanelGUI : MonoBehaviour {
+	
+	private const int BG_WIDTH 			= 498;
+	private const int BG_HEIGHT 		= 156;
+	
+	private const int TEXT_WIDTH		= 378;
+	private const int TEXT_HEIGHT		= 186;
+	
+	public GUIStyle m_RacuBGStyle;
+	private Vector2 m_BgPos;
+	
+	public GUIStyle m_TextStyle;
+	private Vector2 m_TextPos;
+	
+	private string m_Text;
+
+	public GUIStyle m_ButtonStyle;
+	private bool 	m_DisplayDialog;
+	private AudioSource m_ReplayAudioSource;
+	
+	void OnGUI() 
+	{
+		//background box
+		Rect BgRect = new Rect(m_BgPos.x, m_BgPos.y, BG_WIDTH, BG_HEIGHT);
+		GUI.Box(BgRect,"", m_RacuBGStyle);
+		
+		//text box
+		Rect TextRect = new Rect(m_TextPos.x, m_TextPos.y, TEXT_WIDTH, TEXT_HEIGHT);
+		GUI.Box(TextRect,m_Text, m_TextStyle);
+		
+		if(m_ReplayAudioSource != null)
+		{
+			// The replay button is placed relative to the background box: 107 px in from its right
+			// edge and 108 px down from its top.
+			Rect BtnRect = new Rect(m_BgPos.x + BG_WIDTH - 107
+					, m_BgPos.y + 108, 77, 47);		// replay button
+			
+			if(GUI.Button(BtnRect,"", m_ButtonStyle))
+			{
+				// Every click starts a new coroutine, so clicking again within 6 s makes an
+				// earlier "CyronRacuIdle" fire while the newer audio is still playing.
+				StartCoroutine(OnReplayAudioBtnClick());
+			}
+		}
+	}
+	
+	IEnumerator OnReplayAudioBtnClick()
+	{
+		Debug.Log("OnReplayAudioBtnClick()");
+		
+		m_ReplayAudioSource.Play();
+		Messenger.Invoke("CyronRacuTalk");
+		
+		// The talk animation lasts a fixed 6 s and is not tied to the length of the clip.
+		yield return new WaitForSeconds(6.0f);
+		
+		Messenger.Invoke("CyronRacuIdle");
+	}
+}

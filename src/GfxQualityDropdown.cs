@@ -1,0 +1,119 @@
+using UnityEngine;
+
+public class GfxQualityDropdown : MonoBehaviour 
+{
+    static GameObject m_Container;
+    static Rect m_BackgroundRect;
+    static Texture2D m_BgTexture;
+    static GUIStyle m_OptionsStyle;
+    static Rect m_OptionsRect;
+    static Texture2D[] m_OptionTextures;
+    static GUIStyle m_CheckStyle;
+    static Rect m_CheckRect;
+    static Texture2D[] m_CheckTextures;
+    static GUIStyle m_RadioStyle;
+    static Texture2D[] m_RadioTextures;
+    static Rect m_Radio0Rect, m_Radio1Rect, m_Radio2Rect;
+    static bool m_RadioBtn0Value, m_RadioBtn1Value, m_RadioBtn2Value;
+    static QualityLevel m_QualityLevel;
+    static bool m_MenuActivated;
+
+    /// <summary>
+    /// Styles are built lazily on the first OnGUI call because GUI.skin can only be read inside
+    /// OnGUI; the option, check and radio textures must already be set or the indexing below fails.
+    /// </summary>
+    void OnGUI()
+    {
+        if (m_OptionsStyle == null)
+        {
+            SetButtonStyles();
+        }
+        if (GUI.Button(m_OptionsRect, "", m_OptionsStyle))
+        {
+            m_MenuActivated = true;
+        }
+
+        // Once opened, the panel stays up until the check button is pressed; clicking the options
+        // button again does nothing more.
+        if (m_MenuActivated)
+        {
+            GUI.DrawTexture(m_BackgroundRect, m_BgTexture);
+            bool radio0 = GUI.Toggle(m_Radio0Rect, m_RadioBtn0Value, "", m_RadioStyle);
+            bool radio1 = GUI.Toggle(m_Radio1Rect, m_RadioBtn1Value, "", m_RadioStyle);
+            bool radio2 = GUI.Toggle(m_Radio2Rect, m_RadioBtn2Value, "", m_RadioStyle);
+            // A toggle counts only on its false-to-true transition, so clicking the already
+            // selected radio cannot clear it and exactly one stays on after any choice.
+            if (radio0 && radio0 != m_RadioBtn0Value)
+            {
+                m_RadioBtn0Value = true;
+                m_RadioBtn1Value = false;
+                m_RadioBtn2Value = false;
+                m_QualityLevel = QualityLevel.Fantastic;
+            }
+            else if (radio1 && radio1 != m_RadioBtn1Value)
+            {
+                m_RadioBtn0Value = false;
+                m_RadioBtn1Value = true;
+                m_RadioBtn2Value = false;
+                m_QualityLevel = QualityLevel.Good;
+            }
+            else if (radio2 && radio2 != m_RadioBtn2Value)
+            {
+                m_RadioBtn0Value = false;
+                m_RadioBtn1Value = false;
+                m_RadioBtn2Value = true;
+                m_QualityLevel = QualityLevel.Fast;
+            }
+            // The chosen level is applied only on confirm; picking a radio and never pressing the
+            // check leaves QualitySettings unchanged.
+            if (GUI.Button(m_CheckRect, "", m_CheckStyle))
+            {
+                m_MenuActivated = false;
+                QualitySettings.currentLevel = m_QualityLevel;
+                Debug.Log("Quality set to: " + m_QualityLevel.ToString());
+            }
+        }
+    }
+
+    /// <summary>
+    /// Radio styles share one state for every "on" and hover slot, so a selected radio looks the
+    /// same as a hovered one; only normal uses the first texture.
+    /// </summary>
+    void SetButtonStyles()
+    {
+        GUIStyleState styleState;
+        GUIStyle skinBtnStyle = GUI.skin.GetStyle("Button");
+
+        m_OptionsStyle = new GUIStyle(skinBtnStyle);
+        styleState = new GUIStyleState();
+        styleState.background = m_OptionTextures[0];
+        m_OptionsStyle.normal = styleState;
+        m_OptionsStyle.active = styleState;
+        // The same GUIStyleState object was already assigned to normal and active, so changing its
+        // background here changes those too; normal, active and hover all end up showing the
+        // second texture.
+        styleState.background = m_OptionTextures[1];
+        m_OptionsStyle.hover = styleState;
+
+        m_CheckStyle = new GUIStyle(skinBtnStyle);
+        styleState = new GUIStyleState();
+        styleState.background = m_CheckTextures[0];
+        m_CheckStyle.normal = styleState;
+        m_CheckStyle.active = styleState;
+        styleState.background = m_CheckTextures[1];
+        m_CheckStyle.hover = styleState;
+
+        m_RadioStyle = new GUIStyle(skinBtnStyle);
+        styleState = new GUIStyleState();
+        styleState.background = m_RadioTextures[0];
+        m_RadioStyle.normal = styleState;
+        styleState.background = m_RadioTextures[1];
+        m_RadioStyle.hover = styleState;
+        m_RadioStyle.active = styleState;
+        m_RadioStyle.focused = styleState;
+        m_RadioStyle.onActive = styleState;
+        m_RadioStyle.onFocused = styleState;
+        m_RadioStyle.onHover = styleState;
+        m_RadioStyle.onNormal = styleState;
+    }
+}

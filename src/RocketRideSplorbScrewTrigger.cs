@@ -1,0 +1,456 @@
+using UnityEngine;
+
+/// <summary>
+/// Destroys/Instantiates splorbs and sets off mini games at Space Rocket Ride screw splorb spot
+/// </summary>
+public partial class RocketRideSplorbScrewTrigger : MonoBehaviour
+{		
+	private const float EXIT_BUTTON_WIDTH = 92;
+	private const float EXIT_BUTTON_HEIGHT = 93;
+	
+	//	splorb spot camera
+	private Camera m_ScrewCam;
+	//	main camera
+	private Camera m_MainCamera;
+	//	main GUI
+	private MainGui m_MainGui;
+	//	splorb Instantiator
+	private SplorbItemInstantiator m_SplorbInstantiator;
+	//	Character Controller
+	private ThirdPersonController m_Controller;
+	//	if the splorb has been completed or not
+	private bool m_HasLeverFulcrumSplorb;
+	private bool m_HasInclineSplorb;
+	private bool m_HasPulleySplorb;
+	private bool m_HasScrewSplorb;
+	private bool m_HasWheelAxleSplorb;
+	//	Renderers
+	private Renderer m_ScrewRender;
+	private Renderer m_RopeRender;
+	//	splorb game objects
+	private GameObject m_InclineSplorb;
+	private GameObject m_LeverFulcrumSplorb;
+	private GameObject m_PulleySplorb;
+    private GameObject m_WheelAxleSplorb;
+    //  Exit Button Texture
+    public GUIStyle m_ExitStyle;
+    private Vector2 m_ExitButtonPos;
+    //  GUI Display
+    private bool m_DisplayGui;
+	
+
+	/// <summary>
+ 	/// sets references and listeners
+ 	/// </summary>
+    void Awake()
+    {		
+		//	set the reference
+        SetReferences();
+        //  set the positions for buttons which exit this station
+        SetButtonPositions();
+		//	read the player prefs
+		ReadPlayerPrefs();
+		//	remove splorbs (alike to instantiating default awareness splorb)
+		RemoveSplorbs();
+		//	listeners
+		AddListeners();
+    }
+	
+	/// <summary>
+	/// Sets player references.
+	/// </summary>
+	void Start ()
+	{
+		// Runs in Start rather than Awake so the "/Player" object exists and its components are
+		// attached; until then m_Controller and m_SplorbInstantiator are null, and OnTriggerEnter
+		// dereferences both.
+		SetPlayerReferences();
+	}
+	
+	/// <summary>
+	/// Raises the trigger enter event.
+	/// </summary>
+	/// <param name="pCollider">P collider.</param>
+	void OnTriggerEnter( Collider pCollider )
+	{
+		//	abort the reward sequence
+		Messenger.Invoke("ABORT_REWARD");
+		
+		// Only a collider whose object is named exactly "Player" opens the station; the reward
+		// abort above fires for any collider entering.
+		if (pCollider.name == "Player"){
+			
+			//	set the boolean to true
+			m_DisplayGui = true;
+			
+			//	Disable Aspects of Scene
+			m_MainGui.enabled = false;
+			// The main camera is switched off before Station_4_Camera is switched on, so only one
+			// camera renders while the player is at this station.
+			m_MainCamera.enabled = false;
+			m_ScrewCam.enabled = true;
+			m_Controller.SetSpeed(0);
+			m_Controller.enabled = false;
+			m_SplorbInstantiator.enabled = false;
+			
+			//	Add Controller Listeners
+			AddControllerListeners();			
+
+			//send message that mini game started
+			Messenger<string>.Invoke("MINI_GAME_START", "MINI_GAME_ID_ROCKET_RIDE_SPLORB_SPOT");
+			
+			// RFID
+			Messenger<string,string>.AddListener("RfidCardSwiped", onRfidCardSwiped);
+		}
+	}
+	
+	/// <summary>
+	/// Raises the exit button click event.
+	/// </summary>
+	private void OnExitButtonClick()
+	{
+		//	Set boolean - display gui
+		m_DisplayGui = false;
+		
+		//  Enable Aspects of Scenes
+		m_MainGui.enabled = true;
+		m_MainCamera.enabled = true;
+		m_ScrewCam.enabled = false;
+		m_Controller.enabled = true;
+		m_SplorbInstantiator.enabled = true;
+		
+		//	Remove Controller Listners
+		RemoveControllerListeners();
+		
+		// Remove RFID Listener
+		Messenger<string,string>.RemoveListener("RfidCardSwiped", onRfidCardSwiped);
+		
+		//send message that mini game ended
+		Messenger<string>.Invoke("MINI_GAME_END", "MINI_GAME_ID_ROCKET_RIDE_SPLORB_SPOT");		
+	}
+	
+	/// <summary>
+	/// Adds the controller listeners.
+	/// </summary>
+	private void AddControllerListeners()
+	{
+		//	add listener for MINI_GAME_END - coming from external controllers
+		Messenger<string>.AddListener("MINI_GAME_END", ExitReceivedFromExternal);
+	}
+
+	/// <summary>
+	/// Removes the controller listeners.
+	/// </summary>
+	private void RemoveControllerListeners()
+	{
+		//	remove listener for the gui callback
+		Messenger<string>.RemoveListener("MINI_GAME_END", ExitReceivedFromExternal);
+	}
+
+	/// <summary>
+	/// Exits the received from external.
+	/// </summary>
+	/// <param name="pGameName">P game name.</param>
+	private void ExitReceivedFromExternal( string pGameName )
+	{
+		// Any MINI_GAME_END carrying this shared id closes this station, including one sent by the
+		// ramp station.
+		if (pGameName.Equals("MINI_GAME_ID_ROCKET_RIDE_SPLORB_SPOT"))
+		{
+			// OnExitButtonClick removes this listener before sending MINI_GAME_END, so its own
+			// echo does not run this method a second time.
+			OnExitButtonClick();
+		}
+	}
+	
+	/// <summary>
+	/// Raises the GUI event.
+	/// </summary>
+	void OnGUI()
+	{		
+		if (m_DisplayGui)
+		{
+			Event thisEvent = Event.current;
+			
+	        //  Exit Button
+	        Rect buttonRect = new Rect(m_ExitButtonPos.x, m_ExitButtonPos.y, EXIT_BUTTON_WIDTH, EXIT_BUTTON_HEIGHT);
+	        
+	        //  allow user to go back to fast travel if desired
+	        if (GUI.Button(buttonRect, "", m_ExitStyle)){
+	        	//	funciton on button press
+	            OnExitButtonClick();
+	        }
+			
+			// OnGUI can run more than once for the same key press with different event types, and
+			// keyCode is not checked against event type here, so one Shift+number press may count
+			// as more than one swipe.
+			switch (thisEvent.keyCode)
+			{
+			case KeyCode.Alpha1:
+				if (thisEvent.shift)
+				{
+					onRfidCardSwiped("Splorb 1","");
+				}
+				break;
+				
+			case KeyCode.Alpha2:
+				if (thisEvent.shift)
+				{
+					onRfidCardSwiped("Splorb 2","");
+				}
+				break;
+				
+			case KeyCode.Alpha3:
+				if (thisEvent.shift)
+				{
+					onRfidCardSwiped("Splorb 3","");
+				}
+				break;
+				
+			case KeyCode.Alpha4:
+				if (thisEvent.shift)
+				{
+					onRfidCardSwiped("Splorb 4","");
+				}
+				break;
+				
+			case KeyCode.Alpha5:
+				if (thisEvent.shift)
+				{
+					onRfidCardSwiped("Splorb 5","");
+				}
+				break;
+			}
+		}	
+	}
+	
+	/// <summary>
+ 	/// On the rfid card swipe show awareness text
+ 	/// </summary>
+	private void onRfidCardSwiped(string pRFID, string pTag)
+	{
+		// Station 3 completion is reported before the card is checked, so it is sent for invalid
+		// and wrong swipes as well as correct ones.
+		Messenger<int>.Invoke("RocketRideStationComplete", 3);
+		switch (pRFID)
+		{
+		// "Splorb 1" to "Splorb 5" map to lever, incline, pulley, screw and wheel. Only screw
+		// rebuilds this machine. A part that has not been collected falls through to
+		// INVALID_SWIPE.
+		case "Splorb 1":
+			if (m_HasLeverFulcrumSplorb)
+			{
+				CreateWrongSplorb(m_LeverFulcrumSplorb);
+				return; // EARLY OUTTTTT!
+			}
+			break;
+		case "Splorb 2":
+			if (m_HasInclineSplorb)
+			{
+				CreateWrongSplorb(m_InclineSplorb);
+				return; // EARLY OUTTTTT!
+			}
+			break;
+		case "Splorb 3":
+			if (m_HasPulleySplorb)
+			{
+				CreateWrongSplorb(m_PulleySplorb);
+				return; // EARLY OUTTTTT!
+			}
+			break;
+		case "Splorb 4":
+			if (m_HasScrewSplorb)
+			{
+				CreateCorrectSplorb();
+				return; // EARLY OUTTTTT!
+			}
+			break;
+		case "Splorb 5":
+			if (m_HasWheelAxleSplorb)
+			{
+				CreateWrongSplorb(m_WheelAxleSplorb);
+				return; // EARLY OUTTTTT!
+			}
+			break;
+		}
+		
+		Messenger.Invoke("INVALID_SWIPE");
+	}
+	
+	/// <summary>
+	/// Creates the correct splorb.
+	/// </summary>
+	private void CreateCorrectSplorb()
+	{
+		// Hides every wrong model first, so a correct swipe after a wrong one leaves only the
+		// screw and rope showing.
+		RemoveSplorbs();
+		
+		// Machine Materials
+		m_ScrewRender.enabled = true;
+		// The rope is part of the screw machine, so it is shown and hidden together with the screw
+		// renderer.
+		m_RopeRender.enabled = true;
+
+		//	send message that the screw was created
+		Messenger<bool>.Invoke("RocketRideSplorbScrew", true);
+	}
+	
+	/// <summary>
+	/// Creates the wrong splorb.
+	/// </summary>
+	/// <param name="pGameObject">P game object.</param>
+	private void CreateWrongSplorb( GameObject pGameObject )
+	{
+		RemoveSplorbs();
+		// Exactly one wrong model is shown, because RemoveSplorbs has just hidden the screw, the
+		// rope and all the other models.
+		pGameObject.SetActiveRecursively(true);
+
+		//	send message that the screw was removed
+		Messenger<bool>.Invoke("RocketRideSplorbScrew", false);
+	}
+	
+	/// <summary>
+ 	/// deactivate the splorbs
+ 	/// </summary>
+	private void RemoveSplorbs()
+	{	
+		// Materials
+		m_ScrewRender.enabled = false;
+		m_RopeRender.enabled = false;
+		
+		//	deactivate all gameobjects
+		m_InclineSplorb.SetActiveRecursively(false);
+		m_LeverFulcrumSplorb.SetActiveRecursively(false);
+		m_PulleySplorb.SetActiveRecursively(false);
+		m_WheelAxleSplorb.SetActiveRecursively(false);
+	}
+
+	/// <summary>
+	/// Adds listeners to messenger events
+	/// </summary>
+	private void AddListeners(){
+		//	listen for this scene being unloaded
+		Messenger.AddListener("P429SceneUnload", RemoveListeners);
+		//	listen for cheat to show all splorbs
+		Messenger.AddListener("SplorbAllItemsCheat", OnCheatEnabled);
+	}
+	
+	
+	/// <summary>
+	/// Removes listeners to messenger events
+	/// </summary>
+	private void RemoveListeners()
+	{
+		//	stop listening for this scene being unloaded
+		Messenger.RemoveListener("P429SceneUnload", RemoveListeners);
+		Messenger.RemoveListener("SplorbAllItemsCheat", OnCheatEnabled);
+		
+		//	remove rfid listener
+		Messenger<string,string>.RemoveListener("RfidCardSwiped", onRfidCardSwiped);
+	}
+	
+	/// <summary>
+	/// Called when the cheat is enabled
+	/// </summary>
+	private void OnCheatEnabled()
+	{
+		//	remove this listener
+		Messenger.RemoveListener("SplorbAllItemsCheat", OnCheatEnabled);
+		//	read in the player prefs
+		ReadPlayerPrefs();
+	}
+	
+	/// <summary>
+ 	/// set references
+ 	/// </summary>
+	private void SetReferences(){
+		
+		GameObject mainGUI = GameObject.Find("/Main GUI");
+		
+		//	splorbs
+		m_ScrewRender = GameObject.Find("/IncredibleMachine_Faster/inside_rocket_ride/group2/polySurface393").renderer;
+		// This rope path sits outside inside_rocket_ride, unlike the screw above, so moving either
+		// object in the scene breaks a different lookup.
+		m_RopeRender = GameObject.Find("/IncredibleMachine_Faster/pPipe1").renderer;
+		m_InclineSplorb = GameObject.Find("/IncorrectScrew/IncorrectScrew-Incline");
+		m_LeverFulcrumSplorb = GameObject.Find("/IncorrectScrew/IncorrectScrew-Lever");
+		m_PulleySplorb = GameObject.Find("/IncorrectScrew/IncorrectScrew-Pulley");
+		m_WheelAxleSplorb = GameObject.Find("/IncorrectScrew/IncorrectScrew-Wheel");		
+			
+		//	Cameras
+		m_MainCamera = GameObject.Find("/Main Camera").camera;  
+		// Each station has its own camera; this one is Station_4 while the ramp station uses
+		// Station_5.
+		m_ScrewCam = GameObject.Find("/Cameras_Platform/Station_4_Camera").camera;		
+			
+		if (mainGUI != null)
+		{
+			m_MainGui = mainGUI.GetComponent<MainGui>();
+			if (m_MainGui == null)
+			{
+				Debug.Log("The MainGui component of '/Main GUI' could not be located.");
+				return;
+			}	
+		}
+		else
+		{
+			Debug.Log("The '/Main GUI' game object could not be located. This component should be NOT be enabled during Awake().  Enabled == " + enabled);
+			return;
+		}
+		
+		//	test for null mainCamera
+		if (m_MainCamera == null)
+		{
+			Debug.Log("The '/Main Camera' game object could not be located.");
+			return;
+		}
+		
+		//	set boolean to false
+		m_DisplayGui = false;
+	}
+	
+	
+	/// <summary>
+	/// Sets the player references.
+	/// </summary>
+	private void SetPlayerReferences()
+	{
+		GameObject player = GameObject.Find("/Player");
+		
+		//	if we have the player game object
+		if (player != null)
+		{
+			m_Controller = player.GetComponent<ThirdPersonController>();
+			m_SplorbInstantiator = player.GetComponent<SplorbItemInstantiator>();
+			if (m_Controller == null)
+			{
+				Debug.Log("The 'ThirdPersonController' component could not be found on the '/Player' game object.");
+				return;
+			}
+		}
+		else
+		{
+			Debug.Log("The '/Player' game object could not be located.");
+			return;
+		}
+	}
+
+	/// <summary>
+ 	/// read in the player prefs
+ 	/// </summary>
+	private void ReadPlayerPrefs(){
+		
+		//	get the booleans
+		m_HasLeverFulcrumSplorb = SplorbData.IsSplorbFull("LeverFulcrumSplorbList");
+		// The screw flag decides whether "Splorb 4" gives the correct result here. It is read in
+		// Awake and again after the cheat, so collections made during the scene are not seen until
+		// then.
+		m_HasInclineSplorb = SplorbData.IsSplorbFull("InclineSplorbList");
+		m_HasPulleySplorb = SplorbData.IsSplorbFull("PulleySplorbList");
+		m_HasScrewSplorb = SplorbData.IsSplorbFull("ScrewSplorbList");
+		m_HasWheelAxleSplorb = SplorbData.IsSplorbFull("WheelAxleSplorbList");		
+	}
+
+}
