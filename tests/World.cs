@@ -1,0 +1,52 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+// Test helper: a fresh world for each test (the engine's state and the game's event bus are static).
+static class World
+{
+	static readonly Type[] s_Buses =
+	{
+		typeof(Messenger), typeof(Messenger<AchievementRequest>), typeof(Messenger<Nukontroller>), typeof(Messenger<SplorbTypes>),
+		typeof(Messenger<bool>), typeof(Messenger<int>), typeof(Messenger<string>), typeof(Messenger<int, int, int, int, int>),
+		typeof(Messenger<string, bool>), typeof(Messenger<string, float>), typeof(Messenger<string, string>),
+	};
+
+	public static readonly List<string> Calls = new List<string>();
+
+	public static void Reset()
+	{
+		Host.Reset();
+		foreach (Type bus in s_Buses)
+			((IDictionary)bus.GetField("eventTable", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
+		Calls.Clear();
+		Host.ExternalCalled += (name, args) => Calls.Add(name + "(" + string.Join(",", args) + ")");
+	}
+
+	/// <summary>Records every invocation of the named events on the bus, as "event arg1 arg2".</summary>
+	public static List<string> Listen(params string[] events)
+	{
+		List<string> heard = new List<string>();
+		foreach (string e in events)
+		{
+			string name = e;
+			Messenger.AddListener(name, () => heard.Add(name));
+			Messenger<string>.AddListener(name, a => heard.Add(name + " " + a));
+			Messenger<int>.AddListener(name, a => heard.Add(name + " " + a));
+			Messenger<bool>.AddListener(name, a => heard.Add(name + " " + a));
+			Messenger<string, string>.AddListener(name, (a, b) => heard.Add(name + " " + a + " " + b));
+			Messenger<string, bool>.AddListener(name, (a, b) => heard.Add(name + " " + a + " " + b));
+		}
+		return heard;
+	}
+
+	public static GameObject Object(string name, GameObject parent = null)
+	{
+		GameObject go = new GameObject(name);
+		if (parent != null) go.transform.parent = parent.transform;
+		return go;
+	}
+}
