@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using SmartFoxClientAPI;
 using System.Collections;
-using SmartFoxClientAPI.Logging;
 
 /// <summary>
 /// Connects to the multiplayer server and logs in under a name built from clock ticks, retrying the
@@ -15,7 +14,7 @@ public class AutomatedLogin : MonoBehaviour
     private bool m_LoggingIn;
     private bool connectionAttempt = false;
 
-    string serverIP = "127.0.0.1";
+    public string serverIP = "192.168.2.75";
     string serverPort = "9339";
     public string zone = "nukoTest";
 
@@ -79,7 +78,7 @@ public class AutomatedLogin : MonoBehaviour
         Debug.Log( "gettingIP" );
         Application.ExternalCall( "getIP" );
 
-        SetIP( "192.168.2.75" );
+        SetIP( serverIP );
     }
 
     void FixedUpdate()

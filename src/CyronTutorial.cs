@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using SmartFoxClientAPI;
-using SmartFoxClientAPI.Data;
 
 public class CyronTutorial : MonoBehaviour
 {

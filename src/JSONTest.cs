@@ -7,7 +7,7 @@ using System.Collections;
 /// </summary>
 public class JSONTest : MonoBehaviour
 {
-    string url = "http://192.168.2.5:8080";
+    public string url = "http://192.168.2.5:8080";
 
 	// Use this for initialization
 	IEnumerator Start() {
