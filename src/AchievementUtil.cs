@@ -1,5 +1,4 @@
 using UnityEngine;
-using LANNETRA.AI;
 using System.Collections.Generic;
 /// <summary>
 /// Static progress hub: holds the three progress-service URL parts, records scanned objects as

@@ -9,6 +9,8 @@ public class CyronTextPanelGUI : MonoBehaviour {
 	private const int TEXT_WIDTH		= 378;
 	private const int TEXT_HEIGHT		= 186;
 	
+	private const int TOP_MARGIN		= 10;
+	
 	public GUIStyle m_RacuBGStyle;
 	private Vector2 m_BgPos;
 	
@@ -45,6 +47,29 @@ public class CyronTextPanelGUI : MonoBehaviour {
 				StartCoroutine(OnReplayAudioBtnClick());
 			}
 		}
+	}
+	
+	public void DisplayDialog(string pText)
+	{
+		DisplayDialog(pText, null);
+	}
+	
+	/// <summary>
+	/// Shows the text in the panel, centred at the top of the screen. The audio source is kept for
+	/// the replay button; with null the button is not drawn.
+	/// </summary>
+	public void DisplayDialog(string pText, AudioSource pAudioSource)
+	{
+		m_Text = pText;
+		m_ReplayAudioSource = pAudioSource;
+		
+		m_BgPos = new Vector2((Screen.width - BG_WIDTH) / 2, TOP_MARGIN);
+		// The text is centred across the background and starts at its top.
+		m_TextPos = new Vector2(m_BgPos.x + (BG_WIDTH - TEXT_WIDTH) / 2, m_BgPos.y);
+		
+		m_DisplayDialog = true;
+		// The stations hide the panel by disabling it, so every new dialog shows it again.
+		enabled = true;
 	}
 	
 	IEnumerator OnReplayAudioBtnClick()

@@ -18,6 +18,55 @@ public class GfxQualityDropdown : MonoBehaviour
     static QualityLevel m_QualityLevel;
     static bool m_MenuActivated;
 
+    // Layout in pixels: the options button sits in the top right corner, the menu opens below it.
+    const float MARGIN = 10;
+    const float OPTIONS_SIZE = 32;
+    const float BG_WIDTH = 128;
+    const float BG_HEIGHT = 128;
+    const float RADIO_SIZE = 24;
+    const float RADIO_SPACING = 30;
+    const float CHECK_SIZE = 32;
+
+    /// <summary>
+    /// Creates the one persistent dropdown; later calls leave it as it is. Each texture array holds
+    /// the normal texture first and the hover one second.
+    /// </summary>
+    public static void Initialize(Texture2D[] pOptionTextures, Texture2D[] pCheckTextures, Texture2D pBgTexture, Texture2D[] pRadioTextures)
+    {
+        if (m_Container != null)
+        {
+            return;
+        }
+
+        m_OptionTextures = pOptionTextures;
+        m_CheckTextures = pCheckTextures;
+        m_BgTexture = pBgTexture;
+        m_RadioTextures = pRadioTextures;
+
+        float optionsX = Screen.width - MARGIN - OPTIONS_SIZE;
+        m_OptionsRect = new Rect(optionsX, MARGIN, OPTIONS_SIZE, OPTIONS_SIZE);
+
+        float bgX = Screen.width - MARGIN - BG_WIDTH;
+        float bgY = MARGIN + OPTIONS_SIZE;
+        m_BackgroundRect = new Rect(bgX, bgY, BG_WIDTH, BG_HEIGHT);
+        // One radio per level, top to bottom: Fantastic, Good, Fast.
+        m_Radio0Rect = new Rect(bgX + MARGIN, bgY + MARGIN, RADIO_SIZE, RADIO_SIZE);
+        m_Radio1Rect = new Rect(bgX + MARGIN, bgY + MARGIN + RADIO_SPACING, RADIO_SIZE, RADIO_SIZE);
+        m_Radio2Rect = new Rect(bgX + MARGIN, bgY + MARGIN + 2 * RADIO_SPACING, RADIO_SIZE, RADIO_SIZE);
+        m_CheckRect = new Rect(bgX + BG_WIDTH - MARGIN - CHECK_SIZE, bgY + BG_HEIGHT - MARGIN - CHECK_SIZE, CHECK_SIZE, CHECK_SIZE);
+
+        // The radio of the level in use starts selected.
+        m_QualityLevel = QualitySettings.currentLevel;
+        m_RadioBtn0Value = m_QualityLevel == QualityLevel.Fantastic;
+        m_RadioBtn1Value = m_QualityLevel == QualityLevel.Good;
+        m_RadioBtn2Value = m_QualityLevel == QualityLevel.Fast;
+        m_MenuActivated = false;
+
+        m_Container = new GameObject("GfxQualityDropdown");
+        m_Container.AddComponent<GfxQualityDropdown>();
+        DontDestroyOnLoad(m_Container);
+    }
+
     /// <summary>
     /// Styles are built lazily on the first OnGUI call because GUI.skin can only be read inside
     /// OnGUI; the option, check and radio textures must already be set or the indexing below fails.

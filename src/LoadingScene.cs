@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using AchievementData;
 using System.Collections.Generic;
 
 public class LoadingScene : MonoBehaviour 

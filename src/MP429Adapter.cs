@@ -95,7 +95,7 @@ public class MP429Adapter : MonoBehaviour
 			return;
 		
 		// just relay inputs from the pal toy  
-		if(InputManager.GetInputType() != InputManager.INPUT_TYPE.TOUCH)
+		if(InputManager.GetInputType() != InputManager.InputType.NUKOTOUCH)
 		{
 			if(InputManager.GetButtonDown("walk"))
 			{

@@ -1,5 +1,3 @@
-using UI;
-using UI.Buttons;
 using UnityEngine;
 using System.Collections;
 

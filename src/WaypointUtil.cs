@@ -137,6 +137,13 @@ public static class WaypointUtil
 	}
 	
 	
+	// A path whose end trigger plays no clip and writes no achievement.
+	public static void SetPath(string pathName, string pathColor)
+	{
+		SetPath(pathName, pathColor, null, null);
+	}
+	
+	
 	public static void SetPath(string pathName, string pathColor, AudioClip pAudio, AchievementResponse pAchievement)
 	{
 		Spline spline;		GameObject result = new GameObject();

@@ -4,6 +4,18 @@ using System.Collections.ObjectModel;
 
 public static class Zone2WaypointUtil
 {
+    /// <summary>
+    /// Pulley path segments, matched against a waypoint order index plus one: the three pulley
+    /// goals (4, 1), (4, 4) and (4, 2) at indexes 17 to 19, then (2, 16) at index 20.
+    /// </summary>
+    public enum WpathIndexes
+    {
+        YELLOW1 = 18,
+        YELLOW2 = 19,
+        YELLOW3 = 20,
+        P429 = 21
+    }
+
     public static void SetPlayersSpawnPoint()
     {
 		
