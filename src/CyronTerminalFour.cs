@@ -444,6 +444,7 @@ public partial class CyronTerminalFour : MonoBehaviour
         // The tutorial coroutine ends half a second before clip 7 finishes. Nothing else follows
         // here, and the player's press of the tool button drives what comes next.
         yield return new WaitForSeconds(m_RacuAudioClips[7].length - 0.5f); // deduct .5 seconds to ensure screen doesn't flash back to white before audio is done playing
+        m_IsExitable = true; // the explanations are over, so the player may leave
     }
 
     void RemoveAllListeners()

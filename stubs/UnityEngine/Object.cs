@@ -121,7 +121,7 @@ namespace UnityEngine
 			{
 				if (m_Enabled == value) return;
 				m_Enabled = value;
-				if (m_GameObject != null && m_GameObject.activeInHierarchy && this is MonoBehaviour)
+				if (m_GameObject != null && m_GameObject.activeInHierarchy && this is MonoBehaviour && ((MonoBehaviour)this).m_Awoken)
 				{
 					if (value) ((MonoBehaviour)this).Activate();
 					else Host.Call(this, "OnDisable");
