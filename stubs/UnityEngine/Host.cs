@@ -81,7 +81,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Makes an asset that Resources.Load finds under that path (a prefab, a material, ...).
-		/// A GameObject prefab leaves the scene; its clones start active.</summary>
+		/// A GameObject prefab leaves the scene (build and register it inside Load, so its scripts don't wake); its clones start active.</summary>
 		public static void Register(string path, Object asset)
 		{
 			GameObject go = asset as GameObject;
