@@ -48,11 +48,15 @@ public class LoadingScene : MonoBehaviour
     void AddListeners()
     {
         Messenger.AddListener("ACHIEVEMENT_URLS_ARE_SET", OnUrlsSet);
+        Messenger<Nukontroller>.AddListener("NUKONTROLLER_CONNECTED", OnNukontrollerConnected);
+        Messenger<Nukontroller>.AddListener("NUKONTROLLER_DISCONNECTED", OnNukontrollerDisconnected);
     }
 
     void RemoveListeners()
     {
         Messenger.RemoveListener("ACHIEVEMENT_URLS_ARE_SET", OnUrlsSet);
+        Messenger<Nukontroller>.RemoveListener("NUKONTROLLER_CONNECTED", OnNukontrollerConnected);
+        Messenger<Nukontroller>.RemoveListener("NUKONTROLLER_DISCONNECTED", OnNukontrollerDisconnected);
     }
 
     /// <summary>
