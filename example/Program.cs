@@ -35,7 +35,8 @@ static class Program
 			Host.SendMessage("IpPortUtility", "SetAddAchievementURL", "/session/achievement?json=");
 			Host.RunUntil(() => level != null, 300);
 			Console.WriteLine("Level: " + (level ?? "none"));
-			Console.WriteLine("Spawn point: " + PlayerData.SpawnLocation);
+			// Empty: no spawn point, the player starts where the level places it.
+			Console.WriteLine("Spawn point: \"" + PlayerData.SpawnLocation + "\"");
 			return level != null ? 0 : 1;
 		}
 	}
