@@ -28,6 +28,20 @@ public class MainGui : MonoBehaviour
     bool isNukontrollerConnected;
 
     /// <summary>
+    /// The three buttons stand in a row from the bottom left corner: walk, look, OSIT. The scene
+    /// starts walking; the page listener is added here because each level load clears it.
+    /// </summary>
+    void Start()
+    {
+        m_WalkButtonPos = new Vector2(0, Screen.height - BUTTON_HEIGHT);
+        m_LookButtonPos = new Vector2(BUTTON_WIDTH, Screen.height - BUTTON_HEIGHT);
+        m_OsitButtonPos = new Vector2(2 * BUTTON_WIDTH, Screen.height - BUTTON_HEIGHT);
+        AddAllListeners();
+        OnEnableAllButtons();
+        ExternalInterface.AddListener(FlashCommUtil.OnFlashEvent);
+    }
+
+    /// <summary>
     /// Each button draws every frame but sends its click event only while its enabled flag is set;
     /// the styles stay null, and the skin default is used, until a mode or enable call assigns
     /// them.
