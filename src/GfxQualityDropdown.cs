@@ -138,9 +138,7 @@ public class GfxQualityDropdown : MonoBehaviour
         styleState.background = m_OptionTextures[0];
         m_OptionsStyle.normal = styleState;
         m_OptionsStyle.active = styleState;
-        // The same GUIStyleState object was already assigned to normal and active, so changing its
-        // background here changes those too; normal, active and hover all end up showing the
-        // second texture.
+        styleState = new GUIStyleState();
         styleState.background = m_OptionTextures[1];
         m_OptionsStyle.hover = styleState;
 
@@ -149,6 +147,7 @@ public class GfxQualityDropdown : MonoBehaviour
         styleState.background = m_CheckTextures[0];
         m_CheckStyle.normal = styleState;
         m_CheckStyle.active = styleState;
+        styleState = new GUIStyleState();
         styleState.background = m_CheckTextures[1];
         m_CheckStyle.hover = styleState;
 
@@ -156,6 +155,7 @@ public class GfxQualityDropdown : MonoBehaviour
         styleState = new GUIStyleState();
         styleState.background = m_RadioTextures[0];
         m_RadioStyle.normal = styleState;
+        styleState = new GUIStyleState();
         styleState.background = m_RadioTextures[1];
         m_RadioStyle.hover = styleState;
         m_RadioStyle.active = styleState;
