@@ -139,7 +139,8 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in Behaviours()) Call(b, "FixedUpdate");
 			ResumeAll(s_AfterFixed);
 			foreach (MonoBehaviour b in Behaviours()) Call(b, "Update");
-			foreach (MonoBehaviour b in Behaviours().ToList())
+			// A disabled script's coroutines go on, as in Unity.
+			foreach (MonoBehaviour b in Behaviours(true).ToList())
 				foreach (Coroutine c in b.m_Coroutines.ToList())
 					if (!c.m_Done && !s_EndOfFrame.Contains(c) && !s_AfterFixed.Contains(c) && Ready(c)) Resume(c);
 			foreach (MonoBehaviour b in Behaviours()) Call(b, "LateUpdate");
@@ -170,7 +171,7 @@ namespace UnityEngine
 			return condition();
 		}
 
-		static IEnumerable<MonoBehaviour> Behaviours()
+		static IEnumerable<MonoBehaviour> Behaviours(bool pDisabledToo = false)
 		{
 			foreach (GameObject root in s_Roots.ToList())
 				foreach (Transform t in root.transform.SelfAndChildren())
@@ -178,7 +179,7 @@ namespace UnityEngine
 						foreach (Component c in t.gameObject.m_Components.ToList())
 						{
 							MonoBehaviour b = c as MonoBehaviour;
-							if (b != null && b.enabled && !b.m_Destroyed && b.m_Awoken && t.gameObject.activeInHierarchy) yield return b;
+							if (b != null && (b.enabled || pDisabledToo) && !b.m_Destroyed && b.m_Awoken && t.gameObject.activeInHierarchy) yield return b;
 						}
 		}
 
