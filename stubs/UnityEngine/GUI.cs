@@ -49,14 +49,18 @@ namespace UnityEngine
 
 		public Font font { get; set; }
 		public TextAnchor alignment { get; set; }
-		public GUIStyleState normal { get; set; } = new GUIStyleState();
-		public GUIStyleState hover { get; set; } = new GUIStyleState();
-		public GUIStyleState active { get; set; } = new GUIStyleState();
-		public GUIStyleState focused { get; set; } = new GUIStyleState();
-		public GUIStyleState onNormal { get; set; } = new GUIStyleState();
-		public GUIStyleState onHover { get; set; } = new GUIStyleState();
-		public GUIStyleState onActive { get; set; } = new GUIStyleState();
-		public GUIStyleState onFocused { get; set; } = new GUIStyleState();
+		// Assigning a state copies it into the style, as Unity does, so one state can be set and assigned to many styles.
+		static GUIStyleState Copy(GUIStyleState s) { return new GUIStyleState { background = s.background }; }
+		GUIStyleState m_Normal = new GUIStyleState(), m_Hover = new GUIStyleState(), m_Active = new GUIStyleState(), m_Focused = new GUIStyleState();
+		GUIStyleState m_OnNormal = new GUIStyleState(), m_OnHover = new GUIStyleState(), m_OnActive = new GUIStyleState(), m_OnFocused = new GUIStyleState();
+		public GUIStyleState normal { get { return m_Normal; } set { m_Normal = Copy(value); } }
+		public GUIStyleState hover { get { return m_Hover; } set { m_Hover = Copy(value); } }
+		public GUIStyleState active { get { return m_Active; } set { m_Active = Copy(value); } }
+		public GUIStyleState focused { get { return m_Focused; } set { m_Focused = Copy(value); } }
+		public GUIStyleState onNormal { get { return m_OnNormal; } set { m_OnNormal = Copy(value); } }
+		public GUIStyleState onHover { get { return m_OnHover; } set { m_OnHover = Copy(value); } }
+		public GUIStyleState onActive { get { return m_OnActive; } set { m_OnActive = Copy(value); } }
+		public GUIStyleState onFocused { get { return m_OnFocused; } set { m_OnFocused = Copy(value); } }
 
 		// No fonts: a fixed 8 by 20 pixels a character.
 		public Vector2 CalcSize(GUIContent content) { return new Vector2((content.m_Text ?? "").Length * 8, 20); }
