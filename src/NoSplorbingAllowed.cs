@@ -109,6 +109,9 @@ public class NoSplorbingAllowed : MonoBehaviour
 		}
 	
 		m_AudioSource.Play();
+		// The icon stands in the middle of the screen for ICON_DURATION seconds.
+		m_IconCoordinates = new Vector2( ( Screen.width - ICON_WIDTH ) / 2, ( Screen.height - ICON_HEIGHT ) / 2 );
+		m_StopTime = Time.fixedTime + ICON_DURATION;
 		enabled = true;
 	}
 	#endregion Class Methods
