@@ -24,6 +24,8 @@ public class RewardCards : MonoBehaviour {
 	private bool AnimationPlaying;
 	private int RewardsBegun;
 	private string RewardType = "NoReward";
+	// The running reward's coroutine, so ABORT_REWARD can run its ending early.
+	private IEnumerator m_RunningReward;
 	
 	private AudioSource m_RewardAudioSource;
     public AudioClip m_TitaniumSuitAudio;
@@ -66,23 +68,23 @@ public class RewardCards : MonoBehaviour {
 			// nothing.
 			if(pRFID == "Reward 1" && !AnimationPlaying && m_Controller.enabled && RewardType == "NoReward")
 			{
-				StartCoroutine(Jetpack());	
+				StartCoroutine(m_RunningReward = Jetpack());	
 			}
 			else if(pRFID == "Reward 2" &&  !AnimationPlaying && m_Controller.enabled && RewardType == "NoReward")
 			{
-				StartCoroutine(TitaniumSuit());
+				StartCoroutine(m_RunningReward = TitaniumSuit());
 			}
 			else if(pRFID == "Reward 3"  && !AnimationPlaying && m_Controller.enabled && RewardType == "NoReward")
 			{
-				StartCoroutine(Dance());
+				StartCoroutine(m_RunningReward = Dance());
 			}
 			else if(pRFID == "Reward 4"  && !AnimationPlaying && m_Controller.enabled && RewardType == "NoReward")
 			{
-				StartCoroutine(Boots());
+				StartCoroutine(m_RunningReward = Boots());
 			}
 			else if(pRFID == "Reward 5" && !AnimationPlaying && m_Controller.enabled && RewardType == "NoReward")
 			{
-				StartCoroutine(Flibutar());
+				StartCoroutine(m_RunningReward = Flibutar());
 				
 			}
 		}
@@ -384,8 +386,14 @@ public class RewardCards : MonoBehaviour {
 		}
 	}
 	
+	/// <summary>
+	/// Steps the running reward past its wait, so its own ending runs now and its coroutine has
+	/// nothing left when the wait is over. An ended reward steps no further, so nothing happens.
+	/// </summary>
 	void AbortReward()
 	{
+		if(m_RunningReward != null)
+			m_RunningReward.MoveNext();
 	}
 		
 	void SetReferences()
