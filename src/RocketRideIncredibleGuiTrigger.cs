@@ -108,6 +108,26 @@ public class RocketRideIncredibleGuiTrigger : MonoBehaviour
         SetPlayerReferences();
     }
 
+    void OnTriggerEnter(Collider pCollider)
+    {
+        if (pCollider.name == "Player")
+        {
+            m_GuiActive = true;
+            // Stops part placing while the player is at the machine, and reports active or
+            // inactive to the mini game, as Exit undoes.
+            m_SplorbInstantiator.enabled = false;
+
+            if (m_AllSplorbsCreated)
+            {
+                Messenger<string>.Invoke("MINI_GAME_START", "MINI_GAME_ID_ROCKET_RIDE_ACTIVATOR");
+            }
+            else
+            {
+                Messenger<string>.Invoke("MINI_GAME_START", "MINI_GAME_ID_ROCKET_RIDE_INACTIVE");
+            }
+        }
+    }
+
     void OnTriggerExit(Collider pCollider)
     {
         if (pCollider.name == "Player")
