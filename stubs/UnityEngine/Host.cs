@@ -436,6 +436,8 @@ namespace UnityEngine
 		public static void TriggerEnter(GameObject a, GameObject b) { Contact("OnTriggerEnter", a, b); }
 		public static void TriggerStay(GameObject a, GameObject b) { Contact("OnTriggerStay", a, b); }
 		public static void TriggerExit(GameObject a, GameObject b) { Contact("OnTriggerExit", a, b); }
+		// The scripts' OnCollisionEnter take no Collision, so the other's collider is passed as for a trigger.
+		public static void CollisionEnter(GameObject a, GameObject b) { Contact("OnCollisionEnter", a, b); }
 
 		// Each side's scripts hear of the other's collider, as the engine reports a contact.
 		static void Contact(string message, GameObject a, GameObject b)
