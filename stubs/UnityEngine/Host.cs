@@ -2,6 +2,7 @@
 // Not Unity API: tests, the example and any manual run use only this class to play the engine and the page.
 using System;
 using System.Collections;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -18,7 +19,8 @@ namespace UnityEngine
 		internal static string s_PendingLevel;
 		internal static bool s_InFrame, s_Loading;
 		internal static int s_Frame;
-		static readonly Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
+		// Shared with the threads that send messages too (the tablet controller's UDP and TCP servers), as in the engine.
+		static readonly ConcurrentDictionary<string, MethodInfo> s_Methods = new ConcurrentDictionary<string, MethodInfo>();
 
 		/// <summary>Every exception thrown inside a message or coroutine since the last Reset.</summary>
 		public static readonly List<Exception> Exceptions = new List<Exception>();
@@ -298,7 +300,7 @@ namespace UnityEngine
 
 		static void Report(Exception e)
 		{
-			Exceptions.Add(e);
+			lock (Exceptions) Exceptions.Add(e);
 			Console.WriteLine(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
 		}
 
