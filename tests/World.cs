@@ -23,6 +23,7 @@ static class World
 		foreach (Type bus in s_Buses)
 			((IDictionary)bus.GetField("eventTable", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
 		Calls.Clear();
+		InputManager.nukontroller = null;
 		Host.ExternalCalled += (name, args) => Calls.Add(name + "(" + string.Join(",", args) + ")");
 	}
 
