@@ -97,13 +97,13 @@ namespace UnityEngine
 			return new Vector3((p.x / pixelWidth * 2 - 1) * TAN_HALF_FOV * aspect, (p.y / pixelHeight * 2 - 1) * TAN_HALF_FOV, 1);
 		}
 
-		public Ray ScreenPointToRay(Vector3 position) { return new Ray(transform.position, transform.rotation * Direction(position)); }
+		public Ray ScreenPointToRay(Vector3 position) { return new Ray(transform.position, Quaternion.Mul(transform.rotation, Direction(position))); }
 
-		public Vector3 ScreenToWorldPoint(Vector3 position) { return transform.position + transform.rotation * (Direction(position) * position.z); }
+		public Vector3 ScreenToWorldPoint(Vector3 position) { return transform.position + Quaternion.Mul(transform.rotation, Direction(position) * position.z); }
 
 		public Vector3 WorldToScreenPoint(Vector3 position)
 		{
-			Vector3 local = transform.rotation.inverse * (position - transform.position);
+			Vector3 local = Quaternion.Mul(transform.rotation.inverse, position - transform.position);
 			if (Math.Abs(local.z) < 1e-5f) return new Vector3(pixelWidth / 2, pixelHeight / 2, 0);
 			float aspect = pixelWidth / pixelHeight;
 			return new Vector3((local.x / (local.z * TAN_HALF_FOV * aspect) + 1) * pixelWidth / 2,

@@ -410,25 +410,25 @@ namespace UnityEngine
 
 		public Quaternion rotation
 		{
-			get { return m_Parent == null ? m_LocalRotation : m_Parent.rotation * m_LocalRotation; }
-			set { m_LocalRotation = m_Parent == null ? value : m_Parent.rotation.inverse * value; }
+			get { return m_Parent == null ? m_LocalRotation : Quaternion.Mul(m_Parent.rotation, m_LocalRotation); }
+			set { m_LocalRotation = m_Parent == null ? value : Quaternion.Mul(m_Parent.rotation.inverse, value); }
 		}
 
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
+		public Vector3 forward { get { return Quaternion.Mul(rotation, Vector3.forward); } }
 
-		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
+		public Vector3 TransformPoint(Vector3 p) { return position + Quaternion.Mul(rotation, Vector3.Scale(lossyScale, p)); }
+		public Vector3 TransformDirection(Vector3 d) { return Quaternion.Mul(rotation, d); }
 
 		internal Vector3 InverseTransformPoint(Vector3 p)
 		{
-			Vector3 local = rotation.inverse * (p - position);
+			Vector3 local = Quaternion.Mul(rotation.inverse, p - position);
 			Vector3 s = lossyScale;
 			return new Vector3(s.x == 0 ? 0 : local.x / s.x, s.y == 0 ? 0 : local.y / s.y, s.z == 0 ? 0 : local.z / s.z);
 		}
 
 		public void Translate(Vector3 translation) { position = position + TransformDirection(translation); }
-		public void Rotate(Vector3 eulerAngles) { m_LocalRotation = m_LocalRotation * Quaternion.Euler(eulerAngles); }
+		public void Rotate(Vector3 eulerAngles) { m_LocalRotation = Quaternion.Mul(m_LocalRotation, Quaternion.Euler(eulerAngles)); }
 		public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle)); }
 		public void LookAt(Transform target) { LookAt(target.position); }
 		public void LookAt(Vector3 worldPosition) { rotation = Quaternion.LookRotation(worldPosition - position); }
