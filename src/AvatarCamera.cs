@@ -117,6 +117,11 @@ public class AvatarCamera : MonoBehaviour
 			return;
 		}
 		m_Zoomed = false;
+		// Walking gives the player back the controller that a station took.
+		if (FindPlayer())
+		{
+			m_Player.GetComponent<ThirdPersonController>().enabled = true;
+		}
 	}
 
 	private void OnDisableAllButtons()

@@ -34,6 +34,7 @@ public class CyronShipTrigger : MonoBehaviour {
 		m_MainCamera = GameObject.Find( "/Main Camera" );
 		m_ShipCamera = GameObject.Find( "/TakeoffCamera" );
 		m_ShipGlow = GameObject.Find( "/Ship/Outer_glow" ).GetComponent<Billboard>();
+		m_MainGui = GameObject.Find( "/Main GUI" ).GetComponent<MainGui>();
 		
 		// With achievement (0, 7) the ship starts raised and the hatch open.
 		if( PlayerData.HasAchievement( 0, 7 ) ) {

@@ -314,11 +314,11 @@ public partial class CyronTerminalFour : MonoBehaviour
         m_Particles5.particleEmitter.emit = false;
         m_ScannerGuy.animation["scan"].speed = -1;
 
-        // This wait is timed from clip 1's length, not clip 2's, which is the one playing. It also
-        // subtracts the scan clip length plus 3.5 seconds, the 3.0 s emit wait and the 1 s reverse
-        // wait less a half second. Example: a 12 s clip 1 and a 2 s scan clip give 12 + 0.5 - 2 -
-        // 3.5 = 7 s. A negative result ends the wait at once.
-        yield return new WaitForSeconds(m_RacuAudioClips[1].length + 0.5f - m_ScannerGuy.animation.clip.length - 3.5f);
+        // This wait is timed from clip 2's length, the one playing. It subtracts the scan clip
+        // length plus 3.5 seconds, the 3.0 s emit wait and the 1 s reverse wait less a half second.
+        // Example: a 12 s clip 2 and a 2 s scan clip give 12 + 0.5 - 2 - 3.5 = 7 s. A negative
+        // result ends the wait at once.
+        yield return new WaitForSeconds(m_RacuAudioClips[2].length + 0.5f - m_ScannerGuy.animation.clip.length - 3.5f);
 
         // Play Racu's audio.
         m_PlayerAudioSource.clip = m_RacuAudioClips[3];
