@@ -15,9 +15,12 @@ public class QuestTests
 		if (Resources.Load("Path/Chevron" + colour) == null) Host.Register("Path/Chevron" + colour, new GameObject());
 	}
 
-	static float[] Chevrons()
+	// The chevrons drawn now: ten, along the path that starts at x0.
+	static void AssertPath(float x0)
 	{
-		return GameObject.FindGameObjectsWithTag("WaypathTag").SelectMany(p => p.transform.Cast<Transform>()).Select(t => t.position.x).ToArray();
+		float[] xs = GameObject.FindGameObjectsWithTag("WaypathTag").SelectMany(p => p.transform.Cast<Transform>()).Select(t => t.position.x).ToArray();
+		Assert.Equal(10, xs.Length);
+		Assert.All(xs, x => Assert.InRange(x, x0 + 1, x0 + 3));
 	}
 
 	[Fact]
@@ -36,17 +39,16 @@ public class QuestTests
 			player = World.Object("Player");
 		});
 		Host.Step();
-		Assert.All(Chevrons(), x => Assert.InRange(x, 1, 4));
+		AssertPath(0);
 
 		AchievementSaver.Initialize().Write(1, 4);
 		Host.Step();
-		float[] chevrons = Chevrons();
-		Assert.Equal(10, chevrons.Length);
-		Assert.All(chevrons, x => Assert.InRange(x, 11, 14));
+		AssertPath(10);
 
 		GameObject last = GameObject.FindGameObjectsWithTag("WaypathTag")[0].GetComponentsInChildren<WaypointTrigger>().Single().gameObject;
 		Host.TriggerEnter(player, last);
 		Assert.Equal(new[] { "WaypathEndReached" }, heard);
+		Assert.Empty(Host.Exceptions);
 	}
 
 	[Fact]
@@ -64,15 +66,16 @@ public class QuestTests
 			World.Object("WaypointManager").AddComponent<Zone2WaypointManager>().m_Zone2AudioClips = new AudioClip[13];
 		});
 		Host.Step();
-		Assert.All(Chevrons(), x => Assert.InRange(x, 11, 14));
+		AssertPath(10);
 
 		AchievementSaver.Initialize().Write(2, 11);
 		Messenger.Invoke("P429SceneUnload");
 		Host.Step();
-		Assert.All(Chevrons(), x => Assert.InRange(x, 21, 24));
+		AssertPath(20);
 		int start, end;
 		WaypointData.GetBothIndexes(out start, out end);
 		Assert.Equal(new[] { 2, 3 }, new[] { start, end });
+		Assert.Empty(Host.Exceptions);
 	}
 
 	static AudioClip[] Clips(int n, float length = 4)
@@ -142,12 +145,12 @@ public class QuestTests
 		Assert.Equal(new[] { "CyronWaypointComplete 1" }, heard);
 		Assert.Equal(new[] { "0,3" }, written);
 		Host.Step();
-		Assert.Equal(10, Chevrons().Length);
+		AssertPath(0);
 		Assert.Empty(Host.Exceptions);
 	}
 
 	[Fact]
-	public void Station2CompletesOnTheScanOfTheFlibutar()
+	public void Station2CompletesAfterTheFlibutarIsScanned()
 	{
 		World.Reset();
 		List<string> heard = World.Listen("CyronWaypointComplete");
@@ -161,6 +164,7 @@ public class QuestTests
 			CyronTerminalTwo two = station.AddComponent<CyronTerminalTwo>();
 			two.m_RacuAudioClips = Clips(12, 10);
 			two.m_ControllerTextures = Textures(5);
+			// Where the station's forced look (pitch -8.3, yaw 268.6 from the player's head) points.
 			GameObject flibutar = World.Object("Flibutar", station);
 			flibutar.transform.position = new Vector3(25, 1.7f, 0);
 			flibutar.AddComponent<BoxCollider>();
@@ -227,6 +231,107 @@ public class QuestTests
 		Assert.Equal(1, PlayerPrefs.GetInt("PlayIntro"));
 		Assert.Equal(new[] { "0,2" }, written);
 		Assert.Equal(new[] { "Carnival" }, loaded);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void ObjectiveTutorialStartsAtPointFour()
+	{
+		World.Reset();
+		List<string> written = new List<string>();
+		Messenger<AchievementRequest>.AddListener("achievement_complete", a => written.Add(a.QuestId + "," + a.Id));
+		GameObject player = null, point = null;
+		Host.Load(() =>
+		{
+			World.Object("Main Camera").AddComponent<Camera>();
+			player = World.Object("Player");
+			player.AddComponent<SplorbItemInstantiator>();
+			World.Object("HeadBox", player);
+			World.Object("Hallogram", World.Object("Lira_holo_pad"));
+			point = World.Object("Objective 0.4", World.Object("Objectives", World.Object("Challenge")));
+			point.AddComponent<ObjectivePointFourTrigger>();
+			World.Object("Tutorial").AddComponent<CyronTutorial>().m_RacuAudioClips = Clips(23);
+		});
+		Host.Step();
+		Assert.Equal(new[] { "0,1" }, written);
+		Host.Run(1.5f);
+		Host.TriggerEnter(player, point);
+		Host.Step();
+
+		Assert.Null(GameObject.Find("/Challenge/Objectives/Objective 0.4"));
+		Assert.Equal(new[] { "clip0" }, Host.Played(player.transform.Find("HeadBox").GetComponent<AudioSource>()));
+		Assert.Empty(Host.Exceptions);
+	}
+
+	// The carnival's arrival: the player, the cameras, the ship's glow, the GUI and the activity monitor.
+	static GameObject Carnival()
+	{
+		GameObject player = World.Object("Player");
+		player.AddComponent<ThirdPersonController>();
+		player.AddComponent<SplorbItemInstantiator>();
+		World.Object("Skin1", player).AddComponent<SkinnedMeshRenderer>();
+		World.Object("Skin2", player).AddComponent<SkinnedMeshRenderer>();
+		World.Object("HeadBox", player).AddComponent<AudioListener>();
+		GameObject camera = World.Object("Main Camera");
+		camera.AddComponent<Camera>();
+		camera.AddComponent<AudioSource>();
+		World.Object("ShipCamera").AddComponent<Camera>();
+		World.Object("Outer_glow", World.Object("Ship_Land", World.Object("go_miscellaneous", World.Object("Environment")))).AddComponent<Billboard>().m_Target = camera.transform;
+		World.Object("Main GUI");
+		World.Object("ActivityMonitor").AddComponent<ActivityMonitor>().m_InactivityClips = Clips(1);
+		GameObject ship = World.Object("Ship");
+		ship.AddComponent<CarnivalIntro>().m_PalAudioClips = Clips(3);
+		return ship;
+	}
+
+	[Fact]
+	public void CarnivalIntroPlaysOnlyWithPlayIntro()
+	{
+		World.Reset();
+		PlayerPrefs.SetInt("PlayIntro", 1);
+		GameObject ship = null;
+		Host.Load(() => ship = Carnival());
+		Host.Step();
+		ThirdPersonController controller = GameObject.Find("/Player").GetComponent<ThirdPersonController>();
+		Assert.False(controller.enabled);
+		Assert.Null(GameObject.Find("/Main GUI"));
+		Host.Send(ship, "BeginIntro");
+		Assert.True(GameObject.Find("/ShipCamera").camera.enabled);
+		Host.Run(15f);
+		Assert.True(controller.enabled);
+		Assert.NotNull(GameObject.Find("/Main GUI"));
+		Assert.False(GameObject.Find("/ShipCamera").camera.enabled);
+		Assert.False(PlayerPrefs.HasKey("PlayIntro"));
+		Assert.Empty(Host.Exceptions);
+
+		World.Reset();
+		Host.Load(() => ship = Carnival());
+		Host.Step();
+		Host.Send(ship, "BeginIntro");
+		Assert.True(GameObject.Find("/Player").GetComponent<ThirdPersonController>().enabled);
+		Assert.True(GameObject.Find("/Main Camera").camera.enabled);
+		Assert.False(GameObject.Find("/ShipCamera").camera.enabled);
+		Assert.Single(Host.Played(GameObject.Find("/Main Camera").GetComponent<AudioSource>()));
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void Zone1GlowGoesForAHeldAchievementOnly()
+	{
+		World.Reset();
+		PlayerData.Initialize();
+		PlayerData.AddAchievement(new AchievementResponse(1, 4));
+		ParticleEmitter book = null, magazine = null;
+		Host.Load(() =>
+		{
+			GameObject osits = World.Object("OSITs");
+			(book = World.Object("Glow", World.Object("bookGuide", osits)).AddComponent<ParticleEmitter>()).emit = true;
+			(magazine = World.Object("Glow", World.Object("magazineGame", osits)).AddComponent<ParticleEmitter>()).emit = true;
+			World.Object("GlowRemover").AddComponent<RemoveZone1Glows>();
+		});
+
+		Assert.False(book.emit);
+		Assert.True(magazine.emit);
 		Assert.Empty(Host.Exceptions);
 	}
 }
