@@ -239,8 +239,7 @@ public partial class CyronTerminalFour : MonoBehaviour
         // if the player has exited the triggered area while the station is active, remember it
         if (m_IsExitable && m_WaypointManager.StationActive)
         {
-            // m_HasExited is only recorded here. In this class, m_IsExitable is only ever set to
-            // false, so these branches depend on other code setting it to true.
+            // m_HasExited is only recorded here.
             m_HasExited = true;
         }
         // if dialog was skipped exit station if they exit the area
@@ -441,8 +440,8 @@ public partial class CyronTerminalFour : MonoBehaviour
         // Show the Splorb Creation GUI.
         m_FlibSplorbGui.enabled = true;
 
-        // The tutorial coroutine ends half a second before clip 7 finishes. Nothing else follows
-        // here, and the player's press of the tool button drives what comes next.
+        // The tutorial coroutine ends half a second before clip 7 finishes, and the player's press
+        // of the tool button or the exit drives what comes next.
         yield return new WaitForSeconds(m_RacuAudioClips[7].length - 0.5f); // deduct .5 seconds to ensure screen doesn't flash back to white before audio is done playing
         m_IsExitable = true; // the explanations are over, so the player may leave
     }
