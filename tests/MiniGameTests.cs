@@ -138,4 +138,68 @@ public class MiniGameTests
 	}
 
 	#endregion
+
+	#region hook and weights
+
+	[Fact]
+	public void HookHangsItemsTheReleaseTriggerDropsThemAndTheThirdReleaseAsksForTheHeavyHook()
+	{
+		World.Reset();
+		List<string> heard = World.Listen("PulleyAddObject", "PulleySwapToHeavyHook");
+		GameObject hookTrigger = null, release = null, swap = null, player = null;
+		HingeJoint hinge = null;
+		Animation horizontal = null, vertical = null;
+		GameObject[] items = new GameObject[4];
+		Host.Load(() =>
+		{
+			PlayerData.Initialize();
+			GameObject rope = World.Object("MainRopeNPulleys");
+			GameObject hook = World.Object("Hook", World.Object("HookDONOTMOVE", rope));
+			hinge = hook.AddComponent<HingeJoint>();
+			hook.AddComponent<PulleyHook>();
+			World.Object("HookNPulley", World.Object("HookNPulleyDONOTMOVE", rope)).SetActive(false);
+			hookTrigger = World.Object("HookTrigger", hook);
+			hookTrigger.AddComponent<AddObjectToHook>();
+			release = World.Object("ReleaseTrigger");
+			release.AddComponent<ReleaseObject>();
+			swap = World.Object("SwapTrigger");
+			swap.AddComponent<SwapPulleyTrigger>();
+			player = World.Object("Player");
+			for (int i = 0; i < 4; i++)
+			{
+				items[i] = World.Object("Weight" + i);
+				items[i].AddComponent<Rigidbody>().isKinematic = true;
+				items[i].AddComponent<PulleyItem>().m_Weight = i < 3 ? WeightTypeEnum.Light : WeightTypeEnum.Heavy;
+				items[i].AddComponent<PulleyDrag>();
+			}
+			GameObject pulleys = World.Object("Pulleys", rope);
+			horizontal = pulleys.AddComponent<Animation>();
+			pulleys.AddComponent<PulleyHorizontalMove>();
+			vertical = World.Object("Block", pulleys).AddComponent<Animation>();
+			vertical.gameObject.AddComponent<PulleyVerticalMove>();
+		});
+		Host.Step();
+
+		for (int i = 0; i < 3; i++)
+		{
+			Host.Send(items[i], "OnMouseDown");
+			Assert.False(items[i].rigidbody.isKinematic);
+			Host.TriggerEnter(hookTrigger, items[i]);
+			Assert.Same(items[i].rigidbody, hinge.connectedBody);
+			Host.TriggerEnter(player, swap);
+			Host.TriggerEnter(release, items[i]);
+			Assert.Null(hinge.connectedBody);
+		}
+		Host.TriggerEnter(player, swap);
+		Host.TriggerEnter(hookTrigger, items[3]);
+
+		Assert.Equal(new[] { "PulleyAddObject True", "PulleyAddObject True", "PulleyAddObject True", "PulleySwapToHeavyHook", "PulleyAddObject False" }, heard);
+		foreach (string e in new[] { "PulleyMoveAway", "PulleyMoveForward", "PulleyBottomToTop", "PulleyTopToMid", "PulleyMidToBottom", "PulleyTopToBottom" })
+			Messenger.Invoke(e);
+		Assert.Equal(new[] { "Front to Back", "Back to Front" }, Host.Played(horizontal));
+		Assert.Equal(new[] { "Bottom to Top", "Top to Middle", "Middle to Bottom", "Top to Bottom" }, Host.Played(vertical));
+		Assert.Empty(Host.Exceptions);
+	}
+
+	#endregion
 }
