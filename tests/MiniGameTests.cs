@@ -202,4 +202,109 @@ public class MiniGameTests
 	}
 
 	#endregion
+
+	#region RC car ramp
+
+	static GameObject Prefab(string path, params System.Type[] components)
+	{
+		GameObject go = new GameObject(path);
+		foreach (System.Type t in components) go.AddComponent(t);
+		Host.Register(path, go);
+		return go;
+	}
+
+	[Fact]
+	public void RcRampPoweredSetAndLaunchedPopsTenBalloonsForPlaneRcThePrizeGateAndTheInclineRamp()
+	{
+		World.Reset();
+		List<string> heard = World.Listen("MINI_GAME_START", "MINI_GAME_END", "SplorbItemScanned");
+		List<string> written = Written();
+		GameObject player = null, power = null, box = null, rcTrigger = null, ramp = null, car = null, end = null, water = null, gate = null, incline = null;
+		GameObject[] balloons = new GameObject[10];
+		Host.Load(() =>
+		{
+			player = Carnival();
+			GameObject game = World.Object("RC Car Game");
+			GameObject powerBox = World.Object("PowerBox", game);
+			box = World.Object("Male_RC_Powerbox", powerBox);
+			box.AddComponent<Animation>();
+			box.AddComponent<Sparks>();
+			World.Object("Power_box_handle", World.Object("group1", World.Object("RC_car_props", World.Object("RC_car_game_level", box))));
+			World.Object("PowerBoxCamera", powerBox).AddComponent<Camera>();
+			World.Object("Camera", game).AddComponent<Camera>();
+			World.Object("GUI", game).AddComponent<RcCarGui>().enabled = false;
+			GameObject objects = World.Object("GameObjects", game);
+			ramp = World.Object("Ramp", objects);
+			car = World.Object("RC_Car", objects);
+			car.transform.position = new Vector3(20, 1, -1.335485f);
+			car.AddComponent<Rigidbody>();
+			car.AddComponent<RcCarScript>();
+			for (int i = 0; i < 10; i++) balloons[i] = World.Object("Balloon" + i, objects);
+			foreach (GameObject b in balloons) b.AddComponent<PopBalloon>().m_PointValue = 100;
+			end = World.Object("EndThrustTrigger", objects);
+			water = World.Object("Water", objects);
+			water.AddComponent<WaterCollision>();
+			World.Object("CAM_Prize_door_opening", World.Object("Prize_door")).AddComponent<Camera>();
+			GameObject.Find("CAM_Prize_door_opening").AddComponent<Animation>();
+			gate = World.Object("PrizeGate");
+			gate.AddComponent<Animation>();
+			gate.AddComponent<RcCarGateTrigger>();
+			incline = World.Object("InclineTrigger", game);
+			incline.AddComponent<RcCarInclineTrigger>();
+			power = World.Object("RampPowerTrigger");
+			power.AddComponent<RcRampPowerTrigger>();
+			rcTrigger = World.Object("RcCarTrigger");
+			rcTrigger.transform.position = new Vector3(15, 0, 75);
+			rcTrigger.AddComponent<TriggerGui>();
+		});
+		Prefab("RcCarGame/RcCar", typeof(Rigidbody), typeof(RcCarScript));
+		foreach (string path in new[] { "RollWheel/SplorbParticle", "RcCarGame/PoppedBalloon", "RcCarGame/SummonedInclineRamp", "RcCarGame/RcCar Splash Particles", "RcCarGame/PowerSparks" })
+			Prefab(path);
+		Host.Step();
+
+		// power the ramp: the power box's animation makes its sparks
+		Host.TriggerEnter(power, player);
+		Host.Click(522, 738);
+		Host.Step();
+		Host.Send(box, "MakeSparks");
+		Assert.NotNull(GameObject.Find("SparkParticles"));
+		Host.Run(4.5f);
+		Assert.Equal(new[] { "Take 001DUPE" }, Host.Played(box.animation));
+		Assert.True(power == null);
+
+		// the car game: place and angle, launch; the car runs out and another takes its place
+		Host.TriggerEnter(rcTrigger, player);
+		Assert.Equal(rcTrigger.transform.position, player.transform.position);
+		Host.Click(129, 157.75f);	// the middle of the horizontal slider
+		Host.Step();
+		Messenger<int>.Invoke("RcCarGameYSlider", 50);
+		Assert.Equal(13.235f, ramp.transform.localPosition.x, 3);
+		Assert.Equal(360 - 45.178f, ramp.transform.eulerAngles.z, 2);
+		Host.Click(81, 625);
+		Host.Step();
+		Host.TriggerEnter(car, end);
+		Host.Run(5.1f);
+		Assert.True(car == null);
+		car = GameObject.Find("/RC Car Game/GameObjects/RC_Car");
+		Assert.Equal(new Vector3(20, 1, -1.335485f), car.transform.position);
+
+		Host.TriggerEnter(water, car);
+		Assert.NotNull(GameObject.Find("SplashParticles"));
+		foreach (GameObject b in balloons) Host.TriggerEnter(b, car);
+		Host.Step();
+		Assert.Equal(new[] { "MINI_GAME_START MINI_GAME_ID_RC_CAR_RAMP", "MINI_GAME_END MINI_GAME_ID_RC_CAR_RAMP", "MINI_GAME_START MINI_GAME_ID_RC_CAR",
+			"SplorbItemScanned planeRC", "MINI_GAME_END MINI_GAME_ID_RC_CAR", "SplorbItemScanned rcGame" }, heard);
+		Assert.Equal(new[] { "3,6", "3,3", "3,4" }, written);
+		Assert.Contains("$.u3dobject.callFlashFunction(flash_content,openSplorb(planeRC))", World.Calls);
+		Assert.Equal(new[] { "Door_swing_open" }, Host.Played(gate.animation));
+
+		// the incline ramp can now be summoned
+		Host.TriggerEnter(incline, player);
+		Host.Click(512, 738);
+		Host.Step();
+		Assert.NotNull(GameObject.Find("InclineRamp"));
+		Assert.Empty(Host.Exceptions);
+	}
+
+	#endregion
 }
