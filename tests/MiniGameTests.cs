@@ -20,7 +20,7 @@ public class MiniGameTests
 		player.AddComponent<ThirdPersonController>();
 		player.AddComponent<SplorbItemInstantiator>();
 		World.Object("HeadBox", player);
-		World.Object("ActivityMonitor").AddComponent<MinigameActivityMonitor>();
+		World.Object("ActivityMonitor").AddComponent<MinigameActivityMonitor>().m_InactivityClips = new[] { Host.Clip("mom1", 1), Host.Clip("mom2", 1) };
 		return player;
 	}
 
@@ -135,6 +135,35 @@ public class MiniGameTests
 
 		Lift(p, null);
 		Assert.Equal(new[] { "Down", "Up", "Down", "Up" }, Host.Played(p.Magnet.animation));
+	}
+
+	[Fact]
+	public void PulleyExitGivesEverythingBackAndTheTabletsCancelClosesItToo()
+	{
+		World.Reset();
+		List<string> heard = World.Listen("MINI_GAME_START", "MINI_GAME_END");
+		Pulley p = PulleyScene();
+		GameObject gui = GameObject.Find("/Main GUI"), player = GameObject.Find("/Player");
+		Assert.False(GameObject.Find("/Main Camera").camera.enabled);
+
+		Host.Click(975, 622);	// exit
+		Host.Step();
+		Messenger.Invoke("PulleyGameLift");
+		Host.Step();
+		Assert.False(p.Gui.enabled);
+		Assert.Empty(Host.Played(p.Magnet.animation));
+		Assert.True(GameObject.Find("/Main Camera").camera.enabled);
+		Assert.False(GameObject.Find("/PulleyGame/Camera").camera.enabled);
+		Assert.True(player.GetComponent<ThirdPersonController>().enabled && player.GetComponent<SplorbItemInstantiator>().enabled);
+		Assert.True(gui.GetComponent<MainGui>().enabled && gui.GetComponent<SplorbsGui>().enabled && gui.GetComponent<Zone2SplorbProgress>().enabled);
+		Assert.True(GameObject.Find("/ActivityMonitor").GetComponent<MinigameActivityMonitor>().enabled);
+
+		Host.TriggerEnter(p.Trigger, player);
+		Messenger<string>.Invoke("MINI_GAME_END", "MINI_GAME_ID_PULLEY");
+		Assert.False(p.Gui.enabled);
+		Assert.Equal(new[] { "MINI_GAME_START MINI_GAME_ID_PULLEY", "MINI_GAME_END MINI_GAME_ID_PULLEY",
+			"MINI_GAME_START MINI_GAME_ID_PULLEY", "MINI_GAME_END MINI_GAME_ID_PULLEY", "MINI_GAME_END MINI_GAME_ID_PULLEY" }, heard);
+		Assert.Empty(Host.Exceptions);
 	}
 
 	#endregion
@@ -303,6 +332,163 @@ public class MiniGameTests
 		Host.Click(512, 738);
 		Host.Step();
 		Assert.NotNull(GameObject.Find("InclineRamp"));
+		Assert.Empty(Host.Exceptions);
+	}
+
+	#endregion
+
+	#region water shoot
+
+	// The object at that path, made where the scene lacks it.
+	static GameObject At(string path)
+	{
+		GameObject go = null;
+		foreach (string part in path.Trim('/').Split('/'))
+		{
+			Transform t = go == null ? (GameObject.Find("/" + part) != null ? GameObject.Find("/" + part).transform : null) : go.transform.Find(part);
+			go = t != null ? t.gameObject : World.Object(part, go);
+		}
+		return go;
+	}
+
+	// A mini-game's trigger and its GUI on one collider, the GUI off until the trigger enables it.
+	static GameObject Station(string path, System.Type gui, System.Type trigger)
+	{
+		GameObject go = At(path);
+		((Behaviour)go.AddComponent(gui)).enabled = false;
+		go.AddComponent(trigger);
+		return go;
+	}
+
+	static void Target(string path, Vector3 size)
+	{
+		At(path).AddComponent<BoxCollider>().size = size;
+	}
+
+	static void WaterShootScene()
+	{
+		PlayerData.Initialize();
+		foreach (string c in new[] { "Green", "Purple", "Red" })
+		{
+			At("/Challenges/" + c + "Challenge/Cameras/ShootCamera").AddComponent<Camera>();
+			At("/Challenges/" + c + "Challenge/Cameras/AnimationCamera").AddComponent<Camera>();
+			At("/Challenges/" + c + "Challenge/Animations/Male_HitButton").AddComponent<Animation>();
+		}
+		foreach (string path in new[] { "/Challenges/GreenChallenge/Animations/Male_Ratchet", "/Challenges/PurpleChallenge/Animations/Male_Wrench",
+			"/Challenges/RedChallenge/Animations/Male_Ratchet", "/Challenges/RedChallenge/Sprayer/Male_Wrench", "/Balloon Machine Part" })
+			At(path).AddComponent<Animation>();
+		foreach (string path in new[] { "Go_bt_3", "Socket_1", "Socket_2", "Wrench_2", "Screws/Screw_vert_3" }) At("/Environment/clown_water_game/" + path);
+		At("/Challenges/GreenChallenge/Sprayer/Cannon/RaycastBegins");
+		At("/Challenges/PurpleChallenge/Sprayer/Cannon/RaycastBegins");
+		At("/Challenges/PurpleChallenge/Sprayer/screwGun");
+		At("/Challenges/RedChallenge/Sprayer/CannonMover/Cannon/RaycastBegins");
+		At("/Challenges/RedChallenge/Sprayer/HorizontalScrew");
+		Target("/Challenges/GreenChallenge/Clown/TargetCollider", new Vector3(1, 0.04f, 1));
+		Target("/Challenges/PurpleChallenge/Clown/TargetCollider", new Vector3(0.0012f, 1, 1));
+		Target("/Challenges/RedChallenge/Clown/TargetCollider", new Vector3(1, 1, 1));
+		At("/Challenges/GreenChallenge/Clown/Balloon").AddComponent<GreenBalloon>();
+		At("/Challenges/PurpleChallenge/Clown/Balloon").AddComponent<PurpleBalloon>();
+		At("/Challenges/RedChallenge/Clown/Balloon").AddComponent<RedBalloon>();
+		Station("/Challenges/GreenChallenge/Colliders/ScrewGuiCollider", typeof(GreenVerticalScrewGui), typeof(GreenVerticalScrewTrigger));
+		Station("/Challenges/GreenChallenge/Colliders/ShootGuiCollider", typeof(GreenShootGui), typeof(GreenShootGuiTrigger));
+		Station("/Challenges/PurpleChallenge/Colliders/ScrewGuiCollider", typeof(PurpleHorizontalScrewGui), typeof(PurpleHorizontalScrewTrigger));
+		Station("/Challenges/PurpleChallenge/Colliders/ShootGuiCollider", typeof(PurpleShootGui), typeof(PurpleShootGuiTrigger));
+		Station("/Challenges/RedChallenge/Colliders/VerticalScrewGuiCollider", typeof(RedVerticalScrewGui), typeof(RedVerticalScrewTrigger));
+		Station("/Challenges/RedChallenge/Colliders/HorizontalScrewGuiCollider", typeof(RedHorizontalScrewGui), typeof(RedHorizontalScrewTrigger));
+		Station("/Challenges/RedChallenge/Colliders/ShootGuiCollider", typeof(RedShootGui), typeof(RedShootGuiTrigger));
+		At("/Challenges").AddComponent<ChallengesCompleted>();
+		At("/Screw_Objects/screwValve").AddComponent<ValveWater>();
+		At("/Screw_Objects/screwValve/Water Valve Water Jet/Main Spray").AddComponent<ParticleEmitter>();
+		At("/Screw_Objects/screwValve/Water Valve Water Jet/End Splash").AddComponent<ParticleEmitter>();
+		// green is aimed a step too low, purple a step to the left, red at its balloon
+		At("/Challenges/RedChallenge").transform.position = new Vector3(0, 20, 0);
+		At("/Challenges/RedChallenge/Colliders/ShootGuiCollider").transform.position = new Vector3(3, 20, -30);
+		At("/Challenges/GreenChallenge/Sprayer").transform.localPosition = new Vector3(0, -3.03f, 0);
+		At("/Challenges/PurpleChallenge/Sprayer/Cannon").transform.localPosition = new Vector3(-0.001f, 2.91f, 0.05f);
+		At("/Challenges/RedChallenge/Sprayer").transform.localPosition = new Vector3(0, -2.45f, 0);
+		At("/Challenges/GreenChallenge/Clown/TargetCollider").transform.position = new Vector3(0, -2.98f, 5);
+		At("/Challenges/PurpleChallenge/Clown/TargetCollider").transform.position = new Vector3(0.0015f, 2.91f, 5);
+		At("/Challenges/RedChallenge/Clown/TargetCollider").transform.position = new Vector3(0, 17.55f, 5);
+	}
+
+	static void Enter(string station)
+	{
+		Host.TriggerEnter(GameObject.Find(station), GameObject.Find("/Player"));
+		Host.Step();
+	}
+
+	static void ClickAndRun(float x, float y, float seconds)
+	{
+		Host.Click(x, y);
+		Host.Step();
+		Host.Run(seconds);
+	}
+
+	const float PanelX = 895, UpY = 207, FireY = 262, ShootExitY = 494, ScrewExitY = 563;
+
+	[Fact]
+	public void WaterShootScrewsAimTheCannonsAndTheirShotsPopTheBalloonsForTheScrewGun()
+	{
+		World.Reset();
+		List<string> heard = World.Listen("MINI_GAME_START", "SplorbItemScanned");
+		List<string> written = Written();
+		Host.Load(() =>
+		{
+			Carnival();
+			At("/Player/Skin1").AddComponent<SkinnedMeshRenderer>();
+			At("/Player/Skin2").AddComponent<SkinnedMeshRenderer>();
+			WaterShootScene();
+		});
+		GameObject jet = new GameObject("jet");
+		World.Object("Main Spray", jet).AddComponent<ParticleAnimator>();
+		Host.Register("ClownSquirtGame/Clown Water Jet", jet);
+		Prefab("ClownSquirtGame/Confetti");
+		Host.Step();
+
+		// green: one step up, then a hit
+		Enter("/Challenges/GreenChallenge/Colliders/ScrewGuiCollider");
+		ClickAndRun(PanelX, UpY, 1);
+		Assert.Equal(-2.98f, GameObject.Find("/Challenges/GreenChallenge/Sprayer").transform.localPosition.y, 4);
+		ClickAndRun(PanelX, ScrewExitY, 0);
+		Enter("/Challenges/GreenChallenge/Colliders/ShootGuiCollider");
+		ClickAndRun(PanelX, FireY, 7);
+		Assert.Equal(Vector3.zero, GameObject.Find("/Challenges/GreenChallenge/Clown/Balloon").transform.localScale);
+		ClickAndRun(PanelX, ShootExitY, 0);
+
+		// purple, from the tablet: one step sideways, then a hit
+		Enter("/Challenges/PurpleChallenge/Colliders/ScrewGuiCollider");
+		Messenger.Invoke("WaterShootTopBtnClick");
+		Host.Run(1);
+		Assert.Equal(0.001f, GameObject.Find("/Challenges/PurpleChallenge/Sprayer/Cannon").transform.localPosition.x, 5);
+		ClickAndRun(PanelX, ScrewExitY, 0);
+		Enter("/Challenges/PurpleChallenge/Colliders/ShootGuiCollider");
+		Messenger.Invoke("WaterShootFire");
+		Host.Run(7);
+		Assert.Equal(new[] { "5,6", "5,7", "5,2" }, written);
+		Assert.Contains("$.u3dobject.callFlashFunction(flash_content,openSplorb(screwGun))", World.Calls);
+		Assert.False(GameObject.Find("/Challenges/PurpleChallenge/Colliders/ShootGuiCollider").GetComponent<PurpleShootGui>().enabled);
+
+		// red: each screw one step, then its own trigger places the player and the shot shows the machine part
+		Enter("/Challenges/RedChallenge/Colliders/VerticalScrewGuiCollider");
+		ClickAndRun(PanelX, UpY, 1);
+		ClickAndRun(PanelX, ScrewExitY, 0);
+		Enter("/Challenges/RedChallenge/Colliders/HorizontalScrewGuiCollider");
+		ClickAndRun(PanelX, UpY, 1);
+		ClickAndRun(PanelX, ScrewExitY, 0);
+		Assert.Equal(new Vector3(0, -2.40f, 0.005f), GameObject.Find("/Challenges/RedChallenge/Sprayer").transform.localPosition + GameObject.Find("/Challenges/RedChallenge/Sprayer/CannonMover").transform.localPosition);
+		Enter("/Challenges/RedChallenge/Colliders/ShootGuiCollider");
+		Assert.Equal(new Vector3(3, 20, -30), GameObject.Find("/Player").transform.position);
+		ClickAndRun(PanelX, FireY, 8);
+		Assert.Equal(new[] { "BalloonMachinePieceHop", "BalloonMachinePieceSpin" }, Host.Played(GameObject.Find("/Balloon Machine Part").animation));
+
+		// the valve's animation turns its water on
+		Host.Send(GameObject.Find("/Screw_Objects/screwValve"), "WaterOn");
+		Host.Run(1);
+		Assert.True(GameObject.Find("/Screw_Objects/screwValve/Water Valve Water Jet/End Splash").particleEmitter.emit);
+
+		Assert.Equal(new[] { "MINI_GAME_START MINI_GAME_ID_WATER_SHOOT_VER_ADJUSTOR", "MINI_GAME_START MINI_GAME_ID_WATER_SHOOT_CANNON",
+			"MINI_GAME_START MINI_GAME_ID_WATER_SHOOT_HOR_ADJUSTOR", "MINI_GAME_START MINI_GAME_ID_WATER_SHOOT_CANNON", "SplorbItemScanned screwGun",
+			"MINI_GAME_START MINI_GAME_ID_WATER_SHOOT_VER_ADJUSTOR", "MINI_GAME_START MINI_GAME_ID_WATER_SHOOT_HOR_ADJUSTOR", "MINI_GAME_START MINI_GAME_ID_WATER_SHOOT_CANNON" }, heard);
 		Assert.Empty(Host.Exceptions);
 	}
 
