@@ -76,7 +76,7 @@ public partial class RedHorizontalScrewGui : MonoBehaviour
 		m_MaleTurnScrewAnimation.SetActiveRecursively(true);
 
 		// Set starting position
-		m_CannonXPos = m_CannonTransform.localPosition.x;
+		m_CannonXPos = m_CannonTransform.localPosition.z;
 
 		// Change cameras
 		m_MainCamera.active = false;

@@ -492,5 +492,29 @@ public class MiniGameTests
 		Assert.Empty(Host.Exceptions);
 	}
 
+	[Fact]
+	public void RedHorizontalScrewStepsOnFromWhereTheCannonStandsWhenEnteredAgain()
+	{
+		World.Reset();
+		Host.Load(() =>
+		{
+			Carnival();
+			At("/Player/Skin1").AddComponent<SkinnedMeshRenderer>();
+			At("/Player/Skin2").AddComponent<SkinnedMeshRenderer>();
+			WaterShootScene();
+		});
+		Transform mover = GameObject.Find("/Challenges/RedChallenge/Sprayer/CannonMover").transform;
+		Host.Step();
+		float[] z = new float[2];
+		for (int i = 0; i < 2; i++)
+		{
+			Enter("/Challenges/RedChallenge/Colliders/HorizontalScrewGuiCollider");
+			ClickAndRun(PanelX, UpY, 1);
+			ClickAndRun(PanelX, ScrewExitY, 0);
+			z[i] = mover.localPosition.z;
+		}
+		Assert.True(z[1] > z[0] && z[0] > 0, z[0] + " then " + z[1]);
+	}
+
 	#endregion
 }
