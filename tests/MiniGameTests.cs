@@ -118,6 +118,7 @@ public class MiniGameTests
 		Assert.Equal(new[] { "4,2" }, written);
 		Assert.Contains("$.u3dobject.callFlashFunction(flash_content,openSplorb(pulleyBigTop))", World.Calls);
 		Assert.False(p.Gui.enabled);
+		Assert.Empty(Host.Exceptions);
 	}
 
 	[Fact]
@@ -135,6 +136,7 @@ public class MiniGameTests
 
 		Lift(p, null);
 		Assert.Equal(new[] { "Down", "Up", "Down", "Up" }, Host.Played(p.Magnet.animation));
+		Assert.Empty(Host.Exceptions);
 	}
 
 	[Fact]
