@@ -7,10 +7,10 @@ namespace UnityEngine
 {
 	public enum WrapMode { Default = 0, Once = 1, Loop = 2 }
 
+	// The host gives no animation clip: a blank one lasts no time.
 	public sealed class AnimationClip : Object
 	{
-		internal float m_Length;
-		public float length { get { return m_Length; } }
+		public float length { get { return 0; } }
 	}
 
 	public sealed class AnimationState
@@ -83,7 +83,7 @@ namespace UnityEngine
 			get
 			{
 				foreach (GameObject go in GameObject.FindGameObjectsWithTag("MainCamera"))
-					if (go.camera != null) return go.camera;
+					if (go.camera != null && go.camera.enabled) return go.camera;
 				return null;
 			}
 		}
@@ -131,10 +131,12 @@ namespace UnityEngine
 		public Vector3 center { get; set; }
 		public Vector3 size { get; set; } = new Vector3(1, 1, 1);
 
-		// Slab test in the box's own space.
+		// Slab test in the box's own space; a box scaled to nothing is not hit.
 		internal bool Intersect(Ray ray, out float distance)
 		{
 			distance = 0;
+			Vector3 s = transform.lossyScale;
+			if (s.x == 0 || s.y == 0 || s.z == 0) return false;
 			Vector3 o = transform.InverseTransformPoint(ray.origin) - center;
 			Vector3 d = transform.InverseTransformPoint(ray.origin + ray.direction) - center - o;
 			float near = float.MinValue, far = float.MaxValue;

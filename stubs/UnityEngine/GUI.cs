@@ -1,6 +1,5 @@
 // Plain stand-in for the Unity engine, written from what the scripts in src/ call: the immediate-mode GUI.
 // A click that the host queued is taken by the first control whose rectangle holds it; what is drawn is recorded.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine

@@ -6,7 +6,6 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Threading.Tasks;
 
 namespace UnityEngine
 {
@@ -17,7 +16,7 @@ namespace UnityEngine
 		internal static Dictionary<string, Object> s_Assets = new Dictionary<string, Object>();
 		internal static List<Coroutine> s_EndOfFrame = new List<Coroutine>(), s_AfterFixed = new List<Coroutine>();
 		internal static string s_PendingLevel;
-		internal static bool s_InFrame, s_Loading;
+		internal static bool s_Loading;
 		internal static int s_Frame;
 		// Shared with the threads that send messages too (the tablet controller's UDP and TCP servers), as in the engine.
 		static readonly ConcurrentDictionary<string, MethodInfo> s_Methods = new ConcurrentDictionary<string, MethodInfo>();
@@ -54,14 +53,16 @@ namespace UnityEngine
 			LevelLoading = null;
 			Time.s_Time = Time.s_DeltaTime = 0;
 			Input.Clear();
+			Input.s_Up.Clear();
+			Input.s_Mouse = false;
 			Input.s_Axes.Clear();
 			Input.s_Held.Clear();
 			Input.s_Buttons.Clear();
 			Input.mousePosition = Vector3.zero;
+			GUI.s_Click = null;
+			GUI.s_Typed = null;
 			PlayerPrefs.DeleteAll();
 			Application.loadedLevelName = "";
-			Screen.width = 1024;
-			Screen.height = 768;
 			QualitySettings.currentLevel = QualityLevel.Good;
 			Random.s_Random = new System.Random(0);
 			AudioListener.volume = 1;
@@ -95,7 +96,7 @@ namespace UnityEngine
 			s_Assets[path] = asset;
 		}
 
-		/// <summary>An audio clip or animation clip of the given length (the art is missing).</summary>
+		/// <summary>An audio clip of the given length (the art is missing).</summary>
 		public static AudioClip Clip(string name, float length) { return new AudioClip { name = name, m_Length = length }; }
 
 		/// <summary>A blank texture with that name.</summary>
@@ -128,30 +129,23 @@ namespace UnityEngine
 		/// <summary>Steps one frame of dt seconds.</summary>
 		public static void Step(float dt = 1f / 30f)
 		{
-			s_InFrame = true;
 			s_Frame++;
 			Time.s_DeltaTime = dt;
 			Time.s_Time += dt;
-			foreach (MonoBehaviour b in Behaviours())
-				if (!b.m_Started)
-				{
-					b.m_Started = true;
-					Call(b, "Start");
-				}
-			foreach (MonoBehaviour b in Behaviours()) Call(b, "FixedUpdate");
+			Broadcast("Start");
+			Broadcast("FixedUpdate");
 			ResumeAll(s_AfterFixed);
-			foreach (MonoBehaviour b in Behaviours()) Call(b, "Update");
+			Broadcast("Update");
 			// A disabled script's coroutines go on, as in Unity.
 			foreach (MonoBehaviour b in Behaviours(true).ToList())
 				foreach (Coroutine c in b.m_Coroutines.ToList())
 					if (!c.m_Done && !s_EndOfFrame.Contains(c) && !s_AfterFixed.Contains(c) && Ready(c)) Resume(c);
-			foreach (MonoBehaviour b in Behaviours()) Call(b, "LateUpdate");
+			Broadcast("LateUpdate");
 			Drawn.Clear();
 			GUI.BeginFrame();
-			foreach (MonoBehaviour b in Behaviours()) Call(b, "OnGUI");
+			Broadcast("OnGUI");
 			ResumeAll(s_EndOfFrame);
 			Input.Clear();
-			s_InFrame = false;
 			ProcessDestroys();
 		}
 
@@ -173,16 +167,29 @@ namespace UnityEngine
 			return condition();
 		}
 
+		// A script's Start comes before its first update message, as in Unity, also for one enabled or made during the frame.
+		static void Broadcast(string message)
+		{
+			foreach (MonoBehaviour b in Behaviours())
+			{
+				if (!b.m_Started)
+				{
+					b.m_Started = true;
+					Call(b, "Start");
+				}
+				if (message != "Start" && b.enabled) Call(b, message);
+			}
+		}
+
+		// The objects as they were when the pass began, so one moved to another parent during it is not visited twice.
 		static IEnumerable<MonoBehaviour> Behaviours(bool pDisabledToo = false)
 		{
-			foreach (GameObject root in s_Roots.ToList())
-				foreach (Transform t in root.transform.SelfAndChildren())
-					if (t.gameObject.activeInHierarchy)
-						foreach (Component c in t.gameObject.m_Components.ToList())
-						{
-							MonoBehaviour b = c as MonoBehaviour;
-							if (b != null && (b.enabled || pDisabledToo) && !b.m_Destroyed && b.m_Awoken && t.gameObject.activeInHierarchy) yield return b;
-						}
+			foreach (GameObject go in Scene().ToList())
+				foreach (Component c in go.m_Components.ToList())
+				{
+					MonoBehaviour b = c as MonoBehaviour;
+					if (b != null && (b.enabled || pDisabledToo) && !b.m_Destroyed && b.m_Awoken && go.activeInHierarchy) yield return b;
+				}
 		}
 
 		internal static IEnumerable<GameObject> Scene()
@@ -192,25 +199,24 @@ namespace UnityEngine
 					if (!t.m_Destroyed) yield return t.gameObject;
 		}
 
+		// The object and the children that follow it (an inactive child and all below it stay as they were).
 		internal static void ActiveChanged(GameObject go, bool nowActive)
 		{
-			foreach (Transform t in go.transform.SelfAndChildren().ToList())
+			foreach (Component c in go.m_Components.ToList())
 			{
-				if (t.gameObject != go && !t.gameObject.m_ActiveSelf) continue;
-				foreach (Component c in t.gameObject.m_Components.ToList())
+				MonoBehaviour b = c as MonoBehaviour;
+				if (b == null || b.m_Destroyed) continue;
+				if (nowActive) b.Activate();
+				else
 				{
-					MonoBehaviour b = c as MonoBehaviour;
-					if (b == null || b.m_Destroyed) continue;
-					if (nowActive) b.Activate();
-					else
-					{
-						// Unity stops an object's coroutines when it is deactivated.
-						foreach (Coroutine co in b.m_Coroutines) co.m_Done = true;
-						b.m_Coroutines.Clear();
-						if (b.enabled && b.m_Awoken) Call(b, "OnDisable");
-					}
+					// Unity stops an object's coroutines when it is deactivated.
+					foreach (Coroutine co in b.m_Coroutines) co.m_Done = true;
+					b.m_Coroutines.Clear();
+					if (b.enabled && b.m_Awoken) Call(b, "OnDisable");
 				}
 			}
+			foreach (Transform child in go.transform.m_Children.ToList())
+				if (child.gameObject.m_ActiveSelf) ActiveChanged(child.gameObject, nowActive);
 		}
 
 		static void ProcessDestroys()
@@ -375,8 +381,8 @@ namespace UnityEngine
 				{
 					object v = f.GetValue(clone);
 					object mapped;
-					if (v != null && !(v is Coroutine) && map.TryGetValue(v, out mapped)) f.SetValue(clone, mapped);
-					else if (v is Array && !v.GetType().GetElementType().IsValueType)
+					if (v != null && map.TryGetValue(v, out mapped)) f.SetValue(clone, mapped);
+					else if (v is Array)
 					{
 						Array copy = (Array)((Array)v).Clone();
 						for (int i = 0; i < copy.Length; i++)

@@ -4,7 +4,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -346,8 +345,6 @@ namespace UnityEngine
 			copy.layer = source.layer;
 			map[source] = copy;
 			Transform t = copy.transform;
-			t.m_LocalPosition = source.transform.m_LocalPosition;
-			t.m_LocalRotation = source.transform.m_LocalRotation;
 			t.m_LocalScale = source.transform.m_LocalScale;
 			map[source.transform] = t;
 			if (parent != null) t.parent = parent;
@@ -362,6 +359,9 @@ namespace UnityEngine
 					((MonoBehaviour)cc).m_Awoken = ((MonoBehaviour)cc).m_Started = false;
 					((MonoBehaviour)cc).m_Coroutines = new List<Coroutine>();
 				}
+				// A clone's plays are its own.
+				else if (cc is Animation) ((Animation)cc).m_Played = new List<string>();
+				else if (cc is AudioSource) ((AudioSource)cc).m_Played = new List<string>();
 				copy.m_Components.Add(cc);
 				map[c] = cc;
 			}
