@@ -20,7 +20,7 @@ namespace AchievementService
         readonly HttpListener m_Listener = new HttpListener();
         readonly List<string> m_Achievements = new List<string>();
 
-        public int Port { get; }
+        int Port { get; }
         /// <summary>"http://127.0.0.1:PORT", the base URL part the page hands to the game.</summary>
         public string BaseUrl { get { return "http://127.0.0.1:" + Port; } }
         public string[] Achievements { get { lock( m_Achievements ) return m_Achievements.ToArray(); } }
@@ -66,7 +66,7 @@ namespace AchievementService
                     return JsonSerializer.Serialize( new Dictionary<string, string[]> { { "achievements", Achievements } } );
                 case "/session/achievement":
                     JsonElement a = JsonParameter( query );
-                    int id = Number( a.GetProperty( "id" ) ), questId = Number( a.GetProperty( "questId" ) );
+                    int id = a.GetProperty( "id" ).GetInt32(), questId = a.GetProperty( "questId" ).GetInt32();
                     Add( questId + "-" + id );
                     return JsonSerializer.Serialize( new Dictionary<string, int> { { "id", id }, { "questId", questId } } );
                 case "/login":
@@ -86,8 +86,6 @@ namespace AchievementService
                     return JsonDocument.Parse( WebUtility.UrlDecode( pair.Substring( 5 ) ) ).RootElement.Clone();
             throw new FormatException( "missing json parameter" );
         }
-
-        static int Number( JsonElement e ) { return e.ValueKind == JsonValueKind.String ? int.Parse( e.GetString() ) : e.GetInt32(); }
 
         static string Parse( string entry )
         {

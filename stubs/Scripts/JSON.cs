@@ -29,8 +29,8 @@ public class JSON
 	}
 
 	/// <summary>
-	/// Writes IDictionary (Hashtable) as an object, IList (ArrayList) as an array, strings, numbers,
-	/// bools and null. Any other value (or a NaN/infinite number) gives null.
+	/// Writes IDictionary (Hashtable) as an object, IList (ArrayList) as an array, strings, numbers
+	/// (int, float, double), bools and null. Any other value (or a NaN/infinite number) gives null.
 	/// </summary>
 	public static string JsonEncode( object json )
 	{
@@ -74,14 +74,11 @@ public class JSON
 	static void Write( Utf8JsonWriter writer, object value )
 	{
 		if( value == null ) writer.WriteNullValue();
-		else if( value is string || value is char ) writer.WriteStringValue( value.ToString() );
+		else if( value is string ) writer.WriteStringValue( (string)value );
 		else if( value is bool ) writer.WriteBooleanValue( (bool)value );
+		else if( value is int ) writer.WriteNumberValue( (int)value );
 		else if( value is float ) writer.WriteNumberValue( (float)value );
 		else if( value is double ) writer.WriteNumberValue( (double)value );
-		else if( value is decimal ) writer.WriteNumberValue( (decimal)value );
-		else if( value is ulong ) writer.WriteNumberValue( (ulong)value );
-		else if( value is int || value is long || value is short || value is byte || value is sbyte || value is uint || value is ushort )
-			writer.WriteNumberValue( Convert.ToInt64( value ) );
 		else if( value is IDictionary )
 		{
 			writer.WriteStartObject();

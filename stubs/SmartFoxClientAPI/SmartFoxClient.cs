@@ -67,23 +67,11 @@ namespace SmartFoxClientAPI
             Post( () => SFSEvent.RaiseRoomListUpdate( rooms ) );
         }
 
+        // An IPv6 address, or an IPv4 one written out in full (IPAddress alone also takes short forms like "1.2").
         static bool IsWellFormedAddress( string ip )
         {
             IPAddress address;
-            if( string.IsNullOrEmpty( ip ) || !IPAddress.TryParse( ip, out address ) )
-                return false;
-            if( ip.Contains( ":" ) )
-                return true; // IPv6
-            string[] parts = ip.Split( '.' );
-            if( parts.Length != 4 )
-                return false;
-            foreach( string part in parts )
-            {
-                byte b;
-                if( part.Length == 0 || part.Length > 3 || !byte.TryParse( part, out b ) )
-                    return false;
-            }
-            return true;
+            return IPAddress.TryParse( ip, out address ) && ( ip.Contains( ":" ) || address.ToString() == ip );
         }
 
         void Trace( string message )
