@@ -54,7 +54,7 @@ namespace AchievementService
                 catch( Exception e ) { response.StatusCode = 400; body = JsonSerializer.Serialize( new { error = e.Message } ); } // malformed
                 if( body == null ) { response.StatusCode = 404; body = "{\"error\":\"not found\"}"; }
                 response.ContentType = "application/json";
-                response.Close( Encoding.UTF8.GetBytes( body ), false );
+                try { response.Close( Encoding.UTF8.GetBytes( body ), false ); } catch( Exception ) { } // the client left, or the server stopped
             }
         }
 
