@@ -14,7 +14,7 @@ public class AutomatedLogin : MonoBehaviour
     private bool m_LoggingIn;
     private bool connectionAttempt = false;
 
-    public string serverIP = "192.168.2.75";
+    public string serverIP = "127.0.0.1";
     string serverPort = "9339";
     public string zone = "nukoTest";
 
