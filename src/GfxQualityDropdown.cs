@@ -60,7 +60,6 @@ public class GfxQualityDropdown : MonoBehaviour
         m_RadioBtn0Value = m_QualityLevel == QualityLevel.Fantastic;
         m_RadioBtn1Value = m_QualityLevel == QualityLevel.Good;
         m_RadioBtn2Value = m_QualityLevel == QualityLevel.Fast;
-        m_MenuActivated = false;
 
         m_Container = new GameObject("GfxQualityDropdown");
         m_Container.AddComponent<GfxQualityDropdown>();
