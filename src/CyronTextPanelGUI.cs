@@ -54,10 +54,8 @@ public class CyronTextPanelGUI : MonoBehaviour {
 		DisplayDialog(pText, null);
 	}
 	
-	/// <summary>
-	/// Shows the text in the panel, centred at the top of the screen. The audio source is kept for
-	/// the replay button; with null the button is not drawn.
-	/// </summary>
+	// Shows the text in the panel, centred at the top of the screen. The audio source is kept for
+	// the replay button; with null the button is not drawn.
 	public void DisplayDialog(string pText, AudioSource pAudioSource)
 	{
 		m_Text = pText;

@@ -386,10 +386,8 @@ public class RewardCards : MonoBehaviour {
 		}
 	}
 	
-	/// <summary>
-	/// Steps the running reward past its wait, so its own ending runs now and its coroutine has
-	/// nothing left when the wait is over. An ended reward steps no further, so nothing happens.
-	/// </summary>
+	// Steps the running reward past its wait, so its own ending runs now and its coroutine has
+	// nothing left when the wait is over. An ended reward steps no further, so nothing happens.
 	void AbortReward()
 	{
 		if(m_RunningReward != null)
