@@ -9,7 +9,8 @@ public class CyronTextPanelGUI : MonoBehaviour {
 	private const int TEXT_WIDTH		= 378;
 	private const int TEXT_HEIGHT		= 186;
 	
-	private const int TOP_MARGIN		= 10;
+	// Below the 105 px splorb bar that station 4 shows along the top left.
+	private const int TOP_MARGIN		= 110;
 	
 	public GUIStyle m_RacuBGStyle;
 	private Vector2 m_BgPos;
@@ -54,8 +55,8 @@ public class CyronTextPanelGUI : MonoBehaviour {
 		DisplayDialog(pText, null);
 	}
 	
-	// Shows the text in the panel, centred at the top of the screen. The audio source is kept for
-	// the replay button; with null the button is not drawn.
+	// Shows the text in the panel, centred near the top of the screen, below the splorb bar. The
+	// audio source is kept for the replay button; with null the button is not drawn.
 	public void DisplayDialog(string pText, AudioSource pAudioSource)
 	{
 		m_Text = pText;
