@@ -439,11 +439,11 @@ public partial class CyronTerminalFour : MonoBehaviour
 
         // Show the Splorb Creation GUI.
         m_FlibSplorbGui.enabled = true;
+        m_IsExitable = true; // the last instruction is given, so the player may leave
 
         // The tutorial coroutine ends half a second before clip 7 finishes, and the player's press
         // of the tool button or the exit drives what comes next.
         yield return new WaitForSeconds(m_RacuAudioClips[7].length - 0.5f); // deduct .5 seconds to ensure screen doesn't flash back to white before audio is done playing
-        m_IsExitable = true; // the explanations are over, so the player may leave
     }
 
     void RemoveAllListeners()
@@ -517,7 +517,7 @@ public partial class CyronTerminalFour : MonoBehaviour
             m_Flibuitar.name = "FlibuitarAppear";
             // Each press while the station is active starts another ExitStation coroutine.
             // m_StationActive stays true until OnStationExit clears it.
-            StartCoroutine(ExitStation());
+            OnExitButtonClicked();
 
         }
         else
