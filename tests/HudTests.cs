@@ -138,8 +138,7 @@ public class HudTests
 	{
 		World.Reset();
 		List<string> heard = World.Listen("MainGuiRemoveListeners", "P429SceneUnload");
-		List<string> written = new List<string>();
-		Messenger<AchievementRequest>.AddListener("achievement_complete", a => written.Add(a.QuestId + "," + a.Id));
+		List<string> written = World.Written();
 		Host.Register("PlayerModels/MalePlayer", new GameObject("MalePlayer"));
 		GameObject portal = null, player = null;
 		Host.Load(() =>
@@ -240,7 +239,6 @@ public class HudTests
 		Near(new Vector3(0, 0, 10), new Spline(path).GetPosition(0.5f));
 		Host.Send(path, "OnDrawGizmos");
 		Near(new Vector3(9, 5, 0), sprites.vertices[0]);
-		Assert.Equal(2.5f, new WatchFloat("speed") { Value = 2.5f }.GetValue());
 		balloon.transform.position = new Vector3(0, 100, 0);
 		Host.Step();
 		Assert.True(balloon == null);

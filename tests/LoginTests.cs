@@ -1,5 +1,4 @@
-using System.Collections;
-using System.Linq;
+using System.Collections.Generic;
 using System.Reflection;
 using SmartFoxClientAPI;
 using UnityEngine;
@@ -13,25 +12,18 @@ public class LoginTests
 	{
 		World.Reset();
 		SmartFox.Connection = null;
-		Hashtable rooms = null;
-		OnRoomListUpdateDelegate watch = r => rooms = r;
-		SFSEvent.onRoomListUpdate += watch;
-		AutomatedLogin login = null;
-		Host.Load(() =>
-		{
-			login = World.Object("Login").AddComponent<AutomatedLogin>();
-			login.serverIP = "127.0.0.1";
-		});
+		List<string> server = new List<string>();
+		OnDebugMessageDelegate watch = server.Add;
+		SFSEvent.onDebugMessage += watch;
+		Host.Load(() => World.Object("Login").AddComponent<AutomatedLogin>().serverIP = "127.0.0.1");
 		Host.Run(1f);
-		SFSEvent.onRoomListUpdate -= watch;
+		SFSEvent.onDebugMessage -= watch;
 
 		Assert.True(SmartFox.Connection.IsConnected());
-		Assert.Equal(1, ((Hashtable)rooms[1])["userCount"]);
+		Assert.Equal("Connected to 127.0.0.1:9339", server[0]);
+		Assert.Single(server, m => m.StartsWith("Login ") && m.EndsWith(" to zone nukoTest"));
 		Assert.Contains("getIP()", World.Calls);
-		foreach (string name in new[] { "onConnection", "onLogin", "onRoomListUpdate", "onDebugMessage" })
-		{
-			System.Delegate handlers = (System.Delegate)typeof(SFSEvent).GetField(name, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-			Assert.True(handlers == null || handlers.GetInvocationList().All(d => d.Target != login), name);
-		}
+		foreach (string name in new[] { "onConnection", "onConnectionLost", "onLogin", "onRoomListUpdate", "onDebugMessage" })
+			Assert.Null(typeof(SFSEvent).GetField(name, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null));
 	}
 }

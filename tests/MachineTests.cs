@@ -7,13 +7,6 @@ public class MachineTests
 {
 	const string VIEWER = "$.u3dobject.callFlashFunction(flash_content,openOsit(palMessage))";
 
-	static List<string> Written()
-	{
-		List<string> written = new List<string>();
-		Messenger<AchievementRequest>.AddListener("achievement_complete", a => written.Add(a.QuestId + "," + a.Id));
-		return written;
-	}
-
 	// The player as the scenes hold it: its controller, its skins, its head and the splorb summoner.
 	static GameObject Player()
 	{
@@ -27,25 +20,13 @@ public class MachineTests
 		return player;
 	}
 
-	// Finds or makes the objects along a scene path.
-	static GameObject At(string path)
-	{
-		GameObject go = null;
-		foreach (string name in path.Trim('/').Split('/'))
-		{
-			Transform t = go == null ? GameObject.Find("/" + name)?.transform : go.transform.Find(name);
-			go = t != null ? t.gameObject : World.Object(name, go);
-		}
-		return go;
-	}
-
 	[Fact]
 	public void FivePartsLetTheBallRunTheMachineAndTheNextVisitPlaysTheRide()
 	{
 		World.Reset();
 		List<string> heard = World.Listen("MINI_GAME_START", "MINI_GAME_END", "INVALID_SWIPE");
 		List<string> placed = World.Listen("RocketRideSplorbLeverFulcrum", "RocketRideSplorbWheelAxle", "RocketRideSplorbPulley", "RocketRideSplorbScrew", "RocketRideSplorbRamp");
-		List<string> written = Written();
+		List<string> written = World.Written();
 		PlayerData.Initialize();
 		string[] kinds = { "Lever", "Incline", "Screw", "Wheel", "Pulley" };
 		foreach (string list in new[] { "LeverFulcrum", "Incline", "Screw", "WheelAxle", "Pulley" })
@@ -66,24 +47,22 @@ public class MachineTests
 				"wheelandaxle/polySurface382", "inside_rocket_ride/polySurface362", "pasted__pCylinder14", "RopeFix/pCylinder14", "inside_rocket_ride/polySurface387",
 				"polySurface454", "Pick_up_items/Hevy_gear2", "polySurface400", "inside_rocket_ride/polySurface238", "inside_rocket_ride/polySurface216",
 				"inside_rocket_ride/group1", "inside_rocket_ride/polySurface384" })
-				At("/IncredibleMachine_Faster/" + part).AddComponent<MeshRenderer>();
+				World.At("/IncredibleMachine_Faster/" + part).AddComponent<MeshRenderer>();
 			foreach (string station in kinds)
 				foreach (string wrong in kinds)
-					if (wrong != station) At("/Incorrect" + station + "/Incorrect" + station + "-" + wrong).AddComponent<MeshRenderer>();
-			World.Object("TIMPipe");
+					if (wrong != station) World.At("/Incorrect" + station + "/Incorrect" + station + "-" + wrong).AddComponent<MeshRenderer>();
 			foreach (string camera in new[] { "/Camera", "/ColumnCamera", "/Cameras_Platform/Station_1_Camera", "/Cameras_Platform/Station_2_Camera",
 				"/Cameras_Platform/Station_3_Camera", "/Cameras_Platform/Station_4_Camera", "/Cameras_Platform/Station_5_Camera" })
-				At(camera).AddComponent<Camera>().enabled = false;
-			At("/Camera").AddComponent<Animation>();
-			GameObject machine = At("/IncredibleMachine_Faster");
+				World.At(camera).AddComponent<Camera>().enabled = false;
+			World.At("/Camera").AddComponent<Animation>();
+			GameObject machine = World.At("/IncredibleMachine_Faster");
 			machine.AddComponent<Animation>();
 			RocketRideAnimeManipulator balls = machine.AddComponent<RocketRideAnimeManipulator>();
 			balls.m_BallOne = World.Object("Ball1", machine);
 			balls.m_BallOne.AddComponent<MeshRenderer>();
-			balls.m_BallTwo = World.Object("Ball2", machine);
 			balls.m_BallThree = World.Object("Ball3", machine);
-			balls.m_WheelAndAxle = At("/IncredibleMachine_Faster/wheelandaxle").AddComponent<Animation>();
-			balls.m_RopeFix = At("/IncredibleMachine_Faster/RopeFix").AddComponent<Animation>();
+			balls.m_WheelAndAxle = World.At("/IncredibleMachine_Faster/wheelandaxle").AddComponent<Animation>();
+			balls.m_RopeFix = World.At("/IncredibleMachine_Faster/RopeFix").AddComponent<Animation>();
 			System.Type[] triggers = { typeof(RocketRideSplorbLeverFulcrumTrigger), typeof(RocketRideSplorbWheelAxleTrigger),
 				typeof(RocketRideSplorbPulleyTrigger), typeof(RocketRideSplorbScrewTrigger), typeof(RocketRideSplorbRampTrigger) };
 			for (int i = 0; i < 5; i++) (stations[i] = World.Object("Station" + i)).AddComponent(triggers[i]);
@@ -91,9 +70,9 @@ public class MachineTests
 			activator.AddComponent<RocketRideIncredibleGuiTrigger>();
 			column = World.Object("ColumnTrigger");
 			column.AddComponent<RocketRideColumnTrigger>().m_WinAudio = Host.Clip("win", 1);
-			At("/CenterColumn/Center_Column_Faster").AddComponent<Animation>();
-			At("/CenterColumn/Center_Column_Faster").AddComponent<RocketRideColumnSwapTrigger>();
-			At("/CenterColumn/Center_Column_Loop").AddComponent<Animation>();
+			World.At("/CenterColumn/Center_Column_Faster").AddComponent<Animation>();
+			World.At("/CenterColumn/Center_Column_Faster").AddComponent<RocketRideColumnSwapTrigger>();
+			World.At("/CenterColumn/Center_Column_Loop").AddComponent<Animation>();
 			portal = World.Object("Portal");
 			portal.AddComponent<LoadSceneScript>().m_SceneToLoad = "Carnival_zone2";
 		});
@@ -120,10 +99,10 @@ public class MachineTests
 		Host.Step();
 		Host.Click(522, 738); // Activate Rocket
 		Host.Step();
-		Host.Send(At("/IncredibleMachine_Faster"), "ActivateWheelAndAxle");
+		Host.Send(World.At("/IncredibleMachine_Faster"), "ActivateWheelAndAxle");
 		Host.Run(27);
 		Host.TriggerEnter(column, GameObject.Find("ball"));
-		Host.Send(At("/CenterColumn/Center_Column_Faster"), "SwapColumns");
+		Host.Send(World.At("/CenterColumn/Center_Column_Faster"), "SwapColumns");
 		Host.Run(5);
 
 		string spot = "MINI_GAME_ID_ROCKET_RIDE_SPLORB_SPOT", on = "MINI_GAME_ID_ROCKET_RIDE_ACTIVATOR";
@@ -133,11 +112,11 @@ public class MachineTests
 		expected.AddRange(new[] { "MINI_GAME_START " + on, "MINI_GAME_END " + on, "MINI_GAME_END " + on });
 		Assert.Equal(expected, heard);
 		Assert.Equal(new[] { "6,7" }, written);
-		Assert.Equal(new[] { "IncredibleMachineTake 001Duplicate" }, Host.Played(At("/IncredibleMachine_Faster").animation));
-		Assert.Equal(new[] { "Take 001" }, Host.Played(At("/IncredibleMachine_Faster/wheelandaxle").animation));
-		Assert.True(At("/IncredibleMachine_Faster/Ball1").renderer.enabled);
-		Assert.Equal(new[] { "ColumnTake001Duplicate" }, Host.Played(At("/CenterColumn/Center_Column_Faster").animation));
-		Assert.Equal(new[] { "idle" }, Host.Played(At("/CenterColumn/Center_Column_Loop").animation));
+		Assert.Equal(new[] { "IncredibleMachineTake 001Duplicate" }, Host.Played(World.At("/IncredibleMachine_Faster").animation));
+		Assert.Equal(new[] { "Take 001" }, Host.Played(World.At("/IncredibleMachine_Faster/wheelandaxle").animation));
+		Assert.True(World.At("/IncredibleMachine_Faster/Ball1").renderer.enabled);
+		Assert.Equal(new[] { "ColumnTake001Duplicate" }, Host.Played(World.At("/CenterColumn/Center_Column_Faster").animation));
+		Assert.Equal(new[] { "idle" }, Host.Played(World.At("/CenterColumn/Center_Column_Loop").animation));
 		Assert.True(GameObject.Find("/Main Camera").camera.enabled && player.GetComponent<ThirdPersonController>().enabled);
 		Assert.Null(GameObject.Find("Activator"));
 
@@ -148,16 +127,16 @@ public class MachineTests
 			World.Object("Main Camera").AddComponent<Camera>();
 			player = Player();
 			World.Object("ActivityMonitor").AddComponent<Zone2ActivityMonitor>();
-			foreach (string camera in new[] { "/RocketRide/RideAndRiders/CloseUpCam", "/FarAwayCam", "/FlingCam" }) At(camera).AddComponent<Camera>();
+			foreach (string camera in new[] { "/RocketRide/RideAndRiders/CloseUpCam", "/FarAwayCam", "/FlingCam" }) World.At(camera).AddComponent<Camera>();
 			fling = World.Object("FlingGroup").AddComponent<AudioSource>();
 			fling.clip = Host.Clip("fling", 1);
 			fling.gameObject.AddComponent<FlingAudio>();
 			World.Object("Freakout");
-			At("/Environment/zone2/Carn_Zone_2/Rocket_ride/RideArm");
-			At("/CameraParent/Dolly").AddComponent<AudioSource>();
-			At("/CameraParent").AddComponent<GandZAudio>();
-			At("/RocketRide").AddComponent<Animation>();
-			At("/RocketRide").AddComponent<RocketCinematic>();
+			World.At("/Environment/zone2/Carn_Zone_2/Rocket_ride/RideArm");
+			World.At("/CameraParent/Dolly").AddComponent<AudioSource>();
+			World.At("/CameraParent").AddComponent<GandZAudio>();
+			World.At("/RocketRide").AddComponent<Animation>();
+			World.At("/RocketRide").AddComponent<RocketCinematic>();
 		};
 		Host.TriggerEnter(portal, player);
 		Host.Step();
@@ -183,7 +162,7 @@ public class MachineTests
 	{
 		World.Reset();
 		List<string> heard = World.Listen("MINI_GAME_START", "MINI_GAME_END", "SplorbItemScanned", "MainGuiOsitClicked");
-		List<string> written = Written();
+		List<string> written = World.Written();
 		PlayerData.Initialize();
 		GameObject player = null, game = null, hammer = null, gui = null, bell = null, hitter = null;
 		Camera mainCamera = null, gameCamera = null;
@@ -253,7 +232,7 @@ public class MachineTests
 	{
 		World.Reset();
 		List<string> heard = World.Listen("SplorbItemScanned", "INVALID_SWIPE");
-		List<string> written = Written();
+		List<string> written = World.Written();
 		PlayerData.Initialize();
 		PlayerData.AddAchievement(new AchievementResponse(4, 2));
 		for (int i = 0; i < 4; i++) SplorbData.SetItemOnList("WheelAxleSplorbList", i);
@@ -287,7 +266,7 @@ public class MachineTests
 	{
 		World.Reset();
 		List<string> heard = World.Listen("MainGuiOsitClicked");
-		List<string> written = Written();
+		List<string> written = World.Written();
 		GameObject player = null;
 		GameObject[] launchers = null;
 		Host.Load(() =>

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
@@ -8,21 +9,24 @@ public class MessengerTests
 	[Fact]
 	public void ListenersReceiveArgumentsUntilRemoved()
 	{
-		Host.Reset();
+		World.Reset();
 		List<string> heard = new List<string>();
 		Callback none = () => heard.Add("none");
 		Callback<int> one = a => heard.Add("one " + a);
 		Callback<string, bool> two = (a, b) => heard.Add("two " + a + " " + b);
 		Callback<int, int, int, int, int> five = (a, b, c, d, e) => heard.Add("five " + (a + b + c + d + e));
+		Action invoke = () =>
+		{
+			Messenger.Invoke("TestNone");
+			Messenger<int>.Invoke("TestOne", 3);
+			Messenger<string, bool>.Invoke("TestTwo", "walk", true);
+			Messenger<int, int, int, int, int>.Invoke("TestFive", 1, 2, 3, 4, 5);
+		};
 		Messenger.AddListener("TestNone", none);
 		Messenger<int>.AddListener("TestOne", one);
 		Messenger<string, bool>.AddListener("TestTwo", two);
 		Messenger<int, int, int, int, int>.AddListener("TestFive", five);
-
-		Messenger.Invoke("TestNone");
-		Messenger<int>.Invoke("TestOne", 3);
-		Messenger<string, bool>.Invoke("TestTwo", "walk", true);
-		Messenger<int, int, int, int, int>.Invoke("TestFive", 1, 2, 3, 4, 5);
+		invoke();
 		Assert.Equal(new[] { "none", "one 3", "two walk True", "five 15" }, heard);
 
 		Messenger.RemoveListener("TestNone", none);
@@ -30,10 +34,7 @@ public class MessengerTests
 		Messenger<string, bool>.RemoveListener("TestTwo", two);
 		Messenger<int, int, int, int, int>.RemoveListener("TestFive", five);
 		heard.Clear();
-		Messenger.Invoke("TestNone");
-		Messenger<int>.Invoke("TestOne", 3);
-		Messenger<string, bool>.Invoke("TestTwo", "walk", true);
-		Messenger<int, int, int, int, int>.Invoke("TestFive", 1, 2, 3, 4, 5);
+		invoke();
 		Messenger.Invoke("NobodyListens");
 		Assert.Empty(heard);
 	}

@@ -24,13 +24,6 @@ public class MiniGameTests
 		return player;
 	}
 
-	static List<string> Written()
-	{
-		List<string> written = new List<string>();
-		Messenger<AchievementRequest>.AddListener("achievement_complete", a => written.Add(a.QuestId + "," + a.Id));
-		return written;
-	}
-
 	#region pulley crane
 
 	class Pulley
@@ -97,7 +90,7 @@ public class MiniGameTests
 	{
 		World.Reset();
 		List<string> heard = World.Listen("MINI_GAME_START", "SplorbItemScanned");
-		List<string> written = Written();
+		List<string> written = World.Written();
 		Pulley p = PulleyScene();
 
 		Host.Click(815, 378.5f);	// three quarters down the left slider
@@ -188,7 +181,6 @@ public class MiniGameTests
 			GameObject hook = World.Object("Hook", World.Object("HookDONOTMOVE", rope));
 			hinge = hook.AddComponent<HingeJoint>();
 			hook.AddComponent<PulleyHook>();
-			World.Object("HookNPulley", World.Object("HookNPulleyDONOTMOVE", rope)).SetActive(false);
 			hookTrigger = World.Object("HookTrigger", hook);
 			hookTrigger.AddComponent<AddObjectToHook>();
 			release = World.Object("ReleaseTrigger");
@@ -249,7 +241,7 @@ public class MiniGameTests
 	{
 		World.Reset();
 		List<string> heard = World.Listen("MINI_GAME_START", "MINI_GAME_END", "SplorbItemScanned");
-		List<string> written = Written();
+		List<string> written = World.Written();
 		GameObject player = null, power = null, box = null, rcTrigger = null, ramp = null, car = null, end = null, water = null, gate = null, incline = null;
 		GameObject[] balloons = new GameObject[10];
 		Host.Load(() =>
@@ -260,7 +252,6 @@ public class MiniGameTests
 			box = World.Object("Male_RC_Powerbox", powerBox);
 			box.AddComponent<Animation>();
 			box.AddComponent<Sparks>();
-			World.Object("Power_box_handle", World.Object("group1", World.Object("RC_car_props", World.Object("RC_car_game_level", box))));
 			World.Object("PowerBoxCamera", powerBox).AddComponent<Camera>();
 			World.Object("Camera", game).AddComponent<Camera>();
 			World.Object("GUI", game).AddComponent<RcCarGui>().enabled = false;
@@ -341,22 +332,10 @@ public class MiniGameTests
 
 	#region water shoot
 
-	// The object at that path, made where the scene lacks it.
-	static GameObject At(string path)
-	{
-		GameObject go = null;
-		foreach (string part in path.Trim('/').Split('/'))
-		{
-			Transform t = go == null ? (GameObject.Find("/" + part) != null ? GameObject.Find("/" + part).transform : null) : go.transform.Find(part);
-			go = t != null ? t.gameObject : World.Object(part, go);
-		}
-		return go;
-	}
-
 	// A mini-game's trigger and its GUI on one collider, the GUI off until the trigger enables it.
 	static GameObject Station(string path, System.Type gui, System.Type trigger)
 	{
-		GameObject go = At(path);
+		GameObject go = World.At(path);
 		((Behaviour)go.AddComponent(gui)).enabled = false;
 		go.AddComponent(trigger);
 		return go;
@@ -364,33 +343,35 @@ public class MiniGameTests
 
 	static void Target(string path, Vector3 size)
 	{
-		At(path).AddComponent<BoxCollider>().size = size;
+		World.At(path).AddComponent<BoxCollider>().size = size;
 	}
 
 	static void WaterShootScene()
 	{
-		PlayerData.Initialize();
+		Carnival();
+		World.At("/Player/Skin1").AddComponent<SkinnedMeshRenderer>();
+		World.At("/Player/Skin2").AddComponent<SkinnedMeshRenderer>();
 		foreach (string c in new[] { "Green", "Purple", "Red" })
 		{
-			At("/Challenges/" + c + "Challenge/Cameras/ShootCamera").AddComponent<Camera>();
-			At("/Challenges/" + c + "Challenge/Cameras/AnimationCamera").AddComponent<Camera>();
-			At("/Challenges/" + c + "Challenge/Animations/Male_HitButton").AddComponent<Animation>();
+			World.At("/Challenges/" + c + "Challenge/Cameras/ShootCamera").AddComponent<Camera>();
+			World.At("/Challenges/" + c + "Challenge/Cameras/AnimationCamera").AddComponent<Camera>();
+			World.At("/Challenges/" + c + "Challenge/Animations/Male_HitButton").AddComponent<Animation>();
 		}
 		foreach (string path in new[] { "/Challenges/GreenChallenge/Animations/Male_Ratchet", "/Challenges/PurpleChallenge/Animations/Male_Wrench",
 			"/Challenges/RedChallenge/Animations/Male_Ratchet", "/Challenges/RedChallenge/Sprayer/Male_Wrench", "/Balloon Machine Part" })
-			At(path).AddComponent<Animation>();
-		foreach (string path in new[] { "Go_bt_3", "Socket_1", "Socket_2", "Wrench_2", "Screws/Screw_vert_3" }) At("/Environment/clown_water_game/" + path);
-		At("/Challenges/GreenChallenge/Sprayer/Cannon/RaycastBegins");
-		At("/Challenges/PurpleChallenge/Sprayer/Cannon/RaycastBegins");
-		At("/Challenges/PurpleChallenge/Sprayer/screwGun");
-		At("/Challenges/RedChallenge/Sprayer/CannonMover/Cannon/RaycastBegins");
-		At("/Challenges/RedChallenge/Sprayer/HorizontalScrew");
+			World.At(path).AddComponent<Animation>();
+		foreach (string path in new[] { "Go_bt_3", "Socket_1", "Socket_2", "Wrench_2", "Screws/Screw_vert_3" }) World.At("/Environment/clown_water_game/" + path);
+		World.At("/Challenges/GreenChallenge/Sprayer/Cannon/RaycastBegins");
+		World.At("/Challenges/PurpleChallenge/Sprayer/Cannon/RaycastBegins");
+		World.At("/Challenges/PurpleChallenge/Sprayer/screwGun");
+		World.At("/Challenges/RedChallenge/Sprayer/CannonMover/Cannon/RaycastBegins");
+		World.At("/Challenges/RedChallenge/Sprayer/HorizontalScrew");
 		Target("/Challenges/GreenChallenge/Clown/TargetCollider", new Vector3(1, 0.04f, 1));
 		Target("/Challenges/PurpleChallenge/Clown/TargetCollider", new Vector3(0.0012f, 1, 1));
 		Target("/Challenges/RedChallenge/Clown/TargetCollider", new Vector3(1, 1, 1));
-		At("/Challenges/GreenChallenge/Clown/Balloon").AddComponent<GreenBalloon>();
-		At("/Challenges/PurpleChallenge/Clown/Balloon").AddComponent<PurpleBalloon>();
-		At("/Challenges/RedChallenge/Clown/Balloon").AddComponent<RedBalloon>();
+		World.At("/Challenges/GreenChallenge/Clown/Balloon").AddComponent<GreenBalloon>();
+		World.At("/Challenges/PurpleChallenge/Clown/Balloon").AddComponent<PurpleBalloon>();
+		World.At("/Challenges/RedChallenge/Clown/Balloon").AddComponent<RedBalloon>();
 		Station("/Challenges/GreenChallenge/Colliders/ScrewGuiCollider", typeof(GreenVerticalScrewGui), typeof(GreenVerticalScrewTrigger));
 		Station("/Challenges/GreenChallenge/Colliders/ShootGuiCollider", typeof(GreenShootGui), typeof(GreenShootGuiTrigger));
 		Station("/Challenges/PurpleChallenge/Colliders/ScrewGuiCollider", typeof(PurpleHorizontalScrewGui), typeof(PurpleHorizontalScrewTrigger));
@@ -398,19 +379,19 @@ public class MiniGameTests
 		Station("/Challenges/RedChallenge/Colliders/VerticalScrewGuiCollider", typeof(RedVerticalScrewGui), typeof(RedVerticalScrewTrigger));
 		Station("/Challenges/RedChallenge/Colliders/HorizontalScrewGuiCollider", typeof(RedHorizontalScrewGui), typeof(RedHorizontalScrewTrigger));
 		Station("/Challenges/RedChallenge/Colliders/ShootGuiCollider", typeof(RedShootGui), typeof(RedShootGuiTrigger));
-		At("/Challenges").AddComponent<ChallengesCompleted>();
-		At("/Screw_Objects/screwValve").AddComponent<ValveWater>();
-		At("/Screw_Objects/screwValve/Water Valve Water Jet/Main Spray").AddComponent<ParticleEmitter>();
-		At("/Screw_Objects/screwValve/Water Valve Water Jet/End Splash").AddComponent<ParticleEmitter>();
+		World.At("/Challenges").AddComponent<ChallengesCompleted>();
+		World.At("/Screw_Objects/screwValve").AddComponent<ValveWater>();
+		World.At("/Screw_Objects/screwValve/Water Valve Water Jet/Main Spray").AddComponent<ParticleEmitter>();
+		World.At("/Screw_Objects/screwValve/Water Valve Water Jet/End Splash").AddComponent<ParticleEmitter>();
 		// green is aimed a step too low, purple a step to the left, red at its balloon
-		At("/Challenges/RedChallenge").transform.position = new Vector3(0, 20, 0);
-		At("/Challenges/RedChallenge/Colliders/ShootGuiCollider").transform.position = new Vector3(3, 20, -30);
-		At("/Challenges/GreenChallenge/Sprayer").transform.localPosition = new Vector3(0, -3.03f, 0);
-		At("/Challenges/PurpleChallenge/Sprayer/Cannon").transform.localPosition = new Vector3(-0.001f, 2.91f, 0.05f);
-		At("/Challenges/RedChallenge/Sprayer").transform.localPosition = new Vector3(0, -2.45f, 0);
-		At("/Challenges/GreenChallenge/Clown/TargetCollider").transform.position = new Vector3(0, -2.98f, 5);
-		At("/Challenges/PurpleChallenge/Clown/TargetCollider").transform.position = new Vector3(0.0015f, 2.91f, 5);
-		At("/Challenges/RedChallenge/Clown/TargetCollider").transform.position = new Vector3(0, 17.55f, 5);
+		World.At("/Challenges/RedChallenge").transform.position = new Vector3(0, 20, 0);
+		World.At("/Challenges/RedChallenge/Colliders/ShootGuiCollider").transform.position = new Vector3(3, 20, -30);
+		World.At("/Challenges/GreenChallenge/Sprayer").transform.localPosition = new Vector3(0, -3.03f, 0);
+		World.At("/Challenges/PurpleChallenge/Sprayer/Cannon").transform.localPosition = new Vector3(-0.001f, 2.91f, 0.05f);
+		World.At("/Challenges/RedChallenge/Sprayer").transform.localPosition = new Vector3(0, -2.45f, 0);
+		World.At("/Challenges/GreenChallenge/Clown/TargetCollider").transform.position = new Vector3(0, -2.98f, 5);
+		World.At("/Challenges/PurpleChallenge/Clown/TargetCollider").transform.position = new Vector3(0.0015f, 2.91f, 5);
+		World.At("/Challenges/RedChallenge/Clown/TargetCollider").transform.position = new Vector3(0, 17.55f, 5);
 	}
 
 	static void Enter(string station)
@@ -433,14 +414,8 @@ public class MiniGameTests
 	{
 		World.Reset();
 		List<string> heard = World.Listen("MINI_GAME_START", "SplorbItemScanned");
-		List<string> written = Written();
-		Host.Load(() =>
-		{
-			Carnival();
-			At("/Player/Skin1").AddComponent<SkinnedMeshRenderer>();
-			At("/Player/Skin2").AddComponent<SkinnedMeshRenderer>();
-			WaterShootScene();
-		});
+		List<string> written = World.Written();
+		Host.Load(WaterShootScene);
 		GameObject jet = new GameObject("jet");
 		World.Object("Main Spray", jet).AddComponent<ParticleAnimator>();
 		Host.Register("ClownSquirtGame/Clown Water Jet", jet);
@@ -498,13 +473,7 @@ public class MiniGameTests
 	public void RedHorizontalScrewStepsOnFromWhereTheCannonStandsWhenEnteredAgain()
 	{
 		World.Reset();
-		Host.Load(() =>
-		{
-			Carnival();
-			At("/Player/Skin1").AddComponent<SkinnedMeshRenderer>();
-			At("/Player/Skin2").AddComponent<SkinnedMeshRenderer>();
-			WaterShootScene();
-		});
+		Host.Load(WaterShootScene);
 		Transform mover = GameObject.Find("/Challenges/RedChallenge/Sprayer/CannonMover").transform;
 		Host.Step();
 		float[] z = new float[2];

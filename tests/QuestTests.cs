@@ -103,9 +103,7 @@ public class QuestTests
 		camera.AddComponent<AvatarCamera>();
 		GameObject pad = World.Object("Lira_holo_pad");
 		World.Object("LyriaCamera", pad).AddComponent<Camera>();
-		GameObject lyria = World.Object("Hallogram", pad);
-		lyria.AddComponent<Billboard>().m_Target = camera.transform;
-		lyria.AddComponent<MeshRenderer>();
+		World.Object("Hallogram", pad).AddComponent<MeshRenderer>();
 		World.Object("CyronTutorialLight").AddComponent<MeshRenderer>();
 		GameObject cards = World.Object("Cards", World.Object("Challenge"));
 		World.Object("TutorialController", cards).AddComponent<GUITexture>();
@@ -122,8 +120,7 @@ public class QuestTests
 	{
 		World.Reset();
 		List<string> heard = World.Listen("CyronWaypointComplete");
-		List<string> written = new List<string>();
-		Messenger<AchievementRequest>.AddListener("achievement_complete", a => written.Add(a.QuestId + "," + a.Id));
+		List<string> written = World.Written();
 		GameObject player = null, terminal = null;
 		Host.Load(() =>
 		{
@@ -154,8 +151,7 @@ public class QuestTests
 	{
 		World.Reset();
 		List<string> heard = World.Listen("CyronWaypointComplete");
-		List<string> written = new List<string>();
-		Messenger<AchievementRequest>.AddListener("achievement_complete", a => written.Add(a.QuestId + "," + a.Id));
+		List<string> written = World.Written();
 		GameObject player = null, station = null;
 		Host.Load(() =>
 		{
@@ -198,8 +194,7 @@ public class QuestTests
 	public void ShipLaunchLoadsItsScene()
 	{
 		World.Reset();
-		List<string> written = new List<string>();
-		Messenger<AchievementRequest>.AddListener("achievement_complete", a => written.Add(a.QuestId + "," + a.Id));
+		List<string> written = World.Written();
 		List<string> loaded = new List<string>();
 		Host.LevelLoading += loaded.Add;
 		PlayerData.Initialize();
@@ -212,7 +207,6 @@ public class QuestTests
 			player.AddComponent<ThirdPersonController>();
 			World.Object("HeadBox", player).AddComponent<AudioSource>();
 			GameObject camera = World.Object("Main Camera");
-			camera.AddComponent<Camera>();
 			(takeoff = World.Object("TakeoffCamera")).AddComponent<Camera>().enabled = false;
 			flight = (ship = World.Object("Ship")).AddComponent<Animation>();
 			World.Object("Outer_glow", ship).AddComponent<Billboard>().m_Target = camera.transform;
@@ -238,8 +232,7 @@ public class QuestTests
 	public void ObjectiveTutorialStartsAtPointFour()
 	{
 		World.Reset();
-		List<string> written = new List<string>();
-		Messenger<AchievementRequest>.AddListener("achievement_complete", a => written.Add(a.QuestId + "," + a.Id));
+		List<string> written = World.Written();
 		GameObject player = null, point = null;
 		Host.Load(() =>
 		{

@@ -10,12 +10,10 @@ public class ScanTests
 	{
 		World.Reset();
 		List<string> heard = World.Listen("SplorbItemScanned");
-		List<string> written = new List<string>();
-		Messenger<AchievementRequest>.AddListener("achievement_complete", a => written.Add(a.QuestId + "," + a.Id));
+		List<string> written = World.Written();
 		Host.Load(() =>
 		{
 			GameObject camera = World.Object("Main Camera");
-			camera.tag = "MainCamera";
 			camera.AddComponent<Camera>();
 			camera.AddComponent<AvatarCamera>();
 			World.Object("Player");

@@ -9,13 +9,6 @@ public class SplorbRewardTests
 {
 	static Texture2D[] Badges(string name) { return Enumerable.Range(0, 6).Select(i => Host.Texture(name + i)).ToArray(); }
 
-	// Builds the named chain of objects under the root and gives the last.
-	static GameObject Chain(GameObject root, string path)
-	{
-		foreach (string name in path.Split('/')) root = World.Object(name, root);
-		return root;
-	}
-
 	[Fact]
 	public void AScannedItemMovesItsCountLabelAndBadge()
 	{
@@ -99,10 +92,9 @@ public class SplorbRewardTests
 			player = World.Object("Player");
 			controller = player.AddComponent<ThirdPersonController>();
 			skin = World.Object("Skin1", player);
-			skin.AddComponent<SkinnedMeshRenderer>();
 			World.Object("Skin2", player);
-			Chain(player, "Root/LHip/LLeg1/LLeg2/LLeg3Knee/LLeg4/LLeg5/LAnkle/LBall");
-			Chain(player, "Root/RHip/RLeg1/RLeg2/RLeg3Knee/RLeg4/RLeg5/RAnkle/RBall");
+			World.At("/Player/Root/LHip/LLeg1/LLeg2/LLeg3Knee/LLeg4/LLeg5/LAnkle/LBall");
+			World.At("/Player/Root/RHip/RLeg1/RLeg2/RLeg3Knee/RLeg4/RLeg5/RAnkle/RBall");
 			World.Object("Rewards").AddComponent<RewardCards>();
 		});
 		Host.Step();
@@ -138,8 +130,7 @@ public class SplorbRewardTests
 	public void BothBalloonsPoppedEarnTheScrewGunSplorb()
 	{
 		World.Reset();
-		List<string> written = new List<string>();
-		Messenger<AchievementRequest>.AddListener("achievement_complete", a => written.Add(a.QuestId + "," + a.Id));
+		List<string> written = World.Written();
 		List<string> heard = World.Listen("SplorbItemScanned", "MainGuiOsitClicked");
 		ExternalInterface.Initialize("flash");
 		Host.Register("ClownSquirtGame/Confetti", new GameObject("Confetti"));
@@ -149,12 +140,11 @@ public class SplorbRewardTests
 		{
 			World.Object("Player");
 			World.Object("ActivityMonitor");
-			GameObject challenges = World.Object("Challenges");
-			green = Chain(challenges, "GreenChallenge/Clown/Balloon").AddComponent<GreenBalloon>();
-			purple = Chain(challenges, "PurpleChallenge/Clown/Balloon").AddComponent<PurpleBalloon>();
-			Chain(challenges, "GreenChallenge/Colliders/ShootGuiCollider").AddComponent<GreenShootGui>().enabled = false;
-			Chain(challenges, "PurpleChallenge/Colliders/ShootGuiCollider").AddComponent<PurpleShootGui>().enabled = false;
-			challenges.AddComponent<ChallengesCompleted>();
+			green = World.At("/Challenges/GreenChallenge/Clown/Balloon").AddComponent<GreenBalloon>();
+			purple = World.At("/Challenges/PurpleChallenge/Clown/Balloon").AddComponent<PurpleBalloon>();
+			World.At("/Challenges/GreenChallenge/Colliders/ShootGuiCollider").AddComponent<GreenShootGui>().enabled = false;
+			World.At("/Challenges/PurpleChallenge/Colliders/ShootGuiCollider").AddComponent<PurpleShootGui>().enabled = false;
+			World.At("/Challenges").AddComponent<ChallengesCompleted>();
 		});
 		Host.Step();
 		green.Expand(true);

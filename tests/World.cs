@@ -50,4 +50,24 @@ static class World
 		if (parent != null) go.transform.parent = parent.transform;
 		return go;
 	}
+
+	/// <summary>The object at that scene path ("/A/B"), made where the scene lacks it.</summary>
+	public static GameObject At(string path)
+	{
+		GameObject go = null;
+		foreach (string name in path.Trim('/').Split('/'))
+		{
+			Transform t = go == null ? GameObject.Find("/" + name)?.transform : go.transform.Find(name);
+			go = t != null ? t.gameObject : Object(name, go);
+		}
+		return go;
+	}
+
+	/// <summary>Records the achievements written, as "questId,id".</summary>
+	public static List<string> Written()
+	{
+		List<string> written = new List<string>();
+		Messenger<AchievementRequest>.AddListener("achievement_complete", a => written.Add(a.QuestId + "," + a.Id));
+		return written;
+	}
 }
