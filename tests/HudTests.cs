@@ -1,3 +1,4 @@
+// The HUD (MainGui, AudioManager), the page bridge, the quality menu, the idle reminders, the scene flow and the small behaviours.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -7,7 +8,6 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// The HUD (MainGui, AudioManager), the page bridge, the quality menu, the idle reminders, the scene flow and the small behaviours.
 public class HudTests
 {
 	const float ROW_Y = 768 - 89 + 40; // the HUD's row at the bottom left: walk at x 0, look at 99, OSIT at 198
@@ -48,7 +48,7 @@ public class HudTests
 		Click(210, ROW_Y);
 		Assert.Equal(0, AudioListener.volume);
 		Messenger.Invoke("MainGuiDisableButtons");
-		Click(110, ROW_Y);
+		Click(210, ROW_Y);	// disabled: OSIT does nothing
 		Messenger.Invoke("MainGuiEnableButtons");
 		Click(110, ROW_Y);
 
@@ -224,7 +224,7 @@ public class HudTests
 		Assert.Contains("Messenger contains:", log.ToString());
 		Assert.Contains(Host.Drawn, d => d.StartsWith("Box Hi! @"));
 		Vector3 dragged = Camera.main.ScreenToWorldPoint(new Vector3(612, 384, 10));
-		Assert.True(dragged.x > 1);
+		Assert.True(drag.transform.position.x > 1);
 		Near(dragged, drag.transform.position);
 		Host.Mouse(712, 384, false);
 		Host.Run(4.5f);

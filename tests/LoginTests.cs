@@ -1,10 +1,10 @@
+// The game-server login (AutomatedLogin on the SmartFox stand-in).
 using System.Collections.Generic;
 using System.Reflection;
 using SmartFoxClientAPI;
 using UnityEngine;
 using Xunit;
 
-// The game-server login (AutomatedLogin on the SmartFox stand-in).
 public class LoginTests
 {
 	[Fact]

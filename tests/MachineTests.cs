@@ -5,8 +5,6 @@ using Xunit;
 
 public class MachineTests
 {
-	const string VIEWER = "$.u3dobject.callFlashFunction(flash_content,openOsit(palMessage))";
-
 	// The player as the scenes hold it: its controller, its skins, its head and the splorb summoner.
 	static GameObject Player()
 	{
@@ -287,7 +285,7 @@ public class MachineTests
 			Host.TriggerEnter(launcher, player);
 		}
 
-		Assert.Equal(7, World.Calls.FindAll(c => c == VIEWER).Count);
+		Assert.Equal(7, World.Calls.FindAll(c => c == "$.u3dobject.callFlashFunction(flash_content,openOsit(palMessage))").Count);
 		Assert.Equal(new[] { "MainGuiOsitClicked" }, heard);
 		Assert.Equal(new[] { "1,16" }, written);
 		Assert.Empty(Host.Exceptions);

@@ -1,9 +1,8 @@
+// The event bus: every part of the game talks through it.
 using System;
 using System.Collections.Generic;
-using UnityEngine;
 using Xunit;
 
-// The event bus: every part of the game talks through it.
 public class MessengerTests
 {
 	[Fact]

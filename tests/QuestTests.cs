@@ -1,9 +1,9 @@
+// Quests: the guide paths, the Cyron training stations, the ship launch, the objective tutorial, the zone intros and the glows.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Quests: the guide paths, the Cyron training stations, the ship launch, the objective tutorial, the zone intros and the glows.
 public class QuestTests
 {
 	// A guide path of four waypoints along x from x0, with the chevron art of its colour.
@@ -241,7 +241,7 @@ public class QuestTests
 			player.AddComponent<SplorbItemInstantiator>();
 			World.Object("HeadBox", player);
 			World.Object("Hallogram", World.Object("Lira_holo_pad"));
-			point = World.Object("Objective 0.4", World.Object("Objectives", World.Object("Challenge")));
+			point = World.At("/Challenge/Objectives/Objective 0.4");
 			point.AddComponent<ObjectivePointFourTrigger>();
 			World.Object("Tutorial").AddComponent<CyronTutorial>().m_RacuAudioClips = Clips(23);
 		});
@@ -269,7 +269,7 @@ public class QuestTests
 		camera.AddComponent<Camera>();
 		camera.AddComponent<AudioSource>();
 		World.Object("ShipCamera").AddComponent<Camera>();
-		World.Object("Outer_glow", World.Object("Ship_Land", World.Object("go_miscellaneous", World.Object("Environment")))).AddComponent<Billboard>().m_Target = camera.transform;
+		World.At("/Environment/go_miscellaneous/Ship_Land/Outer_glow").AddComponent<Billboard>().m_Target = camera.transform;
 		World.Object("Main GUI");
 		World.Object("ActivityMonitor").AddComponent<ActivityMonitor>().m_InactivityClips = Clips(1);
 		GameObject ship = World.Object("Ship");

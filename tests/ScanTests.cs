@@ -1,8 +1,8 @@
+// The look-mode scan of AvatarCamera.
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// The look-mode scan of AvatarCamera.
 public class ScanTests
 {
 	[Fact]
