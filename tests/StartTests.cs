@@ -67,7 +67,9 @@ public class StartTests
 			List<string> heard = World.Listen(PlayerData.ACHIEVEMENT_LIST_UPDATE);
 			AchievementSaver.Initialize().Write(1, 4);
 			Assert.True(Host.RunUntil(() => server.Achievements.Length > 0, 300));
-			Assert.Equal(new[] { "1-4" }, server.Achievements);
+			WWW list = new WWW(server.BaseUrl + "/session/achievement/list"); // answered after the save's own reply
+			Assert.True(Host.RunUntil(() => list.isDone, 300));
+			Assert.Equal("{\"achievements\":[\"1-4\"]}", list.data);
 			Assert.True(PlayerData.HasAchievement(1, 4));
 			Assert.Equal(new[] { "PlayerDataAchievementListUpdate" }, heard);
 		}
