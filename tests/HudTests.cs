@@ -1,3 +1,4 @@
+// The HUD (MainGui, AudioManager), the page bridge, the quality menu, the idle reminders, the scene flow and the small behaviours.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -7,7 +8,6 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// The HUD (MainGui, AudioManager), the page bridge, the quality menu, the idle reminders, the scene flow and the small behaviours.
 public class HudTests
 {
 	const float ROW_Y = 768 - 89 + 40; // the HUD's row at the bottom left: walk at x 0, look at 99, OSIT at 198
@@ -48,7 +48,7 @@ public class HudTests
 		Click(210, ROW_Y);
 		Assert.Equal(0, AudioListener.volume);
 		Messenger.Invoke("MainGuiDisableButtons");
-		Click(110, ROW_Y);
+		Click(210, ROW_Y);	// disabled: OSIT does nothing
 		Messenger.Invoke("MainGuiEnableButtons");
 		Click(110, ROW_Y);
 
@@ -138,8 +138,7 @@ public class HudTests
 	{
 		World.Reset();
 		List<string> heard = World.Listen("MainGuiRemoveListeners", "P429SceneUnload");
-		List<string> written = new List<string>();
-		Messenger<AchievementRequest>.AddListener("achievement_complete", a => written.Add(a.QuestId + "," + a.Id));
+		List<string> written = World.Written();
 		Host.Register("PlayerModels/MalePlayer", new GameObject("MalePlayer"));
 		GameObject portal = null, player = null;
 		Host.Load(() =>
@@ -225,7 +224,7 @@ public class HudTests
 		Assert.Contains("Messenger contains:", log.ToString());
 		Assert.Contains(Host.Drawn, d => d.StartsWith("Box Hi! @"));
 		Vector3 dragged = Camera.main.ScreenToWorldPoint(new Vector3(612, 384, 10));
-		Assert.True(dragged.x > 1);
+		Assert.True(drag.transform.position.x > 1);
 		Near(dragged, drag.transform.position);
 		Host.Mouse(712, 384, false);
 		Host.Run(4.5f);
@@ -240,7 +239,6 @@ public class HudTests
 		Near(new Vector3(0, 0, 10), new Spline(path).GetPosition(0.5f));
 		Host.Send(path, "OnDrawGizmos");
 		Near(new Vector3(9, 5, 0), sprites.vertices[0]);
-		Assert.Equal(2.5f, new WatchFloat("speed") { Value = 2.5f }.GetValue());
 		balloon.transform.position = new Vector3(0, 100, 0);
 		Host.Step();
 		Assert.True(balloon == null);

@@ -1,9 +1,9 @@
+// Quests: the guide paths, the Cyron training stations, the ship launch, the objective tutorial, the zone intros and the glows.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Quests: the guide paths, the Cyron training stations, the ship launch, the objective tutorial, the zone intros and the glows.
 public class QuestTests
 {
 	// A guide path of four waypoints along x from x0, with the chevron art of its colour.
@@ -103,9 +103,7 @@ public class QuestTests
 		camera.AddComponent<AvatarCamera>();
 		GameObject pad = World.Object("Lira_holo_pad");
 		World.Object("LyriaCamera", pad).AddComponent<Camera>();
-		GameObject lyria = World.Object("Hallogram", pad);
-		lyria.AddComponent<Billboard>().m_Target = camera.transform;
-		lyria.AddComponent<MeshRenderer>();
+		World.Object("Hallogram", pad).AddComponent<MeshRenderer>();
 		World.Object("CyronTutorialLight").AddComponent<MeshRenderer>();
 		GameObject cards = World.Object("Cards", World.Object("Challenge"));
 		World.Object("TutorialController", cards).AddComponent<GUITexture>();
@@ -122,8 +120,7 @@ public class QuestTests
 	{
 		World.Reset();
 		List<string> heard = World.Listen("CyronWaypointComplete");
-		List<string> written = new List<string>();
-		Messenger<AchievementRequest>.AddListener("achievement_complete", a => written.Add(a.QuestId + "," + a.Id));
+		List<string> written = World.Written();
 		GameObject player = null, terminal = null;
 		Host.Load(() =>
 		{
@@ -154,8 +151,7 @@ public class QuestTests
 	{
 		World.Reset();
 		List<string> heard = World.Listen("CyronWaypointComplete");
-		List<string> written = new List<string>();
-		Messenger<AchievementRequest>.AddListener("achievement_complete", a => written.Add(a.QuestId + "," + a.Id));
+		List<string> written = World.Written();
 		GameObject player = null, station = null;
 		Host.Load(() =>
 		{
@@ -198,8 +194,7 @@ public class QuestTests
 	public void ShipLaunchLoadsItsScene()
 	{
 		World.Reset();
-		List<string> written = new List<string>();
-		Messenger<AchievementRequest>.AddListener("achievement_complete", a => written.Add(a.QuestId + "," + a.Id));
+		List<string> written = World.Written();
 		List<string> loaded = new List<string>();
 		Host.LevelLoading += loaded.Add;
 		PlayerData.Initialize();
@@ -212,7 +207,6 @@ public class QuestTests
 			player.AddComponent<ThirdPersonController>();
 			World.Object("HeadBox", player).AddComponent<AudioSource>();
 			GameObject camera = World.Object("Main Camera");
-			camera.AddComponent<Camera>();
 			(takeoff = World.Object("TakeoffCamera")).AddComponent<Camera>().enabled = false;
 			flight = (ship = World.Object("Ship")).AddComponent<Animation>();
 			World.Object("Outer_glow", ship).AddComponent<Billboard>().m_Target = camera.transform;
@@ -238,8 +232,7 @@ public class QuestTests
 	public void ObjectiveTutorialStartsAtPointFour()
 	{
 		World.Reset();
-		List<string> written = new List<string>();
-		Messenger<AchievementRequest>.AddListener("achievement_complete", a => written.Add(a.QuestId + "," + a.Id));
+		List<string> written = World.Written();
 		GameObject player = null, point = null;
 		Host.Load(() =>
 		{
@@ -248,7 +241,7 @@ public class QuestTests
 			player.AddComponent<SplorbItemInstantiator>();
 			World.Object("HeadBox", player);
 			World.Object("Hallogram", World.Object("Lira_holo_pad"));
-			point = World.Object("Objective 0.4", World.Object("Objectives", World.Object("Challenge")));
+			point = World.At("/Challenge/Objectives/Objective 0.4");
 			point.AddComponent<ObjectivePointFourTrigger>();
 			World.Object("Tutorial").AddComponent<CyronTutorial>().m_RacuAudioClips = Clips(23);
 		});
@@ -276,7 +269,7 @@ public class QuestTests
 		camera.AddComponent<Camera>();
 		camera.AddComponent<AudioSource>();
 		World.Object("ShipCamera").AddComponent<Camera>();
-		World.Object("Outer_glow", World.Object("Ship_Land", World.Object("go_miscellaneous", World.Object("Environment")))).AddComponent<Billboard>().m_Target = camera.transform;
+		World.At("/Environment/go_miscellaneous/Ship_Land/Outer_glow").AddComponent<Billboard>().m_Target = camera.transform;
 		World.Object("Main GUI");
 		World.Object("ActivityMonitor").AddComponent<ActivityMonitor>().m_InactivityClips = Clips(1);
 		GameObject ship = World.Object("Ship");
