@@ -148,6 +148,7 @@ public partial class RedHorizontalScrewGui : MonoBehaviour
 		{
 			m_CannonXPos += SCREW_MOVE_DISTANCE;
 			m_MaleTurnScrewAnimation.animation.Play("TurnCW");
+			Messenger.Invoke("RED_CANNON_MOVED");
 			StartCoroutine(MoveSprayer());
 		}
 	}
@@ -162,6 +163,7 @@ public partial class RedHorizontalScrewGui : MonoBehaviour
 		{
 			m_CannonXPos -= SCREW_MOVE_DISTANCE;
 			m_MaleTurnScrewAnimation.animation.Play("TurnCCW");
+			Messenger.Invoke("RED_CANNON_MOVED");
 			StartCoroutine(MoveSprayer());
 		}
 	}

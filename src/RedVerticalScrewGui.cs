@@ -196,6 +196,7 @@ public partial class RedVerticalScrewGui : MonoBehaviour
         {
             m_CannonYPos += SCREW_MOVE_DISTANCE;
             m_MaleTurnScrewAnimation.animation.Play( "RatchetCW" );
+            Messenger.Invoke( "RED_CANNON_MOVED" );
             // Each click starts its own coroutine; rapid clicks run several at once, and the
             // latest one to finish sets the final height from m_CannonYPos.
             StartCoroutine( MoveSprayer() );
@@ -213,6 +214,7 @@ public partial class RedVerticalScrewGui : MonoBehaviour
         {
             m_CannonYPos -= SCREW_MOVE_DISTANCE;
             m_MaleTurnScrewAnimation.animation.Play( "RatchetCCW" );
+            Messenger.Invoke( "RED_CANNON_MOVED" );
             StartCoroutine( MoveSprayer() );
         }
     }

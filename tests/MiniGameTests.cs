@@ -445,7 +445,15 @@ public class MiniGameTests
 		Assert.Contains("$.u3dobject.callFlashFunction(flash_content,openSplorb(screwGun))", World.Calls);
 		Assert.False(GameObject.Find("/Challenges/PurpleChallenge/Colliders/ShootGuiCollider").GetComponent<PurpleShootGui>().enabled);
 
-		// red: each screw one step, then its own trigger places the player and the shot shows the machine part
+		// red: left unmoved, its exit plays the lose clip; then each screw one step, its own trigger places the player,
+		// the shot shows the machine part and the exit plays no lose clip
+		RedShootGui red = GameObject.Find("/Challenges/RedChallenge/Colliders/ShootGuiCollider").GetComponent<RedShootGui>();
+		red.m_LoseAudio1 = red.m_LoseAudio2 = Host.Clip("redLose", 1);
+		Enter("/Challenges/RedChallenge/Colliders/ShootGuiCollider");
+		ClickAndRun(PanelX, ShootExitY, 0);
+		Component[] sources = GameObject.Find("/Player").GetComponents(typeof(AudioSource));
+		List<string> redFeedback = Host.Played(sources[sources.Length - 1]);
+		Assert.Equal(new[] { "redLose" }, redFeedback);
 		Enter("/Challenges/RedChallenge/Colliders/VerticalScrewGuiCollider");
 		ClickAndRun(PanelX, UpY, 1);
 		ClickAndRun(PanelX, ScrewExitY, 0);
@@ -457,6 +465,8 @@ public class MiniGameTests
 		Assert.Equal(new Vector3(3, 20, -30), GameObject.Find("/Player").transform.position);
 		ClickAndRun(PanelX, FireY, 8);
 		Assert.Equal(new[] { "BalloonMachinePieceHop", "BalloonMachinePieceSpin" }, Host.Played(GameObject.Find("/Balloon Machine Part").animation));
+		ClickAndRun(PanelX, ShootExitY, 0);
+		Assert.Single(redFeedback);
 
 		// the valve's animation turns its water on
 		Host.Send(GameObject.Find("/Screw_Objects/screwValve"), "WaterOn");
@@ -465,7 +475,7 @@ public class MiniGameTests
 
 		Assert.Equal(new[] { "MINI_GAME_START MINI_GAME_ID_WATER_SHOOT_VER_ADJUSTOR", "MINI_GAME_START MINI_GAME_ID_WATER_SHOOT_CANNON",
 			"MINI_GAME_START MINI_GAME_ID_WATER_SHOOT_HOR_ADJUSTOR", "MINI_GAME_START MINI_GAME_ID_WATER_SHOOT_CANNON", "SplorbItemScanned screwGun",
-			"MINI_GAME_START MINI_GAME_ID_WATER_SHOOT_VER_ADJUSTOR", "MINI_GAME_START MINI_GAME_ID_WATER_SHOOT_HOR_ADJUSTOR", "MINI_GAME_START MINI_GAME_ID_WATER_SHOOT_CANNON" }, heard);
+			"MINI_GAME_START MINI_GAME_ID_WATER_SHOOT_CANNON", "MINI_GAME_START MINI_GAME_ID_WATER_SHOOT_VER_ADJUSTOR", "MINI_GAME_START MINI_GAME_ID_WATER_SHOOT_HOR_ADJUSTOR", "MINI_GAME_START MINI_GAME_ID_WATER_SHOOT_CANNON" }, heard);
 		Assert.Empty(Host.Exceptions);
 	}
 
