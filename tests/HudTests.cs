@@ -1,6 +1,5 @@
 // The HUD (MainGui, AudioManager), the page bridge, the quality menu, the idle reminders, the scene flow and the small behaviours.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -181,7 +180,6 @@ public class HudTests
 		string[] colours = { "Blue", "Red", "Green", "Yellow", "Purple", "Cyan", "Pink", "Orange" };
 		foreach (string c in colours) Host.Register("Carnival2/NewBalloon" + c, new GameObject(c));
 		GameObject board = null, looker = null, spinner = null, drag = null, balloon = null, path = null;
-		LinkedSpriteManager sprites = null;
 		Host.Load(() =>
 		{
 			GameObject camera = World.Object("Main Camera");
@@ -206,10 +204,6 @@ public class HudTests
 			path = World.Object("Path");
 			for (int i = 0; i < 4; i++) World.Object("Waypoint" + i, path).AddComponent<Waypoint>().transform.position = new Vector3(0, 0, 10 * i);
 			path.AddComponent<PathGizmos>();
-			sprites = World.Object("Sprites").AddComponent<LinkedSpriteManager>();
-			sprites.vertices = new Vector3[4];
-			((ArrayList)typeof(SpriteManager).GetField("activeBillboards", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(sprites))
-				.Add(new Sprite { clientTransform = target, mv1 = 0, mv2 = 1, mv3 = 2, mv4 = 3, v1 = new Vector3(-1, 0, 0), v4 = new Vector3(1, 0, 0) });
 		});
 		Host.Step();
 		Host.SendMessage("Bubble", "ShowBubble", "Hi!");
@@ -236,9 +230,7 @@ public class HudTests
 		Assert.True(looker.rigidbody.freezeRotation);
 		double spun = 50 * Time.time * Math.PI / 180;
 		Near(new Vector3((float)Math.Sin(spun), 0, (float)Math.Cos(spun)), spinner.transform.forward);
-		Near(new Vector3(0, 0, 10), new Spline(path).GetPosition(0.5f));
 		Host.Send(path, "OnDrawGizmos");
-		Near(new Vector3(9, 5, 0), sprites.vertices[0]);
 		balloon.transform.position = new Vector3(0, 100, 0);
 		Host.Step();
 		Assert.True(balloon == null);

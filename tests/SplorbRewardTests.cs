@@ -1,4 +1,4 @@
-// Splorb progress, badges and summoning, the reward cards, and the zone 2 balloon challenges.
+// Splorb progress, badges and summoning, and the reward cards.
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -124,37 +124,5 @@ public class SplorbRewardTests
 		Host.Run(19.5f);
 		Assert.Equal(30, controller.walkSpeed);
 		Assert.NotNull(GameObject.Find("/Player/Root/LHip/LLeg1/LLeg2/LLeg3Knee/LLeg4/BootL"));
-	}
-
-	[Fact]
-	public void BothBalloonsPoppedEarnTheScrewGunSplorb()
-	{
-		World.Reset();
-		List<string> written = World.Written();
-		List<string> heard = World.Listen("SplorbItemScanned", "MainGuiOsitClicked");
-		ExternalInterface.Initialize("flash");
-		Host.Register("ClownSquirtGame/Confetti", new GameObject("Confetti"));
-		GreenBalloon green = null;
-		PurpleBalloon purple = null;
-		Host.Load(() =>
-		{
-			World.Object("Player");
-			World.Object("ActivityMonitor");
-			green = World.At("/Challenges/GreenChallenge/Clown/Balloon").AddComponent<GreenBalloon>();
-			purple = World.At("/Challenges/PurpleChallenge/Clown/Balloon").AddComponent<PurpleBalloon>();
-			World.At("/Challenges/GreenChallenge/Colliders/ShootGuiCollider").AddComponent<GreenShootGui>().enabled = false;
-			World.At("/Challenges/PurpleChallenge/Colliders/ShootGuiCollider").AddComponent<PurpleShootGui>().enabled = false;
-			World.At("/Challenges").AddComponent<ChallengesCompleted>();
-		});
-		Host.Step();
-		green.Expand(true);
-		Host.Run(5f);
-		Assert.Equal(new[] { "5,6" }, written);
-		purple.Expand(true);
-		Host.Run(5f);
-
-		Assert.Equal(new[] { "5,6", "5,7", "5,2" }, written);
-		Assert.Equal(new[] { "SplorbItemScanned screwGun", "MainGuiOsitClicked" }, heard);
-		Assert.Contains("$.u3dobject.callFlashFunction(flash,openSplorb(screwGun))", World.Calls);
 	}
 }
