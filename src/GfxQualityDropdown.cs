@@ -18,8 +18,10 @@ public class GfxQualityDropdown : MonoBehaviour
     static QualityLevel m_QualityLevel;
     static bool m_MenuActivated;
 
-    // Layout in pixels: the options button sits in the top right corner, the menu opens below it.
+    // Layout in pixels: the options button sits at the bottom, right of the triggers' centred
+    // prompts (160 wide at most) and left of the mini-game panels; the menu opens above it.
     const float MARGIN = 10;
+    const float PROMPT_WIDTH = 160;
     const float OPTIONS_SIZE = 32;
     const float BG_WIDTH = 128;
     const float BG_HEIGHT = 128;
@@ -43,11 +45,12 @@ public class GfxQualityDropdown : MonoBehaviour
         m_BgTexture = pBgTexture;
         m_RadioTextures = pRadioTextures;
 
-        float optionsX = Screen.width - MARGIN - OPTIONS_SIZE;
-        m_OptionsRect = new Rect(optionsX, MARGIN, OPTIONS_SIZE, OPTIONS_SIZE);
+        float optionsX = (Screen.width + PROMPT_WIDTH) / 2 + MARGIN;
+        float optionsY = Screen.height - MARGIN - OPTIONS_SIZE;
+        m_OptionsRect = new Rect(optionsX, optionsY, OPTIONS_SIZE, OPTIONS_SIZE);
 
-        float bgX = Screen.width - MARGIN - BG_WIDTH;
-        float bgY = MARGIN + OPTIONS_SIZE;
+        float bgX = optionsX;
+        float bgY = optionsY - BG_HEIGHT;
         m_BackgroundRect = new Rect(bgX, bgY, BG_WIDTH, BG_HEIGHT);
         // One radio per level, top to bottom: Fantastic, Good, Fast.
         m_Radio0Rect = new Rect(bgX + MARGIN, bgY + MARGIN, RADIO_SIZE, RADIO_SIZE);

@@ -77,11 +77,13 @@ public class HudTests
 	}
 
 	[Fact]
-	public void QualityMenuAppliesFastAndShowsItsUpTextures()
+	public void QualityMenuAppliesFastAndLeavesTheExitButtonCornerToTheStations()
 	{
 		World.Reset();
 		FieldInfo optionsStyle = typeof(GfxQualityDropdown).GetField("m_OptionsStyle", BindingFlags.Static | BindingFlags.NonPublic);
 		optionsStyle.SetValue(null, null);
+		MainGui hud = null;
+		GameObject station = null;
 		Host.Load(() =>
 		{
 			LoadingScene loading = World.Object("LoadingScene").AddComponent<LoadingScene>();
@@ -91,15 +93,38 @@ public class HudTests
 			loading.m_QualityBgTexture = Host.Texture("QualityBg");
 		});
 		Host.Step();
-		Click(990, 20);		// options, top right
-		Click(900, 115);	// the third radio: Fast
+		// the next scene holds a rocket ride splorb station, its exit button in the top right corner
+		Host.LevelLoading += level =>
+		{
+			hud = World.Object("Main GUI").AddComponent<MainGui>();
+			World.Object("Main Camera").AddComponent<Camera>();
+			World.At("/Cameras_Platform/Station_3_Camera").AddComponent<Camera>();
+			foreach (string part in new[] { "pasted__pCylinder14", "RopeFix/pCylinder14", "inside_rocket_ride/polySurface387" })
+				World.At("/IncredibleMachine_Faster/" + part).AddComponent<MeshRenderer>();
+			foreach (string wrong in new[] { "Incline", "Lever", "Screw", "Wheel" }) World.At("/IncorrectPulley/IncorrectPulley-" + wrong);
+			GameObject player = World.Object("Player");
+			player.AddComponent<ThirdPersonController>();
+			player.AddComponent<SplorbItemInstantiator>();
+			(station = World.Object("Station")).AddComponent<RocketRideSplorbPulleyTrigger>();
+		};
+		Application.LoadLevel("RocketRide");
+		Host.Step();
+		Host.Step();
+		Host.TriggerEnter(station, GameObject.Find("/Player"));
+		Host.Step();
+		Assert.False(hud.enabled);
+		Click(1000, 40);	// the station's exit
+		Assert.True(hud.enabled);
+		Click(610, 740);	// options, at the bottom right of the centre
+		Click(620, 675);	// the third radio: Fast
 		Assert.Equal(QualityLevel.Good, QualitySettings.currentLevel);
-		Click(980, 135);	// check
+		Click(700, 700);	// check
 
 		Assert.Equal(QualityLevel.Fast, QualitySettings.currentLevel);
 		GUIStyle style = (GUIStyle)optionsStyle.GetValue(null);
 		Assert.Equal("OptionsUp", style.normal.background.name);
 		Assert.Equal("OptionsOver", style.hover.background.name);
+		Assert.Empty(Host.Exceptions);
 	}
 
 	[Fact]
