@@ -68,9 +68,9 @@ public class AchievementSaver : MonoBehaviour
 			yield return 0;
 		}
 		
-		// A reply containing "login.required" counts as a failure, even when the request
-		// completed.
-		if(m_WWW.isDone && !m_WWW.data.Contains("login.required")){
+		// A request that ends in an error, or a reply containing "login.required", counts as a
+		// failure, even when the request completed.
+		if(m_WWW.isDone && m_WWW.error == null && !m_WWW.data.Contains("login.required")){
 			// save was successful
 			Debug.Log("Save was a success!\n" +m_WWW.data);
 			// After a success, the next save always starts from the head of the queue, so saves go
@@ -92,6 +92,8 @@ public class AchievementSaver : MonoBehaviour
 				StartCoroutine(AttemptSave(pAchievement));
 			}else{
 				Debug.LogError("Cannot save to database.  Giving up.");
+				m_RetryCount = 0;
+				m_WWW = null;
 			}
 		}	
 	}

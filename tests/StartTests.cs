@@ -72,6 +72,23 @@ public class StartTests
 			Assert.Equal("{\"achievements\":[\"1-4\"]}", list.data);
 			Assert.True(PlayerData.HasAchievement(1, 4));
 			Assert.Equal(new[] { "PlayerDataAchievementListUpdate" }, heard);
+
+			// The service goes down: a failed save stays queued and is retried, and after the saver
+			// gives up a later achievement starts saving again.
+			int port = new Uri(server.BaseUrl).Port;
+			server.Dispose();
+			AchievementSaver.Initialize().Write(2, 1);
+			Host.Run(5, 1f);
+			using (AchievementServer again = AchievementServer.Start(port))
+				Assert.True(Host.RunUntil(() => again.Achievements.Length > 0, 60, 1f));
+			AchievementSaver.Initialize().Write(2, 2);
+			Host.Run(300, 1f);
+			using (AchievementServer again = AchievementServer.Start(port))
+			{
+				AchievementSaver.Initialize().Write(2, 3);
+				Assert.True(Host.RunUntil(() => again.Achievements.Length == 2, 60, 1f));
+				Assert.Equal(new[] { "2-3", "2-2" }, again.Achievements);
+			}
 		}
 	}
 

@@ -178,6 +178,9 @@ namespace UnityEngine
 
 		public string data { get { return Wait() && m_Request.Status == TaskStatus.RanToCompletion ? m_Request.Result : ""; } }
 
+		// Null unless the request failed: an unreachable server, an HTTP error status or a time-out.
+		public string error { get { Wait(); return m_Request.IsCanceled ? "Timed out" : m_Request.Exception?.GetBaseException().Message; } }
+
 		public static string EscapeURL(string s) { return Uri.EscapeDataString(s).Replace("%20", "+"); }
 	}
 
