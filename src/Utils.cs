@@ -144,10 +144,7 @@ public class Utils : MonoBehaviour
         }
         
         
-        float originalVolume = source.volume;
-        source.volume = volume;
-        source.PlayOneShot(clip);
-        source.volume = originalVolume;
+        source.PlayOneShot(clip, volume);
         return source;
     }
     

@@ -65,7 +65,7 @@ namespace UnityEngine
 		public float volume { get; set; } = 1f;
 
 		public void Play() { m_Played.Add(clip != null ? clip.name : ""); }
-		public void PlayOneShot(AudioClip clip) { m_Played.Add(clip != null ? clip.name : ""); }
+		public void PlayOneShot(AudioClip clip, float volumeScale) { m_Played.Add(clip != null ? clip.name : ""); }
 		public void Stop() { }
 	}
 
