@@ -171,8 +171,8 @@ public class MainGui : MonoBehaviour
         Messenger.AddListener("MainGuiOsitClicked", OnOsitBtnClick);
     }
     /// <summary>
-    /// Unknown button names are ignored. Each case adds its click listener again without removing
-    /// it, so repeated calls register duplicates.
+    /// Unknown button names are ignored. Each case removes its click listener before adding it
+    /// again, so repeated calls register it once.
     /// </summary>
     void OnActivateButton(string pButton, bool pEnabled)
     {
@@ -188,6 +188,7 @@ public class MainGui : MonoBehaviour
                 {
                     m_WalkStyleInUse = m_WalkStyleDown;
                 }
+                Messenger.RemoveListener("MainGuiWalkClicked", OnWalkBtnClick);
                 Messenger.AddListener("MainGuiWalkClicked", OnWalkBtnClick);
                 break;
             case "MainGuiLookButton":
@@ -200,12 +201,13 @@ public class MainGui : MonoBehaviour
                 {
                     m_LookStyleInUse = m_LookStyleDown;
                 }
+                Messenger.RemoveListener("MainGuiLookClicked", OnLookBtnClick);
                 Messenger.AddListener("MainGuiLookClicked", OnLookBtnClick);
                 break;
             case "MainGuiOSITButton":
                 m_OsitEnabled = pEnabled;
-                // The enabled style is set whether pEnabled is true or false.
-                m_OsitStyleInUse = m_OsitStyleEnabled;
+                m_OsitStyleInUse = m_OsitEnabled ? m_OsitStyleEnabled : m_OsitStyleDisabled;
+                Messenger.RemoveListener("MainGuiOsitClicked", OnOsitBtnClick);
                 Messenger.AddListener("MainGuiOsitClicked", OnOsitBtnClick);
                 break;
             default:
