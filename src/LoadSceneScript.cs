@@ -13,9 +13,10 @@ public class LoadSceneScript : MonoBehaviour {
 		m_IsTriggered = false;
 	}
 
-    //When the GameObject collides with another GameObject, load the scene
+    //When the Player collides with this GameObject, load the scene
     void OnTriggerEnter(Collider Player) {
-		LoadScene();
+		if( Player.name == "Player" )
+			LoadScene();
     }
 	
 	void LoadScene() {
