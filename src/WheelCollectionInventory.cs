@@ -14,9 +14,11 @@ public class WheelCollectionInventory : MonoBehaviour {
 		//NOTE: Casting this to (PlayerInventory) may not be the best way
 		inventory = GameObject.FindObjectOfType (typeof(PlayerInventory)) as PlayerInventory;
 		
-		//No inventory? Log it.
+		//No inventory? Log it and stop.
 		if( !inventory ) {
 			Debug.Log("No link to player's inventory.");
+			this.enabled = false;
+			return;
 		}
 		
 		if( !guiText ) {
