@@ -74,7 +74,7 @@ public class Csv
         catch(Exception ex)
         {
             Utils.Log(ex.Message);
-            return null;
+            return allRows;
         }
 
         // The column count comes from the first kept row only, and other rows may be longer or
