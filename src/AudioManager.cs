@@ -11,7 +11,7 @@ public class AudioManager : MonoBehaviour
     private const float MUFFLED_AUDIO = 0.0f;
     private const float FULL_AUDIO = 1.0f;
 	
-	void Awake ()
+	void OnEnable ()
 	{
 		AddListeners();
 	}
