@@ -31,6 +31,12 @@ public class AutomatedLogin : MonoBehaviour
         shuttingDown = true;
     }
 
+    // A scene unloaded before the room list arrives leaves no handler on the dead component.
+    void OnDestroy()
+    {
+        UnregisterSFSSceneCallbacks();
+    }
+
     public void SetIP( string pServerIP )
     {
         Debug.Log( "SetIP" );
