@@ -62,6 +62,7 @@ class UdpServer : MonoBehaviour
 	private Thread receiveThread;
 	private UdpClient client;
 	private Queue sendingQueue;
+	private Queue receivingQueue;
 
 	// Singleton
 	private static UdpServer _instance;
@@ -87,6 +88,7 @@ class UdpServer : MonoBehaviour
 
 	private void Init(){
 		sendingQueue = new Queue();
+		receivingQueue = Queue.Synchronized(new Queue());
 		client = new UdpClient(port);
 		if(null == client){
 			Debug.LogError("Can't open the UDP port " + port);
@@ -106,8 +108,8 @@ class UdpServer : MonoBehaviour
 				// the loop then exits because running is false.
 				byte[] data = client.Receive(ref from);
 				UdpMessage udpMessage = new UdpMessage(data, from.Address, from.Port);
-				// Runs on the receive thread, not Unity's main thread.
-				BroadcastMessage("UDPMessageReceived", udpMessage, SendMessageOptions.DontRequireReceiver);
+				// Runs on the receive thread, not Unity's main thread: Update broadcasts it.
+				receivingQueue.Enqueue(udpMessage);
 			}
 			catch(Exception exception){
 				Debug.Log(exception);
@@ -129,6 +131,9 @@ class UdpServer : MonoBehaviour
 	}
 
 	private void Update(){
+		while(receivingQueue.Count > 0){
+			BroadcastMessage("UDPMessageReceived", receivingQueue.Dequeue(), SendMessageOptions.DontRequireReceiver);
+		}
 		// Drains the whole queue each frame on the main thread; a failed send is logged and the
 		// rest still go out.
 		while(sendingQueue.Count > 0){

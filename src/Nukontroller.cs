@@ -226,7 +226,7 @@ public class Nukontroller : MonoBehaviour
 	/////////////
 	/// Logic ///
 	/// /////////
-	// As we updating status on an interval through the background thread, we need to test for button up / button down from the main thread
+	// As status is updated during the UDP server's Update, button up / button down are read from the next frame
 
 	private void LateUpdate(){
 		// Swap rather than reallocate: what was written this frame becomes readable next frame,

@@ -55,7 +55,7 @@ public class ControllerTests
 		finally { Host.Send(controller, "OnApplicationQuit"); }
 	}
 
-	// Sends the datagrams and two pings: the hub answers in order, so every reply is in by the last pong.
+	// Sends the datagrams and two pings, stepping frames: the hub answers in its Update, in order, so every reply is in by the last pong.
 	static List<Hashtable> Tablet(UdpClient tablet, params string[] datagrams)
 	{
 		int pongs = datagrams.Count(d => d.Contains("whoshere")) + 2;
@@ -63,8 +63,12 @@ public class ControllerTests
 			tablet.Send(Encoding.ASCII.GetBytes(datagram), datagram.Length);
 		List<Hashtable> replies = new List<Hashtable>();
 		IPEndPoint from = null;
-		while (replies.Count(r => (string)r["type"] == "pong") < pongs)
-			replies.Add((Hashtable)JSON.JsonDecode(Encoding.UTF8.GetString(tablet.Receive(ref from))));
+		Assert.True(Host.RunUntil(() =>
+		{
+			if (tablet.Client.Poll(20000, SelectMode.SelectRead))
+				while (tablet.Available > 0) replies.Add((Hashtable)JSON.JsonDecode(Encoding.UTF8.GetString(tablet.Receive(ref from))));
+			return replies.Count(r => (string)r["type"] == "pong") == pongs;
+		}, 100));
 		return replies;
 	}
 

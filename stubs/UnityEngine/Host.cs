@@ -6,6 +6,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 
 namespace UnityEngine
 {
@@ -18,7 +19,8 @@ namespace UnityEngine
 		internal static string s_PendingLevel;
 		internal static bool s_Loading;
 		internal static int s_Frame;
-		// Shared with the threads that send messages too (the tablet controller's UDP and TCP servers), as in the engine.
+		// The thread that plays the frames (the one that last reset the world); as in the engine, no other may send messages.
+		internal static Thread s_MainThread = Thread.CurrentThread;
 		static readonly ConcurrentDictionary<string, MethodInfo> s_Methods = new ConcurrentDictionary<string, MethodInfo>();
 
 		/// <summary>Every exception thrown inside a message or coroutine since the last Reset.</summary>
@@ -40,6 +42,7 @@ namespace UnityEngine
 		/// <summary>Empties the scene, time, input, PlayerPrefs, assets and listeners of the host.</summary>
 		public static void Reset()
 		{
+			s_MainThread = Thread.CurrentThread;
 			foreach (GameObject go in s_Roots.ToList()) go.m_Destroyed = true;
 			s_Roots.Clear();
 			s_Destroys.Clear();

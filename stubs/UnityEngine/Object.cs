@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 
 namespace UnityEngine
 {
@@ -100,6 +101,7 @@ namespace UnityEngine
 
 		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
 		{
+			if (Thread.CurrentThread != Host.s_MainThread) throw new InvalidOperationException("BroadcastMessage can only be called from the main thread.");
 			bool received = false;
 			foreach (Transform t in m_GameObject.transform.SelfAndChildren())
 				if (t.gameObject.activeInHierarchy)
