@@ -90,7 +90,10 @@ public class Nukontroller : MonoBehaviour
 	}
 
 	public bool GetButton(string buttonName){
-		return status.ContainsKey(buttonName) && status[buttonName] == "true";
+		if(status.ContainsKey(buttonName)){
+			return status[buttonName] == "true";
+		}
+		return aliasesMap.ContainsKey(buttonName) && GetButton(aliasesMap[buttonName]);
 	}
 
 	/// <summary>

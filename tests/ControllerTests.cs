@@ -24,7 +24,7 @@ public class ControllerTests
 			Nukontroller nukontroller = prefab.AddComponent<Nukontroller>();
 			nukontroller.uid = "mp429";
 			nukontroller.orientation = Orientation.horiz;
-			nukontroller.aliases = new Alias[0];
+			nukontroller.aliases = new[] { new Alias { name = "walk", alias = "Fire1" } };
 			nukontroller.activeConnectionStatusIcon = World.Object("status", prefab).AddComponent<GUITexture>();
 			foreach (string script in new[] { "MessageHub", "UdpServer", "TcpServer", "MediaServer", "MP429Adapter" }) prefab.AddComponent(script);
 			foreach (string name in new[] { "walk", "look", "probe", "action", "cancel" })
@@ -115,6 +115,7 @@ public class ControllerTests
 			Tablet(tablet, Press("walk", true));
 			Host.Step();
 			Host.Step();
+			Assert.True(controller.GetComponent<Nukontroller>().GetButton("Fire1"));
 			Messenger<string>.Invoke("MINI_GAME_START", "MINI_GAME_ID_PULLEY");
 			List<Hashtable> commands = Tablet(tablet, Press("action", true), Press("action", false)).Where(r => (string)r["type"] == "cmd").ToList();
 			Host.Step();
