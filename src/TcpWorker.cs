@@ -40,5 +40,9 @@ public class TcpWorker
 		{
 			Utils.Log(e.ToString());
 		}
+		finally
+		{
+			client.Close();
+		}
 	}
 }

@@ -139,9 +139,13 @@ public class ControllerTests
 				client.Connect(IPAddress.Loopback, 21569);
 				byte[] request = Encoding.ASCII.GetBytes("{\"uid\":\"redcross\"}");
 				client.GetStream().Write(request, 0, request.Length);
-				string line = new StreamReader(client.GetStream()).ReadLine();
+				StreamReader reader = new StreamReader(client.GetStream());
+				string line = reader.ReadLine();
 
 				Assert.Equal(File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "Resources", "Nukontroller", "redcross.png")), Convert.FromBase64String(line));
+				// The tablet hangs up: the server closes its end too.
+				client.Client.Shutdown(SocketShutdown.Send);
+				Assert.Equal(-1, reader.Read());
 			}
 		});
 	}
