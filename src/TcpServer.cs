@@ -59,6 +59,7 @@ internal class TcpServer : MonoBehaviour
 				TcpWorker worker = new TcpWorker(client, _handleMessageDelegate);
 			
 				Thread t = new Thread(new ThreadStart(worker.HandleClient));
+				t.IsBackground = true;
 				t.Start();
 			}
 			catch(System.Exception e)
