@@ -25,7 +25,7 @@ public class MediaServer : MonoBehaviour
 	{
 		string messageReceived = Encoding.ASCII.GetString(data, 0, dataLen);
 		Hashtable table = JSON.JsonDecode(messageReceived) as Hashtable;
-		string id  = table["uid"] as string;
+		string id  = null == table ? null : table["uid"] as string;
 		try
 		{
 			Texture2D tex = Resources.Load("Nukontroller/"+id, typeof(Texture2D)) as Texture2D;
