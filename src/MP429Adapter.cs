@@ -605,6 +605,8 @@ public class MP429Adapter : MonoBehaviour
 		InputManager.nukontroller.PlayAnimation("voice anim");
 		
 		yield return new WaitForSeconds(durationInSeconds);
+		if(!connected)
+			yield break;
 		InputManager.nukontroller.StopAnimation("voice anim");
 		InputManager.nukontroller.SetMutualyExclusiveVisibility(characters, "Pal");
 	}
