@@ -24,7 +24,7 @@ public class ControllerTests
 			Nukontroller nukontroller = prefab.AddComponent<Nukontroller>();
 			nukontroller.uid = "mp429";
 			nukontroller.orientation = Orientation.horiz;
-			nukontroller.aliases = new Alias[0];
+			nukontroller.aliases = new[] { new Alias { name = "walk", alias = "Fire1" } };
 			nukontroller.activeConnectionStatusIcon = World.Object("status", prefab).AddComponent<GUITexture>();
 			foreach (string script in new[] { "MessageHub", "UdpServer", "TcpServer", "MediaServer", "MP429Adapter" }) prefab.AddComponent(script);
 			foreach (string name in new[] { "walk", "look", "probe", "action", "cancel" })
@@ -55,7 +55,7 @@ public class ControllerTests
 		finally { Host.Send(controller, "OnApplicationQuit"); }
 	}
 
-	// Sends the datagrams and two pings: the hub answers in order, so every reply is in by the last pong.
+	// Sends the datagrams and two pings, stepping frames: the hub answers in its Update, in order, so every reply is in by the last pong.
 	static List<Hashtable> Tablet(UdpClient tablet, params string[] datagrams)
 	{
 		int pongs = datagrams.Count(d => d.Contains("whoshere")) + 2;
@@ -63,8 +63,12 @@ public class ControllerTests
 			tablet.Send(Encoding.ASCII.GetBytes(datagram), datagram.Length);
 		List<Hashtable> replies = new List<Hashtable>();
 		IPEndPoint from = null;
-		while (replies.Count(r => (string)r["type"] == "pong") < pongs)
-			replies.Add((Hashtable)JSON.JsonDecode(Encoding.UTF8.GetString(tablet.Receive(ref from))));
+		Assert.True(Host.RunUntil(() =>
+		{
+			if (tablet.Client.Poll(20000, SelectMode.SelectRead))
+				while (tablet.Available > 0) replies.Add((Hashtable)JSON.JsonDecode(Encoding.UTF8.GetString(tablet.Receive(ref from))));
+			return replies.Count(r => (string)r["type"] == "pong") == pongs;
+		}, 100));
 		return replies;
 	}
 
@@ -111,6 +115,7 @@ public class ControllerTests
 			Tablet(tablet, Press("walk", true));
 			Host.Step();
 			Host.Step();
+			Assert.True(controller.GetComponent<Nukontroller>().GetButton("Fire1"));
 			Messenger<string>.Invoke("MINI_GAME_START", "MINI_GAME_ID_PULLEY");
 			List<Hashtable> commands = Tablet(tablet, Press("action", true), Press("action", false)).Where(r => (string)r["type"] == "cmd").ToList();
 			Host.Step();
@@ -134,9 +139,13 @@ public class ControllerTests
 				client.Connect(IPAddress.Loopback, 21569);
 				byte[] request = Encoding.ASCII.GetBytes("{\"uid\":\"redcross\"}");
 				client.GetStream().Write(request, 0, request.Length);
-				string line = new StreamReader(client.GetStream()).ReadLine();
+				StreamReader reader = new StreamReader(client.GetStream());
+				string line = reader.ReadLine();
 
 				Assert.Equal(File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "Resources", "Nukontroller", "redcross.png")), Convert.FromBase64String(line));
+				// The tablet hangs up: the server closes its end too.
+				client.Client.Shutdown(SocketShutdown.Send);
+				Assert.Equal(-1, reader.Read());
 			}
 		});
 	}
