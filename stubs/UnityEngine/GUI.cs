@@ -6,13 +6,17 @@ namespace UnityEngine
 {
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 
+	public enum EventType { KeyDown = 4, KeyUp = 5, Repaint = 7 }
+
 	public sealed class Event
 	{
 		internal static Event s_Current = new Event();
+		internal EventType m_Type = EventType.Repaint;
 		internal KeyCode m_KeyCode;
 		internal bool m_Shift;
 
 		public static Event current { get { return s_Current; } }
+		public EventType type { get { return m_Type; } }
 		public KeyCode keyCode { get { return m_KeyCode; } }
 		public bool shift { get { return m_Shift; } }
 	}

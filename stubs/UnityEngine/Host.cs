@@ -54,6 +54,7 @@ namespace UnityEngine
 			Time.s_Time = Time.s_DeltaTime = 0;
 			Input.Clear();
 			Input.s_Up.Clear();
+			Event.s_Current = new Event();
 			Input.s_Mouse = false;
 			Input.s_Axes.Clear();
 			Input.s_Held.Clear();
@@ -402,13 +403,13 @@ namespace UnityEngine
 		/// <summary>Text typed into the next frame's TextField.</summary>
 		public static void Type(string text) { GUI.s_Typed = text; }
 
-		/// <summary>A key pressed for the next frame: down, held, then up the frame after; the GUI event carries it too.</summary>
+		/// <summary>A key pressed for the next frame: down, held, then up the frame after; the GUI events carry it too (KeyDown, then KeyUp).</summary>
 		public static void Press(KeyCode key, bool shift = false)
 		{
 			Input.s_Down.Add(key);
 			Input.s_Held.Add(key);
 			Input.s_Release.Add(key);
-			Event.s_Current = new Event { m_KeyCode = key, m_Shift = shift };
+			Event.s_Current = new Event { m_Type = EventType.KeyDown, m_KeyCode = key, m_Shift = shift };
 		}
 
 		/// <summary>Holds a key down until released.</summary>

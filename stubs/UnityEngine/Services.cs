@@ -98,7 +98,7 @@ namespace UnityEngine
 		public static bool GetKeyUp(KeyCode key) { return s_Up.Contains(key); }
 		public static bool GetMouseButton(int button) { return button == 0 && s_Mouse; }
 
-		// The end of a frame: what was down or up for one frame is over; a pressed key comes up the next frame.
+		// The end of a frame: what was down or up for one frame is over; a pressed key comes up the next frame, its GUI event too.
 		internal static void Clear()
 		{
 			s_Down.Clear();
@@ -112,7 +112,8 @@ namespace UnityEngine
 			s_ButtonsDown.Clear();
 			s_ButtonsUp.Clear();
 			inputString = "";
-			Event.s_Current = new Event();
+			Event e = Event.s_Current;
+			Event.s_Current = e.m_Type == EventType.KeyDown ? new Event { m_Type = EventType.KeyUp, m_KeyCode = e.m_KeyCode, m_Shift = e.m_Shift } : new Event();
 		}
 	}
 
