@@ -13,7 +13,8 @@ public class AddObjectToHook : MonoBehaviour
 		m_PulleyHook = GameObject.Find("/MainRopeNPulleys/HookNPulleyDONOTMOVE/HookNPulley");
 
 		// Only one hook is expected to be active; the first active one found supplies the hinge.
-		if (m_RegularHook.active)
+		// Find returns null for an inactive hook.
+		if (m_RegularHook != null && m_RegularHook.active)
 		{
 			Debug.Log("reg hook is active.");
 			m_HookHinge = m_RegularHook.GetComponent<HingeJoint>();
@@ -35,6 +36,10 @@ public class AddObjectToHook : MonoBehaviour
 
 	public void OnTriggerEnter(Collider pCollider)
 	{
+		// Only a pulley item hangs from the hook.
+		if (pCollider.GetComponent<PulleyItem>() == null)
+			return;
+
 		// An item already on the hook is moved 7 units along -x and released before the new one is
 		// attached, so only one body hangs from the hinge.
 		if(m_HookHinge.connectedBody)

@@ -208,6 +208,7 @@ public class MiniGameTests
 			Host.Send(items[i], "OnMouseDown");
 			Assert.False(items[i].rigidbody.isKinematic);
 			Host.TriggerEnter(hookTrigger, items[i]);
+			Host.TriggerEnter(hookTrigger, player);
 			Assert.Same(items[i].rigidbody, hinge.connectedBody);
 			Host.TriggerEnter(player, swap);
 			Host.TriggerEnter(release, items[i]);
@@ -215,8 +216,16 @@ public class MiniGameTests
 		}
 		Host.TriggerEnter(player, swap);
 		Host.TriggerEnter(hookTrigger, items[3]);
+		// the heavy hook in place of the light one
+		hinge.gameObject.active = false;
+		HingeJoint heavy = World.At("/MainRopeNPulleys/HookNPulleyDONOTMOVE/HookNPulley").AddComponent<HingeJoint>();
+		GameObject heavyTrigger = World.Object("HookTrigger", heavy.gameObject);
+		heavyTrigger.AddComponent<AddObjectToHook>();
+		Host.Step();
+		Host.TriggerEnter(heavyTrigger, items[3]);
+		Assert.Same(items[3].rigidbody, heavy.connectedBody);
 
-		Assert.Equal(new[] { "PulleyAddObject True", "PulleyAddObject True", "PulleyAddObject True", "PulleySwapToHeavyHook", "PulleyAddObject False" }, heard);
+		Assert.Equal(new[] { "PulleyAddObject True", "PulleyAddObject True", "PulleyAddObject True", "PulleySwapToHeavyHook", "PulleyAddObject False", "PulleyAddObject True" }, heard);
 		foreach (string e in new[] { "PulleyMoveAway", "PulleyMoveForward", "PulleyBottomToTop", "PulleyTopToMid", "PulleyMidToBottom", "PulleyTopToBottom" })
 			Messenger.Invoke(e);
 		Assert.Equal(new[] { "Front to Back", "Back to Front" }, Host.Played(horizontal));
