@@ -13,6 +13,11 @@ public class PulleyHook : MonoBehaviour
         m_Joint = GetComponent<HingeJoint>();
         AddListeners();
     }
+
+    private void OnDisable()
+    {
+        OnRemoveListeners();
+    }
 	
     private void AddListeners()
     {
