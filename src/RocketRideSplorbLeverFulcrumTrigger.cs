@@ -302,10 +302,6 @@ public partial class RocketRideSplorbLeverFulcrumTrigger : MonoBehaviour
     *****************************************************************************/
     void onRfidCardSwiped ( string pRFID, string pTag  )
     {
-        // Station index 0 is reported on every swipe, before the card is checked, so invalid or
-        // unknown cards are reported as well.
-        Messenger<int>.Invoke("RocketRideStationComplete", 0);
-
         switch (pRFID)
         {
             // Splorb 1 is the lever and fulcrum, the right part for this station. Cards 2 to 5
@@ -315,6 +311,8 @@ public partial class RocketRideSplorbLeverFulcrumTrigger : MonoBehaviour
             // Awake and again after the cheat, but not on every swipe.
             if (m_HasLeverFulcrumSplorb)
             {
+                // Station index 0 is reported only when the lever and fulcrum are placed.
+                Messenger<int>.Invoke("RocketRideStationComplete", 0);
                 CreateCorrectSplorb();
             }
             else

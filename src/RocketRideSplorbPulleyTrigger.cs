@@ -299,9 +299,6 @@ public partial class RocketRideSplorbPulleyTrigger : MonoBehaviour
     *****************************************************************************/
     void onRfidCardSwiped ( string pRFID, string pTag  )
     {
-        // Station index 2 is reported on every swipe, before the card is checked.
-        Messenger<int>.Invoke("RocketRideStationComplete", 2);
-
         switch (pRFID)
         {
             case "Splorb 1":
@@ -331,6 +328,8 @@ public partial class RocketRideSplorbPulleyTrigger : MonoBehaviour
             case "Splorb 3":
             if (m_HasPulleySplorb)
             {
+                // Station index 2 is reported only when the pulley is placed.
+                Messenger<int>.Invoke("RocketRideStationComplete", 2);
                 CreateCorrectSplorb();
             }
             else

@@ -232,9 +232,6 @@ public partial class RocketRideSplorbRampTrigger : MonoBehaviour
  	/// </summary>
 	private void onRfidCardSwiped(string pRFID, string pTag)
 	{
-		// Station 4 completion is reported before the card is checked, so it is sent for invalid
-		// and wrong swipes as well as correct ones.
-		Messenger<int>.Invoke("RocketRideStationComplete", 4);
 		switch (pRFID)
 		{
 		// "Splorb 1" to "Splorb 5" map to lever, incline, pulley, screw and wheel. Only incline
@@ -249,6 +246,8 @@ public partial class RocketRideSplorbRampTrigger : MonoBehaviour
 		case "Splorb 2":
 			if (m_HasInclineSplorb)
 			{
+				// Station 4 completion is reported only when the incline is placed.
+				Messenger<int>.Invoke("RocketRideStationComplete", 4);
 				CreateCorrectSplorb();
 				return; // EARLY OUTTTTT!
 			}

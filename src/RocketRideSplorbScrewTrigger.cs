@@ -229,9 +229,6 @@ public partial class RocketRideSplorbScrewTrigger : MonoBehaviour
  	/// </summary>
 	private void onRfidCardSwiped(string pRFID, string pTag)
 	{
-		// Station 3 completion is reported before the card is checked, so it is sent for invalid
-		// and wrong swipes as well as correct ones.
-		Messenger<int>.Invoke("RocketRideStationComplete", 3);
 		switch (pRFID)
 		{
 		// "Splorb 1" to "Splorb 5" map to lever, incline, pulley, screw and wheel. Only screw
@@ -261,6 +258,8 @@ public partial class RocketRideSplorbScrewTrigger : MonoBehaviour
 		case "Splorb 4":
 			if (m_HasScrewSplorb)
 			{
+				// Station 3 completion is reported only when the screw is placed.
+				Messenger<int>.Invoke("RocketRideStationComplete", 3);
 				CreateCorrectSplorb();
 				return; // EARLY OUTTTTT!
 			}

@@ -159,13 +159,11 @@ public partial class RocketRideSplorbWheelAxleTrigger : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Every swipe, valid or not, sends RocketRideStationComplete before it is checked. A card that
-	/// is not yet full, or an unknown id, raises INVALID_SWIPE and leaves the shown model as it is.
+	/// Only the wheel and axle card sends RocketRideStationComplete. A card that is not yet full, or
+	/// an unknown id, raises INVALID_SWIPE and leaves the shown model as it is.
 	/// </summary>
 	private void OnRfidCardSwiped(string pRFID, string pTag)
 	{
-		Messenger<int>.Invoke("RocketRideStationComplete", 1);
-		
 		switch(pRFID)
 		{
 		case "Splorb 1":
@@ -194,7 +192,10 @@ public partial class RocketRideSplorbWheelAxleTrigger : MonoBehaviour
 			break;
 		case "Splorb 5":
 			if(m_HasWheelAxleSplorb)
+			{
+				Messenger<int>.Invoke("RocketRideStationComplete", 1);
 				CreateCorrectSplorb();
+			}
 			else
 				Messenger.Invoke("INVALID_SWIPE");
 			break;

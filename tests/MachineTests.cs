@@ -23,7 +23,7 @@ public class MachineTests
 	{
 		World.Reset();
 		List<string> heard = World.Listen("MINI_GAME_START", "MINI_GAME_END", "INVALID_SWIPE");
-		List<string> placed = World.Listen("RocketRideSplorbLeverFulcrum", "RocketRideSplorbWheelAxle", "RocketRideSplorbPulley", "RocketRideSplorbScrew", "RocketRideSplorbRamp");
+		List<string> placed = World.Listen("RocketRideStationComplete", "RocketRideSplorbLeverFulcrum", "RocketRideSplorbWheelAxle", "RocketRideSplorbPulley", "RocketRideSplorbScrew", "RocketRideSplorbRamp");
 		List<string> written = World.Written();
 		PlayerData.Initialize();
 		string[] kinds = { "Lever", "Incline", "Screw", "Wheel", "Pulley" };
@@ -82,17 +82,18 @@ public class MachineTests
 		Host.Step();
 		Assert.Contains("Label ERROR! Parts needed.", string.Join("|", Host.Drawn));
 		Host.TriggerExit(activator, player);
-		// Each station takes its own splorb; the last is left by the tablet's cancel.
+		// Each station refuses an unknown card and takes its own splorb; the last is left by the tablet's cancel.
 		string[] cards = { "Splorb 1", "Splorb 5", "Splorb 3", "Splorb 4", "Splorb 2" };
 		for (int i = 0; i < 5; i++)
 		{
 			Host.TriggerEnter(stations[i], player);
+			Messenger<string, string>.Invoke("RfidCardSwiped", "Splorb 9", "");
 			Messenger<string, string>.Invoke("RfidCardSwiped", cards[i], "");
 			if (i < 4) Host.Click(1000, 40); else Messenger<string>.Invoke("MINI_GAME_END", "MINI_GAME_ID_ROCKET_RIDE_SPLORB_SPOT");
 			Host.Step();
 		}
-		Assert.Equal(new[] { "RocketRideSplorbLeverFulcrum True", "RocketRideSplorbWheelAxle True", "RocketRideSplorbPulley True",
-			"RocketRideSplorbScrew True", "RocketRideSplorbRamp True" }, placed);
+		Assert.Equal(new[] { "RocketRideStationComplete 0", "RocketRideSplorbLeverFulcrum True", "RocketRideStationComplete 1", "RocketRideSplorbWheelAxle True",
+			"RocketRideStationComplete 2", "RocketRideSplorbPulley True", "RocketRideStationComplete 3", "RocketRideSplorbScrew True", "RocketRideStationComplete 4", "RocketRideSplorbRamp True" }, placed);
 		Host.TriggerEnter(activator, player);
 		Host.Step();
 		Host.Click(522, 738); // Activate Rocket
@@ -105,7 +106,7 @@ public class MachineTests
 
 		string spot = "MINI_GAME_ID_ROCKET_RIDE_SPLORB_SPOT", on = "MINI_GAME_ID_ROCKET_RIDE_ACTIVATOR";
 		List<string> expected = new List<string> { "MINI_GAME_START MINI_GAME_ID_ROCKET_RIDE_INACTIVE", "MINI_GAME_END MINI_GAME_ID_ROCKET_RIDE_INACTIVE" };
-		for (int i = 0; i < 5; i++) expected.AddRange(new[] { "MINI_GAME_START " + spot, "MINI_GAME_END " + spot });
+		for (int i = 0; i < 5; i++) expected.AddRange(new[] { "MINI_GAME_START " + spot, "INVALID_SWIPE", "MINI_GAME_END " + spot });
 		expected.Insert(expected.Count - 1, "MINI_GAME_END " + spot); // the tablet's cancel, then the station's own end
 		expected.AddRange(new[] { "MINI_GAME_START " + on, "MINI_GAME_END " + on, "MINI_GAME_END " + on });
 		Assert.Equal(expected, heard);
