@@ -255,9 +255,9 @@ public partial class RocketRideSplorbPulleyTrigger : MonoBehaviour
             } 
 
             // Shift plus a number key from 1 to 5 acts as a swipe of "Splorb 1" to "Splorb 5".
-            // OnGUI can see the same keyCode in more than one event per frame, so a single key
-            // press may lead to more than one swipe.
-            switch (currentEvent.keyCode) 
+            // OnGUI sees the same keyCode in the key-down and the key-up event, so only the key-down
+            // counts as a swipe.
+            switch (currentEvent.type == EventType.KeyDown ? currentEvent.keyCode : KeyCode.None) 
             {
                 case KeyCode.Alpha1:
                     if (currentEvent.shift) { onRfidCardSwiped( "Splorb 1", "" ); }

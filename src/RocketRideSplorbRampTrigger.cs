@@ -184,10 +184,9 @@ public partial class RocketRideSplorbRampTrigger : MonoBehaviour
 	            OnExitButtonClick();
 	        }
 			
-			// OnGUI can run more than once for the same key press with different event types, and
-			// keyCode is not checked against event type here, so one Shift+number press may count
-			// as more than one swipe.
-			switch (thisEvent.keyCode)
+			// OnGUI runs for the key-down and again for the key-up of the same key press, so only
+			// the key-down counts as a swipe.
+			switch (thisEvent.type == EventType.KeyDown ? thisEvent.keyCode : KeyCode.None)
 			{
 			case KeyCode.Alpha1:
 				if (thisEvent.shift)

@@ -128,8 +128,8 @@ public partial class RocketRideSplorbWheelAxleTrigger : MonoBehaviour
 			}
 			
 			// Shift plus 1-5 acts like a card swipe, so the station can be used without an RFID
-			// reader.
-			switch(e.keyCode)
+			// reader. Only the key-down counts; the key-up of the same press carries the keyCode too.
+			switch(e.type == EventType.KeyDown ? e.keyCode : KeyCode.None)
 			{
 			case KeyCode.Alpha1:
 				if(e.shift)
