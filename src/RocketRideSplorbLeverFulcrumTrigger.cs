@@ -490,9 +490,10 @@ public partial class RocketRideSplorbLeverFulcrumTrigger : MonoBehaviour
     {
         Messenger.RemoveListener("P429SceneUnload",     RemoveListeners);
         Messenger.RemoveListener("SplorbAllItemsCheat", OnCheatEnabled);
-        // This removal also covers the case where the scene unloads while a child is still at the
+        // These removals also cover the case where the scene unloads while a child is still at the
         // station.
         Messenger<string, string>.RemoveListener("RfidCardSwiped",  onRfidCardSwiped );
+        RemoveControllerListeners();
     }
 
 

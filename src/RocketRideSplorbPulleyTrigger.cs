@@ -486,8 +486,9 @@ public partial class RocketRideSplorbPulleyTrigger : MonoBehaviour
     {
         Messenger.RemoveListener("P429SceneUnload",     RemoveListeners);
         Messenger.RemoveListener("SplorbAllItemsCheat", OnCheatEnabled);
-        // This removal also covers a scene unload while a child is still at the station.
+        // These removals also cover a scene unload while a child is still at the station.
         Messenger<string, string>.RemoveListener("RfidCardSwiped",  onRfidCardSwiped);
+        RemoveControllerListeners();
     }
 
 

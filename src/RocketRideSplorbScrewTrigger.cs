@@ -347,6 +347,7 @@ public partial class RocketRideSplorbScrewTrigger : MonoBehaviour
 		
 		//	remove rfid listener
 		Messenger<string,string>.RemoveListener("RfidCardSwiped", onRfidCardSwiped);
+		RemoveControllerListeners();
 	}
 	
 	/// <summary>

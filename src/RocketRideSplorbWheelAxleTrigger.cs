@@ -251,6 +251,7 @@ public partial class RocketRideSplorbWheelAxleTrigger : MonoBehaviour
 		Messenger.RemoveListener("P429SceneUnload", new Callback(RemoveListeners));
 		Messenger.RemoveListener("SplorbAllItemsCheat", new Callback(OnCheatEnabled));
 		Messenger<string, string>.RemoveListener("RfidCardSwiped", new Callback<string, string>(OnRfidCardSwiped));
+		RemoveControllerListeners();
 	}
 	
 	/// <summary>
