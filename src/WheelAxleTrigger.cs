@@ -77,8 +77,8 @@ public class WheelAxleTrigger : MonoBehaviour
 
             GUI.Label(buttonRect, "Fix Train");
 
-            // Keyboard shortcut
-            if (myevent.shift && myevent.keyCode == KeyCode.Alpha5)
+            // Keyboard shortcut, on its key-down only
+            if (myevent.shift && myevent.keyCode == KeyCode.Alpha5 && myevent.type == EventType.KeyDown)
             {
                 StartCoroutine(FixAndRunTrain());
             }
@@ -115,9 +115,10 @@ public class WheelAxleTrigger : MonoBehaviour
 
     IEnumerator FixAndRunTrain()
     {
-        // The listener is removed first so a second swipe during the five-second animation cannot
-        // start the repair again.
+        // The listener is removed and the GUI closed first so a second swipe or Shift+5 during the
+        // five-second animation cannot start the repair again.
         Messenger<string, string>.RemoveListener("RfidCardSwiped", onRfidCardSwiped);
+        m_GuiActive = false;
 
         PlayerPrefs.SetInt("WheelAndAxleParts", 1);
 

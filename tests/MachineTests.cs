@@ -245,9 +245,12 @@ public class MachineTests
 		});
 		Host.Step();
 
+		Host.Press(KeyCode.Alpha5, true);	// Shift+5 pressed on the way in and let go inside: the release fixes nothing
+		Host.Step();
 		Host.TriggerEnter(train, player);
 		Host.Step();
 		Assert.Contains("Label Fix Train @(x:", string.Join("|", Host.Drawn));
+		Assert.Empty(Host.Played(train.animation));
 		Messenger<string, string>.Invoke("RfidCardSwiped", "Splorb 5", "");
 		Host.Run(5.1f);
 
