@@ -125,10 +125,12 @@ public class MaleBoots : MonoBehaviour
 
             Destroy(aBootL);
             Destroy(aBootR);
-            // Emission stops but the hot-foot objects are never destroyed, so each reward leaves
-            // two more objects under the player.
+            // Emission stops and the hot-foot objects go with the boots, so no reward leaves them
+            // under the player.
             aHotFootL.particleEmitter.emit = false;
             aHotFootR.particleEmitter.emit = false;
+            Destroy(aHotFootL);
+            Destroy(aHotFootR);
 
             // Six is taken as normal speed; this overrides any value set elsewhere.
             m_Controller.walkSpeed = 6;
