@@ -7,6 +7,7 @@ using System.Collections;
 public class CoinRespawn : MonoBehaviour {
     private GameObject 	m_RewardCoin;
     private GameObject m_CoinFX;
+    private bool m_Respawning;
 
     /////////////////////////////////////////
     void Awake () {
@@ -17,7 +18,8 @@ public class CoinRespawn : MonoBehaviour {
     /////////////////////////////////////////
     void OnTriggerExit(Collider pCollider) {
         // Only respawns a coin already hidden, so leaving an uncollected coin's area does nothing.
-        if (pCollider.name == "Player" && !m_RewardCoin.renderer.enabled) {
+        if (pCollider.name == "Player" && !m_RewardCoin.renderer.enabled && !m_Respawning) {
+            m_Respawning = true;
             StartCoroutine(Respawn());
         }
     }
@@ -25,10 +27,9 @@ public class CoinRespawn : MonoBehaviour {
 
     /////////////////////////////////////////
     IEnumerator Respawn() {
-        // Each exit while the coin is hidden starts another wait, so repeated exits can spawn
-        // several CoinFX.
         yield return new WaitForSeconds(5);
         m_RewardCoin.renderer.enabled = true;
+        m_Respawning = false;
         m_CoinFX = Instantiate(Resources.Load("Rewards/CoinFX"), m_RewardCoin.transform.position, m_RewardCoin.transform.rotation) as GameObject;
         m_CoinFX.transform.parent = m_RewardCoin.transform;
         m_CoinFX.name = "CoinFX";
