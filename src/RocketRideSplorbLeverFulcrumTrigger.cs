@@ -258,9 +258,9 @@ public partial class RocketRideSplorbLeverFulcrumTrigger : MonoBehaviour
             } 
 
             // Shift plus a number key from 1 to 5 acts as a swipe of "Splorb 1" to "Splorb 5".
-            // OnGUI can see the same keyCode in more than one event per frame, so a single key
-            // press may lead to more than one swipe.
-            switch (currentEvent.keyCode) 
+            // OnGUI sees the same keyCode in the key-down and the key-up event, so only the key-down
+            // counts as a swipe.
+            switch (currentEvent.type == EventType.KeyDown ? currentEvent.keyCode : KeyCode.None) 
             {
                 case KeyCode.Alpha1:
                     if (currentEvent.shift) { onRfidCardSwiped( "Splorb 1", "" ); }
@@ -302,10 +302,6 @@ public partial class RocketRideSplorbLeverFulcrumTrigger : MonoBehaviour
     *****************************************************************************/
     void onRfidCardSwiped ( string pRFID, string pTag  )
     {
-        // Station index 0 is reported on every swipe, before the card is checked, so invalid or
-        // unknown cards are reported as well.
-        Messenger<int>.Invoke("RocketRideStationComplete", 0);
-
         switch (pRFID)
         {
             // Splorb 1 is the lever and fulcrum, the right part for this station. Cards 2 to 5
@@ -315,6 +311,8 @@ public partial class RocketRideSplorbLeverFulcrumTrigger : MonoBehaviour
             // Awake and again after the cheat, but not on every swipe.
             if (m_HasLeverFulcrumSplorb)
             {
+                // Station index 0 is reported only when the lever and fulcrum are placed.
+                Messenger<int>.Invoke("RocketRideStationComplete", 0);
                 CreateCorrectSplorb();
             }
             else
@@ -492,9 +490,10 @@ public partial class RocketRideSplorbLeverFulcrumTrigger : MonoBehaviour
     {
         Messenger.RemoveListener("P429SceneUnload",     RemoveListeners);
         Messenger.RemoveListener("SplorbAllItemsCheat", OnCheatEnabled);
-        // This removal also covers the case where the scene unloads while a child is still at the
+        // These removals also cover the case where the scene unloads while a child is still at the
         // station.
         Messenger<string, string>.RemoveListener("RfidCardSwiped",  onRfidCardSwiped );
+        RemoveControllerListeners();
     }
 
 

@@ -255,9 +255,9 @@ public partial class RocketRideSplorbPulleyTrigger : MonoBehaviour
             } 
 
             // Shift plus a number key from 1 to 5 acts as a swipe of "Splorb 1" to "Splorb 5".
-            // OnGUI can see the same keyCode in more than one event per frame, so a single key
-            // press may lead to more than one swipe.
-            switch (currentEvent.keyCode) 
+            // OnGUI sees the same keyCode in the key-down and the key-up event, so only the key-down
+            // counts as a swipe.
+            switch (currentEvent.type == EventType.KeyDown ? currentEvent.keyCode : KeyCode.None) 
             {
                 case KeyCode.Alpha1:
                     if (currentEvent.shift) { onRfidCardSwiped( "Splorb 1", "" ); }
@@ -299,9 +299,6 @@ public partial class RocketRideSplorbPulleyTrigger : MonoBehaviour
     *****************************************************************************/
     void onRfidCardSwiped ( string pRFID, string pTag  )
     {
-        // Station index 2 is reported on every swipe, before the card is checked.
-        Messenger<int>.Invoke("RocketRideStationComplete", 2);
-
         switch (pRFID)
         {
             case "Splorb 1":
@@ -331,6 +328,8 @@ public partial class RocketRideSplorbPulleyTrigger : MonoBehaviour
             case "Splorb 3":
             if (m_HasPulleySplorb)
             {
+                // Station index 2 is reported only when the pulley is placed.
+                Messenger<int>.Invoke("RocketRideStationComplete", 2);
                 CreateCorrectSplorb();
             }
             else
@@ -487,8 +486,9 @@ public partial class RocketRideSplorbPulleyTrigger : MonoBehaviour
     {
         Messenger.RemoveListener("P429SceneUnload",     RemoveListeners);
         Messenger.RemoveListener("SplorbAllItemsCheat", OnCheatEnabled);
-        // This removal also covers a scene unload while a child is still at the station.
+        // These removals also cover a scene unload while a child is still at the station.
         Messenger<string, string>.RemoveListener("RfidCardSwiped",  onRfidCardSwiped);
+        RemoveControllerListeners();
     }
 
 

@@ -184,10 +184,9 @@ public partial class RocketRideSplorbRampTrigger : MonoBehaviour
 	            OnExitButtonClick();
 	        }
 			
-			// OnGUI can run more than once for the same key press with different event types, and
-			// keyCode is not checked against event type here, so one Shift+number press may count
-			// as more than one swipe.
-			switch (thisEvent.keyCode)
+			// OnGUI runs for the key-down and again for the key-up of the same key press, so only
+			// the key-down counts as a swipe.
+			switch (thisEvent.type == EventType.KeyDown ? thisEvent.keyCode : KeyCode.None)
 			{
 			case KeyCode.Alpha1:
 				if (thisEvent.shift)
@@ -232,9 +231,6 @@ public partial class RocketRideSplorbRampTrigger : MonoBehaviour
  	/// </summary>
 	private void onRfidCardSwiped(string pRFID, string pTag)
 	{
-		// Station 4 completion is reported before the card is checked, so it is sent for invalid
-		// and wrong swipes as well as correct ones.
-		Messenger<int>.Invoke("RocketRideStationComplete", 4);
 		switch (pRFID)
 		{
 		// "Splorb 1" to "Splorb 5" map to lever, incline, pulley, screw and wheel. Only incline
@@ -249,6 +245,8 @@ public partial class RocketRideSplorbRampTrigger : MonoBehaviour
 		case "Splorb 2":
 			if (m_HasInclineSplorb)
 			{
+				// Station 4 completion is reported only when the incline is placed.
+				Messenger<int>.Invoke("RocketRideStationComplete", 4);
 				CreateCorrectSplorb();
 				return; // EARLY OUTTTTT!
 			}
@@ -349,6 +347,7 @@ public partial class RocketRideSplorbRampTrigger : MonoBehaviour
 		
 		//	remove rfid listener
 		Messenger<string,string>.RemoveListener("RfidCardSwiped", onRfidCardSwiped);
+		RemoveControllerListeners();
 	}
 	
 	/// <summary>

@@ -128,8 +128,8 @@ public partial class RocketRideSplorbWheelAxleTrigger : MonoBehaviour
 			}
 			
 			// Shift plus 1-5 acts like a card swipe, so the station can be used without an RFID
-			// reader.
-			switch(e.keyCode)
+			// reader. Only the key-down counts; the key-up of the same press carries the keyCode too.
+			switch(e.type == EventType.KeyDown ? e.keyCode : KeyCode.None)
 			{
 			case KeyCode.Alpha1:
 				if(e.shift)
@@ -159,13 +159,11 @@ public partial class RocketRideSplorbWheelAxleTrigger : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Every swipe, valid or not, sends RocketRideStationComplete before it is checked. A card that
-	/// is not yet full, or an unknown id, raises INVALID_SWIPE and leaves the shown model as it is.
+	/// Only the wheel and axle card sends RocketRideStationComplete. A card that is not yet full, or
+	/// an unknown id, raises INVALID_SWIPE and leaves the shown model as it is.
 	/// </summary>
 	private void OnRfidCardSwiped(string pRFID, string pTag)
 	{
-		Messenger<int>.Invoke("RocketRideStationComplete", 1);
-		
 		switch(pRFID)
 		{
 		case "Splorb 1":
@@ -194,7 +192,10 @@ public partial class RocketRideSplorbWheelAxleTrigger : MonoBehaviour
 			break;
 		case "Splorb 5":
 			if(m_HasWheelAxleSplorb)
+			{
+				Messenger<int>.Invoke("RocketRideStationComplete", 1);
 				CreateCorrectSplorb();
+			}
 			else
 				Messenger.Invoke("INVALID_SWIPE");
 			break;
@@ -250,6 +251,7 @@ public partial class RocketRideSplorbWheelAxleTrigger : MonoBehaviour
 		Messenger.RemoveListener("P429SceneUnload", new Callback(RemoveListeners));
 		Messenger.RemoveListener("SplorbAllItemsCheat", new Callback(OnCheatEnabled));
 		Messenger<string, string>.RemoveListener("RfidCardSwiped", new Callback<string, string>(OnRfidCardSwiped));
+		RemoveControllerListeners();
 	}
 	
 	/// <summary>
