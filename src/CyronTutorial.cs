@@ -914,6 +914,7 @@ public class CyronTutorial : MonoBehaviour
 	/// </summary>
 	private void RemoveAllListeners()
 	{
+		Messenger.RemoveListener("CyronObjectivePointFourComplete", OnObjectivePointFourComplete);
 		Messenger.RemoveListener("CyronObjectivePointFiveComplete", OnObjectivePointFiveComplete);
 		Messenger.RemoveListener("CyronObjective01Complete", OnObjective1Complete);
 		Messenger.RemoveListener("CyronObjective02Complete", OnObjective2Complete);
@@ -928,6 +929,11 @@ public class CyronTutorial : MonoBehaviour
 		Messenger.RemoveListener("MainGuiWalkClicked", OnWalkObj4Click);
 		Messenger.RemoveListener("MainGuiLookClicked", OnLookObj5Click);
 		Messenger.RemoveListener("MainGuiWalkClicked", OnWalkObj5Click);
+		Messenger.RemoveListener("MainGuiWalkClicked", OnExitVutron);
+		Messenger.RemoveListener("MainGuiLookClicked", OnExitVutron);
+		Messenger.RemoveListener("MainGuiOsitClicked", OnEnterVutron);
+		Messenger.RemoveListener("MainGuiWalkClicked", PlayerLeftVutron);
+		Messenger.RemoveListener("MainGuiLookClicked", PlayerLeftVutron);
 		Messenger<string, string>.RemoveListener("RfidCardSwiped", OnSplorbCardTestSwipe); 
 		Messenger<string, string>.RemoveListener("RfidCardSwiped", OnCharCardTestSwipe); 	
 		

@@ -234,7 +234,7 @@ public class QuestTests
 		World.Reset();
 		List<string> written = World.Written();
 		GameObject player = null, point = null;
-		Host.Load(() =>
+		System.Action scene = () =>
 		{
 			World.Object("Main Camera").AddComponent<Camera>();
 			player = World.Object("Player");
@@ -244,13 +244,21 @@ public class QuestTests
 			point = World.At("/Challenge/Objectives/Objective 0.4");
 			point.AddComponent<ObjectivePointFourTrigger>();
 			World.Object("Tutorial").AddComponent<CyronTutorial>().m_RacuAudioClips = Clips(23);
-		});
+		};
+		Host.Load(scene);
 		Host.Step();
 		Assert.Equal(new[] { "0,1" }, written);
+		Host.Run(1.5f);
+		// Leaving on the ship before point 0.4 and coming back: the first visit's tutorial hears nothing more.
+		AudioSource left = player.transform.Find("HeadBox").GetComponent<AudioSource>();
+		Messenger.Invoke("P429SceneUnload");
+		Host.LevelLoading += level => scene();
+		Application.LoadLevel("Cryon");
 		Host.Run(1.5f);
 		Host.TriggerEnter(player, point);
 		Host.Step();
 
+		Assert.Empty(Host.Played(left));
 		Assert.Null(GameObject.Find("/Challenge/Objectives/Objective 0.4"));
 		Assert.Equal(new[] { "clip0" }, Host.Played(player.transform.Find("HeadBox").GetComponent<AudioSource>()));
 		Assert.Empty(Host.Exceptions);
