@@ -88,7 +88,8 @@ public class CyronTutorial : MonoBehaviour
 	{
 		// Start stops at the first missing object. In that case the tutorial coroutine is never
 		// started.
-		m_Camera = GameObject.Find("/Main Camera").camera;
+		GameObject mainCamera = GameObject.Find("/Main Camera");
+		m_Camera = mainCamera == null ? null : mainCamera.camera;
 		
 		if (m_Camera == null)
 		{
@@ -657,7 +658,6 @@ public class CyronTutorial : MonoBehaviour
 	/// </summary>
 	private void OnCharCardTestSwipe(string pType, string pTag)
 	{
-		m_KeyboardCharCardCheat = false;
 		m_CharacterCardSwiped = false;
 		switch (pType)
 		{
@@ -701,6 +701,7 @@ public class CyronTutorial : MonoBehaviour
 		// The handler is removed before the wait. Swipes made during the reply dialogue therefore
 		// cannot start a second splorb tutorial.
 		Messenger<string, string>.RemoveListener("RfidCardSwiped", OnCharCardTestSwipe);
+		m_KeyboardCharCardCheat = false;
 		
 		yield return new WaitForSeconds(pWaitTime);
 		
