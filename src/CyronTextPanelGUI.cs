@@ -23,6 +23,7 @@ public class CyronTextPanelGUI : MonoBehaviour {
 	public GUIStyle m_ButtonStyle;
 	private bool 	m_DisplayDialog;
 	private AudioSource m_ReplayAudioSource;
+	private int		m_ReplayCount;
 	
 	void OnGUI() 
 	{
@@ -43,8 +44,7 @@ public class CyronTextPanelGUI : MonoBehaviour {
 			
 			if(GUI.Button(BtnRect,"", m_ButtonStyle))
 			{
-				// Every click starts a new coroutine, so clicking again within 6 s makes an
-				// earlier "CyronRacuIdle" fire while the newer audio is still playing.
+				// Every click starts a new coroutine; only the latest one sends "CyronRacuIdle".
 				StartCoroutine(OnReplayAudioBtnClick());
 			}
 		}
@@ -75,12 +75,14 @@ public class CyronTextPanelGUI : MonoBehaviour {
 	{
 		Debug.Log("OnReplayAudioBtnClick()");
 		
+		int replay = ++m_ReplayCount;
 		m_ReplayAudioSource.Play();
 		Messenger.Invoke("CyronRacuTalk");
 		
 		// The talk animation lasts a fixed 6 s and is not tied to the length of the clip.
 		yield return new WaitForSeconds(6.0f);
 		
-		Messenger.Invoke("CyronRacuIdle");
+		if(replay == m_ReplayCount)
+			Messenger.Invoke("CyronRacuIdle");
 	}
 }
