@@ -515,9 +515,12 @@ public partial class CyronTerminalFour : MonoBehaviour
                                         new Quaternion(0.0f, 90.0f, 0.0f, 1.0f)) as GameObject;
             m_Flibuitar.transform.Rotate(new Vector3(0, -90, 0));
             m_Flibuitar.name = "FlibuitarAppear";
-            // Each press while the station is active starts another ExitStation coroutine.
-            // m_StationActive stays true until OnStationExit clears it.
-            OnExitButtonClicked();
+            // Only the first press starts ExitStation: OnExitButtonClicked clears m_IsExitable,
+            // while m_StationActive stays true until OnStationExit clears it.
+            if (m_IsExitable)
+            {
+                OnExitButtonClicked();
+            }
 
         }
         else
