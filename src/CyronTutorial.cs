@@ -88,7 +88,8 @@ public class CyronTutorial : MonoBehaviour
 	{
 		// Start stops at the first missing object. In that case the tutorial coroutine is never
 		// started.
-		m_Camera = GameObject.Find("/Main Camera").camera;
+		GameObject mainCamera = GameObject.Find("/Main Camera");
+		m_Camera = mainCamera == null ? null : mainCamera.camera;
 		
 		if (m_Camera == null)
 		{
@@ -657,7 +658,6 @@ public class CyronTutorial : MonoBehaviour
 	/// </summary>
 	private void OnCharCardTestSwipe(string pType, string pTag)
 	{
-		m_KeyboardCharCardCheat = false;
 		m_CharacterCardSwiped = false;
 		switch (pType)
 		{
@@ -701,6 +701,7 @@ public class CyronTutorial : MonoBehaviour
 		// The handler is removed before the wait. Swipes made during the reply dialogue therefore
 		// cannot start a second splorb tutorial.
 		Messenger<string, string>.RemoveListener("RfidCardSwiped", OnCharCardTestSwipe);
+		m_KeyboardCharCardCheat = false;
 		
 		yield return new WaitForSeconds(pWaitTime);
 		
@@ -914,6 +915,7 @@ public class CyronTutorial : MonoBehaviour
 	/// </summary>
 	private void RemoveAllListeners()
 	{
+		Messenger.RemoveListener("CyronObjectivePointFourComplete", OnObjectivePointFourComplete);
 		Messenger.RemoveListener("CyronObjectivePointFiveComplete", OnObjectivePointFiveComplete);
 		Messenger.RemoveListener("CyronObjective01Complete", OnObjective1Complete);
 		Messenger.RemoveListener("CyronObjective02Complete", OnObjective2Complete);
@@ -928,6 +930,11 @@ public class CyronTutorial : MonoBehaviour
 		Messenger.RemoveListener("MainGuiWalkClicked", OnWalkObj4Click);
 		Messenger.RemoveListener("MainGuiLookClicked", OnLookObj5Click);
 		Messenger.RemoveListener("MainGuiWalkClicked", OnWalkObj5Click);
+		Messenger.RemoveListener("MainGuiWalkClicked", OnExitVutron);
+		Messenger.RemoveListener("MainGuiLookClicked", OnExitVutron);
+		Messenger.RemoveListener("MainGuiOsitClicked", OnEnterVutron);
+		Messenger.RemoveListener("MainGuiWalkClicked", PlayerLeftVutron);
+		Messenger.RemoveListener("MainGuiLookClicked", PlayerLeftVutron);
 		Messenger<string, string>.RemoveListener("RfidCardSwiped", OnSplorbCardTestSwipe); 
 		Messenger<string, string>.RemoveListener("RfidCardSwiped", OnCharCardTestSwipe); 	
 		
