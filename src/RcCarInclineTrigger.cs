@@ -66,7 +66,7 @@ public class RcCarInclineTrigger : MonoBehaviour{
 
             // The button is drawn whenever the player is inside the trigger, but does nothing
             // before ten pops.
-            if (GUI.Button(buttonPosition, m_ButtonText) && m_BalloonPopCount == 10)
+            if (GUI.Button(buttonPosition, m_ButtonText) && m_BalloonPopCount >= 10)
             {
                 m_ShowGui = false;
                 

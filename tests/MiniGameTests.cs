@@ -243,7 +243,7 @@ public class MiniGameTests
 		List<string> heard = World.Listen("MINI_GAME_START", "MINI_GAME_END", "SplorbItemScanned");
 		List<string> written = World.Written();
 		GameObject player = null, power = null, box = null, rcTrigger = null, ramp = null, car = null, end = null, water = null, gate = null, incline = null;
-		GameObject[] balloons = new GameObject[10];
+		GameObject[] balloons = new GameObject[11];
 		Host.Load(() =>
 		{
 			player = Carnival();
@@ -261,7 +261,7 @@ public class MiniGameTests
 			car.transform.position = new Vector3(20, 1, -1.335485f);
 			car.AddComponent<Rigidbody>();
 			car.AddComponent<RcCarScript>();
-			for (int i = 0; i < 10; i++) balloons[i] = World.Object("Balloon" + i, objects);
+			for (int i = 0; i < balloons.Length; i++) balloons[i] = World.Object("Balloon" + i, objects);
 			foreach (GameObject b in balloons) b.AddComponent<PopBalloon>().m_PointValue = 100;
 			end = World.Object("EndThrustTrigger", objects);
 			water = World.Object("Water", objects);
@@ -320,7 +320,7 @@ public class MiniGameTests
 		Assert.Contains("$.u3dobject.callFlashFunction(flash_content,openSplorb(planeRC))", World.Calls);
 		Assert.Equal(new[] { "Door_swing_open" }, Host.Played(gate.animation));
 
-		// the incline ramp can now be summoned
+		// the incline ramp can now be summoned, though eleven balloons were popped
 		Host.TriggerEnter(incline, player);
 		Host.Click(512, 738);
 		Host.Step();
