@@ -16,7 +16,7 @@ public class StrongManGame : MonoBehaviour
 			Messenger.Invoke("ABORT_REWARD");
 			m_Gui.GetComponent<StrongManGui>().enabled = true;
 			pCollider.transform.position = new Vector3(-94.68292f, 0.05155802f, 371.6202f);
-			pCollider.transform.rotation = new Quaternion(0.0f, 196.966f, 0.0f, 1.0f);
+			pCollider.transform.rotation = Quaternion.Euler(new Vector3(0.0f, 196.966f, 0.0f));
 			Debug.Log("StrongManGame.OnTriggerEnter() sending minigame event");
 			Messenger<string>.Invoke("MINI_GAME_START", "strongman.win");
 		}

@@ -144,9 +144,7 @@ public partial class StrongManGui : MonoBehaviour
 		
 		m_GameAvatar.transform.localScale = new Vector3(0.12195f, 0.12195f, 0.12195f);
         m_GameAvatar.transform.localPosition = new Vector3(0.0002778243f, 0.0f, 0.06530973f);
-        // This is not a normalized rotation quaternion. The values are written straight to the
-        // component.
-        m_GameAvatar.transform.localRotation = new Quaternion(0.0f, 180.0f, 0.0f, 1.0f);
+        m_GameAvatar.transform.localRotation = Quaternion.Euler(new Vector3(0.0f, 180.0f, 0.0f));
 		
 		m_StrongManGame = GameObject.Find("StrongManGamePrefab");
 		if(m_StrongManGame == null)

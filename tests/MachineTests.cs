@@ -202,6 +202,7 @@ public class MachineTests
 
 		Host.TriggerEnter(hammer, player);
 		Assert.True(gameCamera.enabled && !mainCamera.enabled);
+		Assert.Equal(196.966f, player.transform.eulerAngles.y, 2);
 		Host.Type("win");
 		Host.Step();
 		Host.Click(895, 370); // the fulcrum slider, halfway
