@@ -30,6 +30,7 @@ public static class Zone2WaypointUtil
 		switch(startingWayPointIndex + 1)
 		{
         case 1: // base case - player hasn't unlocked anything yet
+        case 27: // whole chain done - no path left to start on
             PlayerData.SpawnLocation = string.Empty;  // when empty, PC will revert to root PC
 		    break;
         case 2: //URGENT_ALIENS - Waypoint02 (for PC movement)

@@ -75,6 +75,15 @@ public class QuestTests
 		int start, end;
 		WaypointData.GetBothIndexes(out start, out end);
 		Assert.Equal(new[] { 2, 3 }, new[] { start, end });
+
+		// The spawn point: the path after the last goal held in a row, the level's own start once the chain is done.
+		List<AchievementResponse> chain = Zone2WaypointUtil.GetWaypointOrder().ToList();
+		PlayerData.SetAchievementList(chain.Take(2).ToList());
+		Zone2WaypointUtil.SetPlayersSpawnPoint();
+		Assert.Equal("/Paths/Orange1/Waypoint02", PlayerData.SpawnLocation);
+		PlayerData.SetAchievementList(chain);
+		Zone2WaypointUtil.SetPlayersSpawnPoint();
+		Assert.Equal("", PlayerData.SpawnLocation);
 		Assert.Empty(Host.Exceptions);
 	}
 
