@@ -43,27 +43,27 @@ public class BalloonEscape : MonoBehaviour {
 			else if(m_BalloonType == 4)
 			{
 				m_Ball = Instantiate(Resources.Load("Carnival2/NewBalloonYellow"), gameObject.transform.position, gameObject.transform.rotation) as GameObject;
-				m_Ball.name = "EscapedBalloonGreen";
+				m_Ball.name = "EscapedBalloonYellow";
 			}
 			else if(m_BalloonType == 5)
 			{
 				m_Ball = Instantiate(Resources.Load("Carnival2/NewBalloonPurple"), gameObject.transform.position, gameObject.transform.rotation) as GameObject;
-				m_Ball.name = "EscapedBalloonGreen";
+				m_Ball.name = "EscapedBalloonPurple";
 			}
 			else if(m_BalloonType == 6)
 			{
 				m_Ball = Instantiate(Resources.Load("Carnival2/NewBalloonCyan"), gameObject.transform.position, gameObject.transform.rotation) as GameObject;
-				m_Ball.name = "EscapedBalloonGreen";
+				m_Ball.name = "EscapedBalloonCyan";
 			}
 			else if(m_BalloonType == 7)
 			{
 				m_Ball = Instantiate(Resources.Load("Carnival2/NewBalloonPink"), gameObject.transform.position, gameObject.transform.rotation) as GameObject;
-				m_Ball.name = "EscapedBalloonGreen";
+				m_Ball.name = "EscapedBalloonPink";
 			}
 			else if(m_BalloonType == 8)
 			{
 				m_Ball = Instantiate(Resources.Load("Carnival2/NewBalloonOrange"), gameObject.transform.position, gameObject.transform.rotation) as GameObject;
-				m_Ball.name = "EscapedBalloonGreen";
+				m_Ball.name = "EscapedBalloonOrange";
 			}
 		}
 	}

@@ -24,7 +24,7 @@ public class PopBalloon : MonoBehaviour {
 		if (pCollider.attachedRigidbody.name == "RC_Car" && !m_AlreadyPopped)
 		{
 			AddPoppedBalloon();
-			pCollider.attachedRigidbody.AddExplosionForce(5f, transform.localPosition, 0.3f);
+			pCollider.attachedRigidbody.AddExplosionForce(5f, transform.position, 0.3f);
 			Destroy(gameObject);
 		}
 	}

@@ -136,7 +136,7 @@ public class RcRampPowerTrigger : MonoBehaviour
 		m_Controller.enabled = true;
 		
         m_Player.SetActiveRecursively(true);
-		m_Player.transform.localRotation = new Quaternion(0, 270, 0, 1);
+		m_Player.transform.localRotation = Quaternion.Euler(new Vector3(0, 270, 0));
         
 		// Sent here as well because the player is still in the trigger when this object is
 		// destroyed.
