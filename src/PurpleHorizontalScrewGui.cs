@@ -136,7 +136,7 @@ public partial class PurpleHorizontalScrewGui : MonoBehaviour {
 		RemoveControllerListeners();
 		
 		// MINI_GAME_END is sent on every disable, including the exit button and the external exit.
-		Messenger<string>.Invoke( "MINI_GAME_END", "MINI_GAME_ID_WATER_SHOOT_VER_ADJUSTOR" );
+		Messenger<string>.Invoke( "MINI_GAME_END", "MINI_GAME_ID_WATER_SHOOT_HOR_ADJUSTOR" );
 		
 		m_MainGui.enabled 				= true;
 		m_SplorbsGui.enabled 			= true;
@@ -238,13 +238,11 @@ public partial class PurpleHorizontalScrewGui : MonoBehaviour {
 		Vector3 target	= new Vector3( m_CannonXPos ,2.91f, 0.05f );
 		// The distance is split into 12 equal per-frame steps; for example a 0.002 gap moves about
 		// 0.000167 per frame.
-		Vector3 vel 	= ( target - m_CannonTransform.position ) / 12;
+		Vector3 vel 	= ( target - m_CannonTransform.localPosition ) / 12;
 		
 		int frameCount 	= 0;
 		while(frameCount < 12) {
 						
-			// Adds a step derived from world-space positions to the local position, then snaps to
-			// the target afterwards.
 			m_CannonTransform.localPosition += vel;			
 			
 			frameCount++;
@@ -253,7 +251,7 @@ public partial class PurpleHorizontalScrewGui : MonoBehaviour {
 		}
 		
 		// The final snap removes any leftover error from the stepping.
-		m_CannonTransform.position = target;
+		m_CannonTransform.localPosition = target;
 		
 		
 		

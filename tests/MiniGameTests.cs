@@ -383,14 +383,15 @@ public class MiniGameTests
 		World.At("/Screw_Objects/screwValve").AddComponent<ValveWater>();
 		World.At("/Screw_Objects/screwValve/Water Valve Water Jet/Main Spray").AddComponent<ParticleEmitter>();
 		World.At("/Screw_Objects/screwValve/Water Valve Water Jet/End Splash").AddComponent<ParticleEmitter>();
-		// green is aimed a step too low, purple a step to the left, red at its balloon
+		// green is aimed a step too low, purple (off the origin) a step to the left, red at its balloon
 		World.At("/Challenges/RedChallenge").transform.position = new Vector3(0, 20, 0);
+		World.At("/Challenges/PurpleChallenge").transform.position = new Vector3(10, 0, 0);
 		World.At("/Challenges/RedChallenge/Colliders/ShootGuiCollider").transform.position = new Vector3(3, 20, -30);
 		World.At("/Challenges/GreenChallenge/Sprayer").transform.localPosition = new Vector3(0, -3.03f, 0);
 		World.At("/Challenges/PurpleChallenge/Sprayer/Cannon").transform.localPosition = new Vector3(-0.001f, 2.91f, 0.05f);
 		World.At("/Challenges/RedChallenge/Sprayer").transform.localPosition = new Vector3(0, -2.45f, 0);
 		World.At("/Challenges/GreenChallenge/Clown/TargetCollider").transform.position = new Vector3(0, -2.98f, 5);
-		World.At("/Challenges/PurpleChallenge/Clown/TargetCollider").transform.position = new Vector3(0.0015f, 2.91f, 5);
+		World.At("/Challenges/PurpleChallenge/Clown/TargetCollider").transform.position = new Vector3(10.0015f, 2.91f, 5);
 		World.At("/Challenges/RedChallenge/Clown/TargetCollider").transform.position = new Vector3(0, 17.55f, 5);
 	}
 
@@ -433,11 +434,13 @@ public class MiniGameTests
 		ClickAndRun(PanelX, ShootExitY, 0);
 
 		// purple, from the tablet: one step sideways, then a hit
+		List<string> ended = World.Listen("MINI_GAME_END");
 		Enter("/Challenges/PurpleChallenge/Colliders/ScrewGuiCollider");
 		Messenger.Invoke("WaterShootTopBtnClick");
 		Host.Run(1);
 		Assert.Equal(0.001f, GameObject.Find("/Challenges/PurpleChallenge/Sprayer/Cannon").transform.localPosition.x, 5);
 		ClickAndRun(PanelX, ScrewExitY, 0);
+		Assert.Equal(new[] { "MINI_GAME_END MINI_GAME_ID_WATER_SHOOT_HOR_ADJUSTOR" }, ended);
 		Enter("/Challenges/PurpleChallenge/Colliders/ShootGuiCollider");
 		Messenger.Invoke("WaterShootFire");
 		Host.Run(7);
