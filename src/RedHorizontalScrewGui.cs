@@ -169,8 +169,8 @@ public partial class RedHorizontalScrewGui : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Moves 0.005 per frame toward the target. Every click starts another coroutine without
-	/// stopping earlier ones, so several can run at once.
+	/// Moves 0.005 per frame toward the target and stops on it. Every click starts another
+	/// coroutine without stopping earlier ones, so several can run at once.
 	/// </summary>
 	private IEnumerator MoveSprayer ()
 	{
@@ -181,14 +181,14 @@ public partial class RedHorizontalScrewGui : MonoBehaviour
 		{
 			while (newPosition.z > m_CannonXPos)
 			{
-				newPosition.z -= 0.005f;
+				newPosition.z = Mathf.Max(newPosition.z - 0.005f, m_CannonXPos);
 				m_CannonTransform.localPosition = newPosition;
 				yield return null;
 			}
 		}else{
 			while (newPosition.z < m_CannonXPos)
 			{
-				newPosition.z += 0.005f;
+				newPosition.z = Mathf.Min(newPosition.z + 0.005f, m_CannonXPos);
 				m_CannonTransform.localPosition = newPosition;
 				yield return null;
 			}

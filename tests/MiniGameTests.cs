@@ -463,7 +463,7 @@ public class MiniGameTests
 		Enter("/Challenges/RedChallenge/Colliders/HorizontalScrewGuiCollider");
 		ClickAndRun(PanelX, UpY, 1);
 		ClickAndRun(PanelX, ScrewExitY, 0);
-		Assert.Equal(new Vector3(0, -2.40f, 0.005f), GameObject.Find("/Challenges/RedChallenge/Sprayer").transform.localPosition + GameObject.Find("/Challenges/RedChallenge/Sprayer/CannonMover").transform.localPosition);
+		Assert.Equal(new Vector3(0, -2.40f, 0.002f), GameObject.Find("/Challenges/RedChallenge/Sprayer").transform.localPosition + GameObject.Find("/Challenges/RedChallenge/Sprayer/CannonMover").transform.localPosition);
 		Enter("/Challenges/RedChallenge/Colliders/ShootGuiCollider");
 		Assert.Equal(new Vector3(3, 20, -30), GameObject.Find("/Player").transform.position);
 		ClickAndRun(PanelX, FireY, 8);
