@@ -200,9 +200,9 @@ public partial class GreenShootGui : MonoBehaviour {
         Transform rayCastTrans = GameObject.Find("/Challenges/GreenChallenge/Sprayer/Cannon/RaycastBegins").transform;
         Ray      ray           = new Ray(rayCastTrans.position, rayCastTrans.forward);
 
-        // A shot fires only when the ray hits something within 100 units and no spray exists yet;
-        // a miss with nothing in range fires no water at all.
-        if (Physics.Raycast(ray, out hitInfo, 100f) && m_WaterSpray == null)
+        // A shot fires only when the ray hits something within 100 units and no spray is running
+        // (the panel is hidden until it ends); a miss with nothing in range fires no water at all.
+        if (Physics.Raycast(ray, out hitInfo, 100f) && m_WaterSpray == null && m_DisplayGui)
         {
             // Only a collider named TargetCollider counts as a hit; any other collider still
             // sprays but leaves the balloon alone.
@@ -256,7 +256,8 @@ public partial class GreenShootGui : MonoBehaviour {
 
         m_MalePushButtonAnimation.animation.Stop();
 
-        // After Destroy the field compares equal to null, which allows the next shot.
+        // After Destroy the field compares equal to null, and with the panel shown again the next
+        // shot is allowed.
         m_DisplayGui = true;
     }
 

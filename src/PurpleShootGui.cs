@@ -166,9 +166,9 @@ public partial class PurpleShootGui : MonoBehaviour
     // press is ignored and the panel stays up.
     if(Physics.Raycast(ray, out hitInfo, 100.0f))
     {
-      // Only one spray may exist at a time. Unity reports a destroyed object as null, so firing
-      // reopens once SprayWater has destroyed the jet.
-      if(m_WaterSpray == null)
+      // Only one spray may exist at a time. The panel stays hidden from the press until SprayWater
+      // has destroyed the jet, which Unity then reports as null, so firing reopens there.
+      if(m_WaterSpray == null && m_DisplayGui)
       {
         // The balloon only inflates when the first collider hit is the one named TargetCollider.
         // Anything closer along the ray blocks it.

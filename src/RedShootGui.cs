@@ -146,10 +146,10 @@ public partial class RedShootGui : MonoBehaviour
 		Ray ray = new Ray(raycastStart.position, raycastStart.forward);
 		RaycastHit hit;
 
-		// A shot starts only when the ray hits something within 100 units and no spray object is
-		// alive. A Unity object destroyed by Destroy compares equal to null, so the next shot is
-		// allowed once the spray is gone.
-		if (Physics.Raycast(ray, out hit, 100.0f) && m_WaterSpray == null)
+		// A shot starts only when the ray hits something within 100 units and no spray is running:
+		// the panel stays hidden from the press until the spray object is destroyed, which Unity
+		// then reports as null, so the next shot is allowed once the spray is gone.
+		if (Physics.Raycast(ray, out hit, 100.0f) && m_WaterSpray == null && m_DisplayGui)
 		{
 			// Only a hit on an object named TargetCollider pops the balloon. Any other hit still
 			// sprays.

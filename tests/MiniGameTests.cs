@@ -423,13 +423,15 @@ public class MiniGameTests
 		Prefab("ClownSquirtGame/Confetti");
 		Host.Step();
 
-		// green: one step up, then a hit
+		// green: one step up, then a hit (the tablet's fire during a shot sprays no more, here and below)
 		Enter("/Challenges/GreenChallenge/Colliders/ScrewGuiCollider");
 		ClickAndRun(PanelX, UpY, 1);
 		Assert.Equal(-2.98f, GameObject.Find("/Challenges/GreenChallenge/Sprayer").transform.localPosition.y, 4);
 		ClickAndRun(PanelX, ScrewExitY, 0);
 		Enter("/Challenges/GreenChallenge/Colliders/ShootGuiCollider");
-		ClickAndRun(PanelX, FireY, 7);
+		ClickAndRun(PanelX, FireY, 0);
+		Messenger.Invoke("WaterShootFire");
+		Host.Run(7);
 		Assert.Equal(Vector3.zero, GameObject.Find("/Challenges/GreenChallenge/Clown/Balloon").transform.localScale);
 		ClickAndRun(PanelX, ShootExitY, 0);
 
@@ -442,6 +444,7 @@ public class MiniGameTests
 		ClickAndRun(PanelX, ScrewExitY, 0);
 		Assert.Equal(new[] { "MINI_GAME_END MINI_GAME_ID_WATER_SHOOT_HOR_ADJUSTOR" }, ended);
 		Enter("/Challenges/PurpleChallenge/Colliders/ShootGuiCollider");
+		Messenger.Invoke("WaterShootFire");
 		Messenger.Invoke("WaterShootFire");
 		Host.Run(7);
 		Assert.Equal(new[] { "5,6", "5,7", "5,2" }, written);
@@ -466,10 +469,13 @@ public class MiniGameTests
 		Assert.Equal(new Vector3(0, -2.40f, 0.002f), GameObject.Find("/Challenges/RedChallenge/Sprayer").transform.localPosition + GameObject.Find("/Challenges/RedChallenge/Sprayer/CannonMover").transform.localPosition);
 		Enter("/Challenges/RedChallenge/Colliders/ShootGuiCollider");
 		Assert.Equal(new Vector3(3, 20, -30), GameObject.Find("/Player").transform.position);
-		ClickAndRun(PanelX, FireY, 8);
+		ClickAndRun(PanelX, FireY, 0);
+		Messenger.Invoke("WaterShootFire");
+		Host.Run(8);
 		Assert.Equal(new[] { "BalloonMachinePieceHop", "BalloonMachinePieceSpin" }, Host.Played(GameObject.Find("/Balloon Machine Part").animation));
 		ClickAndRun(PanelX, ShootExitY, 0);
 		Assert.Single(redFeedback);
+		Assert.All(new[] { "Green", "Purple", "Red" }, c => Assert.Null(GameObject.Find("/" + c + "CannonSpray")));
 
 		// the valve's animation turns its water on
 		Host.Send(GameObject.Find("/Screw_Objects/screwValve"), "WaterOn");
