@@ -162,7 +162,8 @@ public class WaterShootWaypointManager : AbstractWaypointManager
      */
     protected override void OnAchievementComplete( AchievementRequest pAchievement )
     {
-        AchievementResponse currentAchkey = m_WaypointOrder[ m_WaypointEndIndex ];
+        // Past the last goal the end index equals the count; (-1,-1) then matches no achievement.
+        AchievementResponse currentAchkey = m_WaypointEndIndex < m_WaypointOrder.Count ? m_WaypointOrder[ m_WaypointEndIndex ] : new AchievementResponse( -1, -1 );
         Debug.Log( "crt ach: " + currentAchkey.QuestId + "," + currentAchkey.Id );
         Debug.Log( "ach: " + pAchievement.QuestId + "," + pAchievement.Id );
         

@@ -506,5 +506,17 @@ public class MiniGameTests
 		Assert.True(z[1] > z[0] && z[0] > 0, z[0] + " then " + z[1]);
 	}
 
+	[Fact]
+	public void WaterShootPathPastItsLastGoalIgnoresAFurtherAchievement()
+	{
+		World.Reset();
+		PlayerData.Initialize();
+		foreach (AchievementResponse a in Zone2WaypointUtil.GetWaypointOrder()) PlayerData.AddAchievement(a);
+		Host.Load(() => World.Object("WaypointManager").AddComponent<WaterShootWaypointManager>());
+		Host.Step();
+		AchievementSaver.Initialize().Write(5, 6);
+		Assert.Empty(Host.Exceptions);
+	}
+
 	#endregion
 }
