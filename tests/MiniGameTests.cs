@@ -392,14 +392,15 @@ public class MiniGameTests
 		World.At("/Screw_Objects/screwValve").AddComponent<ValveWater>();
 		World.At("/Screw_Objects/screwValve/Water Valve Water Jet/Main Spray").AddComponent<ParticleEmitter>();
 		World.At("/Screw_Objects/screwValve/Water Valve Water Jet/End Splash").AddComponent<ParticleEmitter>();
-		// green is aimed a step too low, purple a step to the left, red at its balloon
+		// green is aimed a step too low, purple (off the origin) a step to the left, red at its balloon
 		World.At("/Challenges/RedChallenge").transform.position = new Vector3(0, 20, 0);
+		World.At("/Challenges/PurpleChallenge").transform.position = new Vector3(10, 0, 0);
 		World.At("/Challenges/RedChallenge/Colliders/ShootGuiCollider").transform.position = new Vector3(3, 20, -30);
 		World.At("/Challenges/GreenChallenge/Sprayer").transform.localPosition = new Vector3(0, -3.03f, 0);
 		World.At("/Challenges/PurpleChallenge/Sprayer/Cannon").transform.localPosition = new Vector3(-0.001f, 2.91f, 0.05f);
 		World.At("/Challenges/RedChallenge/Sprayer").transform.localPosition = new Vector3(0, -2.45f, 0);
 		World.At("/Challenges/GreenChallenge/Clown/TargetCollider").transform.position = new Vector3(0, -2.98f, 5);
-		World.At("/Challenges/PurpleChallenge/Clown/TargetCollider").transform.position = new Vector3(0.0015f, 2.91f, 5);
+		World.At("/Challenges/PurpleChallenge/Clown/TargetCollider").transform.position = new Vector3(10.0015f, 2.91f, 5);
 		World.At("/Challenges/RedChallenge/Clown/TargetCollider").transform.position = new Vector3(0, 17.55f, 5);
 	}
 
@@ -431,23 +432,28 @@ public class MiniGameTests
 		Prefab("ClownSquirtGame/Confetti");
 		Host.Step();
 
-		// green: one step up, then a hit
+		// green: one step up, then a hit (the tablet's fire during a shot sprays no more, here and below)
 		Enter("/Challenges/GreenChallenge/Colliders/ScrewGuiCollider");
 		ClickAndRun(PanelX, UpY, 1);
 		Assert.Equal(-2.98f, GameObject.Find("/Challenges/GreenChallenge/Sprayer").transform.localPosition.y, 4);
 		ClickAndRun(PanelX, ScrewExitY, 0);
 		Enter("/Challenges/GreenChallenge/Colliders/ShootGuiCollider");
-		ClickAndRun(PanelX, FireY, 7);
+		ClickAndRun(PanelX, FireY, 0);
+		Messenger.Invoke("WaterShootFire");
+		Host.Run(7);
 		Assert.Equal(Vector3.zero, GameObject.Find("/Challenges/GreenChallenge/Clown/Balloon").transform.localScale);
 		ClickAndRun(PanelX, ShootExitY, 0);
 
 		// purple, from the tablet: one step sideways, then a hit
+		List<string> ended = World.Listen("MINI_GAME_END");
 		Enter("/Challenges/PurpleChallenge/Colliders/ScrewGuiCollider");
 		Messenger.Invoke("WaterShootTopBtnClick");
 		Host.Run(1);
 		Assert.Equal(0.001f, GameObject.Find("/Challenges/PurpleChallenge/Sprayer/Cannon").transform.localPosition.x, 5);
 		ClickAndRun(PanelX, ScrewExitY, 0);
+		Assert.Equal(new[] { "MINI_GAME_END MINI_GAME_ID_WATER_SHOOT_HOR_ADJUSTOR" }, ended);
 		Enter("/Challenges/PurpleChallenge/Colliders/ShootGuiCollider");
+		Messenger.Invoke("WaterShootFire");
 		Messenger.Invoke("WaterShootFire");
 		Host.Run(7);
 		Assert.Equal(new[] { "5,6", "5,7", "5,2" }, written);
@@ -469,13 +475,16 @@ public class MiniGameTests
 		Enter("/Challenges/RedChallenge/Colliders/HorizontalScrewGuiCollider");
 		ClickAndRun(PanelX, UpY, 1);
 		ClickAndRun(PanelX, ScrewExitY, 0);
-		Assert.Equal(new Vector3(0, -2.40f, 0.005f), GameObject.Find("/Challenges/RedChallenge/Sprayer").transform.localPosition + GameObject.Find("/Challenges/RedChallenge/Sprayer/CannonMover").transform.localPosition);
+		Assert.Equal(new Vector3(0, -2.40f, 0.002f), GameObject.Find("/Challenges/RedChallenge/Sprayer").transform.localPosition + GameObject.Find("/Challenges/RedChallenge/Sprayer/CannonMover").transform.localPosition);
 		Enter("/Challenges/RedChallenge/Colliders/ShootGuiCollider");
 		Assert.Equal(new Vector3(3, 20, -30), GameObject.Find("/Player").transform.position);
-		ClickAndRun(PanelX, FireY, 8);
+		ClickAndRun(PanelX, FireY, 0);
+		Messenger.Invoke("WaterShootFire");
+		Host.Run(8);
 		Assert.Equal(new[] { "BalloonMachinePieceHop", "BalloonMachinePieceSpin" }, Host.Played(GameObject.Find("/Balloon Machine Part").animation));
 		ClickAndRun(PanelX, ShootExitY, 0);
 		Assert.Single(redFeedback);
+		Assert.All(new[] { "Green", "Purple", "Red" }, c => Assert.Null(GameObject.Find("/" + c + "CannonSpray")));
 
 		// the valve's animation turns its water on
 		Host.Send(GameObject.Find("/Screw_Objects/screwValve"), "WaterOn");
@@ -504,6 +513,18 @@ public class MiniGameTests
 			z[i] = mover.localPosition.z;
 		}
 		Assert.True(z[1] > z[0] && z[0] > 0, z[0] + " then " + z[1]);
+	}
+
+	[Fact]
+	public void WaterShootPathPastItsLastGoalIgnoresAFurtherAchievement()
+	{
+		World.Reset();
+		PlayerData.Initialize();
+		foreach (AchievementResponse a in Zone2WaypointUtil.GetWaypointOrder()) PlayerData.AddAchievement(a);
+		Host.Load(() => World.Object("WaypointManager").AddComponent<WaterShootWaypointManager>());
+		Host.Step();
+		AchievementSaver.Initialize().Write(5, 6);
+		Assert.Empty(Host.Exceptions);
 	}
 
 	#endregion
