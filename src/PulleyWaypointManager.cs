@@ -140,7 +140,8 @@ public class PulleyWaypointManager : AbstractWaypointManager
     /// </summary>
     protected override void OnAchievementComplete(AchievementRequest pAchievement)
     {
-        AchievementResponse respAchieve = m_WaypointOrder[m_WaypointEndIndex];
+        // Past the last goal the end index equals the count; (-1,-1) then matches no achievement.
+        AchievementResponse respAchieve = m_WaypointEndIndex < m_WaypointOrder.Count ? m_WaypointOrder[m_WaypointEndIndex] : new AchievementResponse(-1, -1);
         Debug.Log("crt ach: " + respAchieve.QuestId + "," + respAchieve.Id);
         Debug.Log("ach: " + pAchievement.QuestId + "," + pAchievement.Id);
         if (respAchieve.CompareTo(new AchievementResponse(pAchievement.QuestId, pAchievement.Id)) == 0)

@@ -121,8 +121,8 @@ public class RcCarWaypointManager : AbstractWaypointManager
 
 	protected override void OnAchievementComplete (AchievementRequest pAchievement)
 	{
-		// Throws if m_WaypointEndIndex is outside the order list.
-		AchievementResponse currentAchievement = m_WaypointOrder[m_WaypointEndIndex];
+		// Past the last goal the end index equals the count; (-1,-1) then matches no achievement.
+		AchievementResponse currentAchievement = m_WaypointEndIndex < m_WaypointOrder.Count ? m_WaypointOrder[m_WaypointEndIndex] : new AchievementResponse(-1, -1);
 		
 		Debug.Log("curr: " + currentAchievement.QuestId + "," + currentAchievement.Id);
 		Debug.Log("scan: " + pAchievement.QuestId + "," + pAchievement.Id);
