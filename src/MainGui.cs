@@ -48,8 +48,8 @@ public class MainGui : MonoBehaviour
     /// </summary>
     void OnGUI()
     {
-        Rect tLookRect = new Rect(m_WalkButtonPos.x, m_WalkButtonPos.y, BUTTON_WIDTH, BUTTON_HEIGHT);
-        if (GUI.Button(tLookRect, "", m_WalkStyleInUse))
+        Rect tWalkRect = new Rect(m_WalkButtonPos.x, m_WalkButtonPos.y, BUTTON_WIDTH, BUTTON_HEIGHT);
+        if (GUI.Button(tWalkRect, "", m_WalkStyleInUse))
         {
             if (m_WalkEnabled)
             {
@@ -57,8 +57,8 @@ public class MainGui : MonoBehaviour
                 Messenger.Invoke("MainGuiWalkClicked");
             }
         }
-        Rect tWalkRect = new Rect(m_LookButtonPos.x, m_LookButtonPos.y, BUTTON_WIDTH, BUTTON_HEIGHT);
-        if (GUI.Button(tWalkRect, "", m_LookStyleInUse))
+        Rect tLookRect = new Rect(m_LookButtonPos.x, m_LookButtonPos.y, BUTTON_WIDTH, BUTTON_HEIGHT);
+        if (GUI.Button(tLookRect, "", m_LookStyleInUse))
         {
             if (m_LookEnabled)
             {
