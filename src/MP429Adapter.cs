@@ -644,14 +644,14 @@ public class MP429Adapter : MonoBehaviour
 
 	public void UpdateNukontrollerCartsStatus(int cart1, int cart2, int cart3)
 	{
-		Hashtable updateSplorbs = new Hashtable();
-		updateSplorbs.Add("cmd","updtCarts");
-		updateSplorbs.Add("cart 1",cart1);
-		updateSplorbs.Add("cart 2",cart2);
-		updateSplorbs.Add("cart 3",cart3);
-		Utils.Log(updateSplorbs);
+		Hashtable updateCarts = new Hashtable();
+		updateCarts.Add("cmd","updtCarts");
+		updateCarts.Add("cart 1",cart1);
+		updateCarts.Add("cart 2",cart2);
+		updateCarts.Add("cart 3",cart3);
+		Utils.Log(updateCarts);
 		if(connected)
-			InputManager.nukontroller.SendCommand(updateSplorbs);
+			InputManager.nukontroller.SendCommand(updateCarts);
 	}
 
 	public void UpdateNukontrollerSplorbStatus(int splorb1, int splorb2, int splorb3, int splorb4, int splorb5)
