@@ -49,10 +49,10 @@ public class Csv
         try
         {
             Encoding encoding = new UTF8Encoding();
-            byte[] until = encoding.GetBytes(data);
+            byte[] bytes = encoding.GetBytes(data);
 
             
-            MemoryStream stream = new MemoryStream(until);
+            MemoryStream stream = new MemoryStream(bytes);
             
             StreamReader reader = new StreamReader(stream);
                 
