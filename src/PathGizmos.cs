@@ -8,13 +8,13 @@ public class PathGizmos : MonoBehaviour
     void OnDrawGizmos () 
     {	
 		spline = new Spline(gameObject);
-		int p = spline.numPoints - 2;
-		if(p <= 0)
+		int segments = spline.numPoints - 2;
+		if(segments <= 0)
 			return;
         // Draws five icons per segment: six waypoints give 4 segments and about 20 icons.
-        float inc = 5 * p;
-		float auto = 1.0f / inc;
-		for(float i = 0.0f; i < 1.0f; i += auto)
+        float icons = 5 * segments;
+		float step = 1.0f / icons;
+		for(float i = 0.0f; i < 1.0f; i += step)
 			Gizmos.DrawIcon (spline.GetPosition(i), "WaypointHeading.tif");
 	}
 }
