@@ -153,7 +153,7 @@ public static class WaypointUtil
 		// A spline of P points gets 5*(P-2) chevrons spaced evenly by parameter. For example, 6
 		// points give 20 chevrons with a step of 0.05.
 		int n = spline.numPoints - 2;		float chevronTotal = (CHEVRONS_PER_WAYPOINT * n);
-		float angle = (float)1 / chevronTotal;
+		float step = 1 / chevronTotal;
 		
 		string chevronSource = "Path/Chevron"	+	pathColor;
 		
@@ -162,9 +162,9 @@ public static class WaypointUtil
 		
 		Vector3 position;		Vector3 nextPosition;		BoxCollider lTrigger;		WaypointTrigger lWaypointTrigger;
 		
-		for (float dt = 0.0f; dt < 1.0f; dt += angle)		{
+		for (float dt = 0.0f; dt < 1.0f; dt += step)		{
 			// Each chevron faces the point one step further along the spline.
-			position = spline.GetPosition(dt);			nextPosition = spline.GetPosition(dt + angle);
+			position = spline.GetPosition(dt);			nextPosition = spline.GetPosition(dt + step);
 			
 			chevron = UnityEngine.Object.Instantiate(Resources.Load(chevronSource), position, Quaternion.identity) as GameObject;
 			chevron.name = "Chevron" + dt;
@@ -175,9 +175,9 @@ public static class WaypointUtil
 			
 			// Only the last chevron, whose next step passes the end of the spline, gets the
 			// trigger and sound. Layer 2 is Unity's Ignore Raycast layer.
-			if (dt+angle > 1)
+			if (dt+step > 1)
 			{
-				lTrigger = (BoxCollider) chevron.AddComponent<BoxCollider>();
+				lTrigger = chevron.AddComponent<BoxCollider>();
 				lTrigger.size = new Vector3(0.6f, -0.57f, 1.2f);
 				lTrigger.center = new Vector3( 0.0f, 0.0f, 0.5f );
 				lTrigger.isTrigger = true;
