@@ -60,9 +60,7 @@ public static class WaypointUtil
 			case "Big_Top_Pulley_Game" :
 				lMapIndex = 3;
 
-				Vector3 lXPos = new Vector3(-248.7073f, 0.1904144f, 295.3223f);
-				
-				Vector3 lCenterPos = lXPos;
+				Vector3 lCenterPos = new Vector3(-248.7073f, 0.1904144f, 295.3223f);
 
 				Vector3 lPlayerPos = new Vector3(-156.3304f, -0.04000032f, 239.7462f);
 				
@@ -87,8 +85,7 @@ public static class WaypointUtil
 			case "Clown_Water_Gmae" :
 				lMapIndex = 3;
 
-				Vector3 lXPos1 = new Vector3(-248.7073f, 0.1904144f, 295.3223f);
-				Vector3 lCenterPos1 = lXPos1;
+				Vector3 lCenterPos1 = new Vector3(-248.7073f, 0.1904144f, 295.3223f);
 
 				Vector3 lPlayerPos1 = new Vector3(-294.7691f, -0.04000032f, 225.5095f);
 				lPlayerPosition = GetPlayerMapCoordinates(lCenterPos1, lPlayerPos1);
@@ -106,8 +103,7 @@ public static class WaypointUtil
 			case "inside_rocket_ride" :
 				lMapIndex = 3;
 
-				Vector3 lXPos2 = new Vector3(-248.7073f, 0.1904144f, 295.3223f);
-				Vector3 lCenterPos2 = lXPos2;
+				Vector3 lCenterPos2 = new Vector3(-248.7073f, 0.1904144f, 295.3223f);
 
 				Vector3 lPlayerPos2 = new Vector3(-248.1323f, -0.04000032f, 294.7294f);
 				lPlayerPosition = GetPlayerMapCoordinates(lCenterPos2, lPlayerPos2);
@@ -116,9 +112,7 @@ public static class WaypointUtil
 			case "Rc_Car_Game_instance" :
 				lMapIndex = 3;
 
-				Vector3 lXPos3 = new Vector3(-248.7073f, 0.1904144f, 295.3223f);
-
-				Vector3 lCenterPos3 = lXPos3;
+				Vector3 lCenterPos3 = new Vector3(-248.7073f, 0.1904144f, 295.3223f);
 
 				Vector3 lPlayerPos3 = new Vector3(-259.4239f, -0.04000032f, 432.6783f);
 				lPlayerPosition = GetPlayerMapCoordinates(lCenterPos3, lPlayerPos3);
