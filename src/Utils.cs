@@ -37,7 +37,7 @@ public class Utils : MonoBehaviour
     public static void setRenderersState(GameObject obj, bool val)
     {
         // Inactive children are included, so their renderers are switched as well.
-        Component[] comps = (Component[])obj.GetComponentsInChildren(typeof(Component), true);
+        Component[] comps = obj.GetComponentsInChildren(typeof(Component), true);
         if(comps != null)
         {
             foreach(Component c in comps)
