@@ -35,7 +35,7 @@ public class PlayerData : MonoBehaviour
 		// The default colour has all channels zero, including alpha, until a real colour is set.
 		m_Color = new Color();
 		// Gender defaults to male until a value is set.
-		m_Gender = true;
+		m_IsMale = true;
 		m_AchievementList = new List<AchievementResponse>();
 		SplorbData.Initialize();
 
@@ -57,7 +57,7 @@ public class PlayerData : MonoBehaviour
 
 	#region Member Variables
 	private static Color m_Color;
-	private static bool m_Gender;
+	private static bool m_IsMale;
 	private static List<AchievementResponse> m_AchievementList;
 	private static string m_SpawnLocation;
 	#endregion
@@ -65,8 +65,8 @@ public class PlayerData : MonoBehaviour
 	#region Mutators
 	public static bool IsMale
 	{
-		get {return m_Gender;}
-		set {m_Gender = value;}
+		get {return m_IsMale;}
+		set {m_IsMale = value;}
 	}
 
 	public static Color PlayerColor
