@@ -28,23 +28,23 @@ public class PlayerModelManager : MonoBehaviour
 	 */
 	private void CreateGenderModel()
 	{
-		GameObject temp;
+		GameObject player;
 
 		// Gender of the player obtained here.
 		if(!PlayerData.IsMale)
 		{
-			temp = Instantiate(Resources.Load("PlayerModels/FemalePlayer"),
+			player = Instantiate(Resources.Load("PlayerModels/FemalePlayer"),
 				transform.position, transform.rotation) as GameObject;
 		}
 		else
 		{
-			temp = Instantiate(Resources.Load("PlayerModels/MalePlayer"),
+			player = Instantiate(Resources.Load("PlayerModels/MalePlayer"),
 				transform.position, transform.rotation) as GameObject;
 		}
 
 		// The clone is created with no parent, so this name makes it findable as "/Player" by the
 		// monitors and SpawnLocation.
-		temp.name = "Player";
+		player.name = "Player";
 	}
 
 	/**
