@@ -31,9 +31,8 @@ static class World
 	public static List<string> Listen(params string[] events)
 	{
 		List<string> heard = new List<string>();
-		foreach (string e in events)
+		foreach (string name in events)
 		{
-			string name = e;
 			Messenger.AddListener(name, () => heard.Add(name));
 			Messenger<string>.AddListener(name, a => heard.Add(name + " " + a));
 			Messenger<int>.AddListener(name, a => heard.Add(name + " " + a));
