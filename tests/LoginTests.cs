@@ -12,16 +12,16 @@ public class LoginTests
 	{
 		World.Reset();
 		SmartFox.Connection = null;
-		List<string> server = new List<string>();
-		OnDebugMessageDelegate watch = server.Add;
+		List<string> trace = new List<string>();
+		OnDebugMessageDelegate watch = trace.Add;
 		SFSEvent.onDebugMessage += watch;
 		Host.Load(() => World.Object("Login").AddComponent<AutomatedLogin>().serverIP = "127.0.0.1");
 		Host.Run(1f);
 		SFSEvent.onDebugMessage -= watch;
 
 		Assert.True(SmartFox.Connection.IsConnected());
-		Assert.Equal("Connected to 127.0.0.1:9339", server[0]);
-		Assert.Single(server, m => m.StartsWith("Login ") && m.EndsWith(" to zone nukoTest"));
+		Assert.Equal("Connected to 127.0.0.1:9339", trace[0]);
+		Assert.Single(trace, m => m.StartsWith("Login ") && m.EndsWith(" to zone nukoTest"));
 		Assert.Contains("getIP()", World.Calls);
 		foreach (string name in new[] { "onConnection", "onConnectionLost", "onLogin", "onRoomListUpdate", "onDebugMessage" })
 			Assert.Null(typeof(SFSEvent).GetField(name, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null));
