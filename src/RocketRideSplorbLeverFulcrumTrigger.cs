@@ -56,7 +56,7 @@ public partial class RocketRideSplorbLeverFulcrumTrigger : MonoBehaviour
     {
         SetReferences();
         SetButtonPositions();
-        ReadPlayerPrefs();
+        ReadSplorbData();
         // This has to run after SetReferences, because it writes to every renderer that
         // SetReferences looks up, so the station starts with no part showing.
         RemoveSplorbs();
@@ -517,7 +517,7 @@ public partial class RocketRideSplorbLeverFulcrumTrigger : MonoBehaviour
         Messenger.RemoveListener("SplorbAllItemsCheat", OnCheatEnabled);
 
         // Refreshes the token flags so the cheat's full lists are seen on the next swipe.
-        ReadPlayerPrefs();
+        ReadSplorbData();
     }
 
 
@@ -619,7 +619,7 @@ public partial class RocketRideSplorbLeverFulcrumTrigger : MonoBehaviour
 
     /*****************************************************************************
         * 
-        *  Method Name: ReadPlayerPrefs
+        *  Method Name: ReadSplorbData
         *  Created On: 2/21/13
         *  Modified On: 7/3/13
         * 
@@ -631,7 +631,7 @@ public partial class RocketRideSplorbLeverFulcrumTrigger : MonoBehaviour
         *  Error Handling: None
         * 
         *****************************************************************************/
-        void ReadPlayerPrefs()
+        void ReadSplorbData()
         {
             // Each flag is true only when that token's list is full. A partly collected token
             // leads to INVALID_SWIPE.

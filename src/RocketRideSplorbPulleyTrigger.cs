@@ -60,7 +60,7 @@ public partial class RocketRideSplorbPulleyTrigger : MonoBehaviour
     {
         SetReferences();
         SetButtonPositions();
-        ReadPlayerPrefs();
+        ReadSplorbData();
         // This has to run after SetReferences, because it uses every object SetReferences found.
         // It hides the pulley and every wrong part.
         RemoveSplorbs();
@@ -511,7 +511,7 @@ public partial class RocketRideSplorbPulleyTrigger : MonoBehaviour
         // The cheat is handled only once. After this, a repeated cheat message is ignored.
         Messenger.RemoveListener("SplorbAllItemsCheat", OnCheatEnabled);
 
-        ReadPlayerPrefs();
+        ReadSplorbData();
     }
 
 
@@ -611,7 +611,7 @@ public partial class RocketRideSplorbPulleyTrigger : MonoBehaviour
 
     /*****************************************************************************
         * 
-        *  Method Name: ReadPlayerPrefs
+        *  Method Name: ReadSplorbData
         *  Created On: 2/21/13
         *  Modified On: 7/3/13
         * 
@@ -623,7 +623,7 @@ public partial class RocketRideSplorbPulleyTrigger : MonoBehaviour
         *  Error Handling: None
         * 
         *****************************************************************************/
-        void ReadPlayerPrefs()
+        void ReadSplorbData()
         {
             // Each flag is true only when that token's list is full. The flags are refreshed in
             // Awake and after the cheat.

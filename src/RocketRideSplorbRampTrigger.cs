@@ -47,8 +47,8 @@ public partial class RocketRideSplorbRampTrigger : MonoBehaviour
         SetReferences();
         //  set the positions for buttons which exit this station
         SetButtonPositions();
-		//	read the player prefs
-		ReadPlayerPrefs();
+		//	read the splorb data
+		ReadSplorbData();
 		//	remove splorbs (alike to instantiating default awareness splorb)
 		RemoveSplorbs();
 		//	listeners
@@ -357,8 +357,8 @@ public partial class RocketRideSplorbRampTrigger : MonoBehaviour
 	{
 		//	remove this listener
 		Messenger.RemoveListener("SplorbAllItemsCheat", OnCheatEnabled);
-		//	read in the player prefs
-		ReadPlayerPrefs();
+		//	read in the splorb data
+		ReadSplorbData();
 	}
 	
 	/// <summary>
@@ -437,9 +437,9 @@ public partial class RocketRideSplorbRampTrigger : MonoBehaviour
 	}
 
 	/// <summary>
- 	/// read in the player prefs
+ 	/// read in the splorb data
  	/// </summary>
-	private void ReadPlayerPrefs(){
+	private void ReadSplorbData(){
 		
 		//	get the booleans
 		m_HasLeverFulcrumSplorb = SplorbData.IsSplorbFull("LeverFulcrumSplorbList");

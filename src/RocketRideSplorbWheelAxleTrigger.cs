@@ -27,14 +27,14 @@ public partial class RocketRideSplorbWheelAxleTrigger : MonoBehaviour
 	private bool m_DisplayGui;
 
 	/// <summary>
-	/// The order matters. ReadPlayerPrefs and RemoveSplorbs need the renderers and objects that
+	/// The order matters. ReadSplorbData and RemoveSplorbs need the renderers and objects that
 	/// SetReferences finds, so the station starts with no machine shown.
 	/// </summary>
 	private void Awake()
 	{
 		SetReferences();
 		SetButtonPositions();
-		ReadPlayerPrefs();
+		ReadSplorbData();
 		RemoveSplorbs();
 		
 		AddListeners();
@@ -261,7 +261,7 @@ public partial class RocketRideSplorbWheelAxleTrigger : MonoBehaviour
 	private void OnCheatEnabled()
 	{
 		Messenger.RemoveListener("SplorbAllItemsCheat", new Callback(OnCheatEnabled));
-		ReadPlayerPrefs();
+		ReadSplorbData();
 	}
 	
 	/// <summary>
@@ -333,7 +333,7 @@ public partial class RocketRideSplorbWheelAxleTrigger : MonoBehaviour
 	/// Called again by the cheat, so collection changes made after Awake are only seen through that
 	/// path.
 	/// </summary>
-	private void ReadPlayerPrefs()
+	private void ReadSplorbData()
 	{		
 		m_HasLeverFulcrumSplorb = SplorbData.IsSplorbFull("LeverFulcrumSplorbList");
 		m_HasInclineSplorb = SplorbData.IsSplorbFull("InclineSplorbList");
