@@ -312,7 +312,7 @@ public partial class RocketRideSplorbLeverFulcrumTrigger : MonoBehaviour
             if (m_HasLeverFulcrumSplorb)
             {
                 // Station index 0 is reported only when the lever and fulcrum are placed.
-                Messenger<int>.Invoke("RocketRideStationComplete", 0);
+                Messenger<int>.Invoke("RocketRideStationComplete", (int)RocketLevelWaypoints.LEVER);
                 CreateCorrectSplorb();
             }
             else

@@ -329,7 +329,7 @@ public partial class RocketRideSplorbPulleyTrigger : MonoBehaviour
             if (m_HasPulleySplorb)
             {
                 // Station index 2 is reported only when the pulley is placed.
-                Messenger<int>.Invoke("RocketRideStationComplete", 2);
+                Messenger<int>.Invoke("RocketRideStationComplete", (int)RocketLevelWaypoints.PULLEY);
                 CreateCorrectSplorb();
             }
             else

@@ -246,7 +246,7 @@ public partial class RocketRideSplorbRampTrigger : MonoBehaviour
 			if (m_HasInclineSplorb)
 			{
 				// Station 4 completion is reported only when the incline is placed.
-				Messenger<int>.Invoke("RocketRideStationComplete", 4);
+				Messenger<int>.Invoke("RocketRideStationComplete", (int)RocketLevelWaypoints.INCLINE);
 				CreateCorrectSplorb();
 				return; // EARLY OUTTTTT!
 			}

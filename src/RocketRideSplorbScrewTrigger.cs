@@ -258,7 +258,7 @@ public partial class RocketRideSplorbScrewTrigger : MonoBehaviour
 			if (m_HasScrewSplorb)
 			{
 				// Station 3 completion is reported only when the screw is placed.
-				Messenger<int>.Invoke("RocketRideStationComplete", 3);
+				Messenger<int>.Invoke("RocketRideStationComplete", (int)RocketLevelWaypoints.SCREW);
 				CreateCorrectSplorb();
 				return; // EARLY OUTTTTT!
 			}

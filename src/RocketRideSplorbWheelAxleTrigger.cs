@@ -193,7 +193,7 @@ public partial class RocketRideSplorbWheelAxleTrigger : MonoBehaviour
 		case "Splorb 5":
 			if(m_HasWheelAxleSplorb)
 			{
-				Messenger<int>.Invoke("RocketRideStationComplete", 1);
+				Messenger<int>.Invoke("RocketRideStationComplete", (int)RocketLevelWaypoints.WHEELAXLE);
 				CreateCorrectSplorb();
 			}
 			else
