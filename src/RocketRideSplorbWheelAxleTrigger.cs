@@ -71,7 +71,7 @@ public partial class RocketRideSplorbWheelAxleTrigger : MonoBehaviour
 			// removes it, so swipes elsewhere are ignored.
 			AddControllerListeners();
 			Messenger<string>.Invoke("MINI_GAME_START", "MINI_GAME_ID_ROCKET_RIDE_SPLORB_SPOT");
-			Messenger<string, string>.AddListener("RfidCardSwiped", new Callback<string, string>(OnRfidCardSwiped));
+			Messenger<string, string>.AddListener("RfidCardSwiped", OnRfidCardSwiped);
 		}
 	}
 
@@ -89,19 +89,19 @@ public partial class RocketRideSplorbWheelAxleTrigger : MonoBehaviour
 		m_SplorbInstantiator.enabled = true;
 
 		RemoveControllerListeners();
-		Messenger<string, string>.RemoveListener("RfidCardSwiped", new Callback<string, string>(OnRfidCardSwiped));
+		Messenger<string, string>.RemoveListener("RfidCardSwiped", OnRfidCardSwiped);
 		Messenger<string>.Invoke("MINI_GAME_END", "MINI_GAME_ID_ROCKET_RIDE_SPLORB_SPOT");
 	}
 
 	
 	private void AddControllerListeners()
 	{
-		Messenger<string>.AddListener("MINI_GAME_END", new Callback<string>(ExitReceivedFromExternal));
+		Messenger<string>.AddListener("MINI_GAME_END", ExitReceivedFromExternal);
 	}
 
 	private void RemoveControllerListeners()
 	{
-		Messenger<string>.RemoveListener("MINI_GAME_END", new Callback<string>(ExitReceivedFromExternal));
+		Messenger<string>.RemoveListener("MINI_GAME_END", ExitReceivedFromExternal);
 	}
 	
 	/// <summary>
@@ -242,15 +242,15 @@ public partial class RocketRideSplorbWheelAxleTrigger : MonoBehaviour
 	{
 		// On scene unload every listener is dropped, including the swipe one. Otherwise a static
 		// Messenger would still call into a destroyed component.
-		Messenger.AddListener("P429SceneUnload", new Callback(RemoveListeners));
-		Messenger.AddListener("SplorbAllItemsCheat", new Callback(OnCheatEnabled));
+		Messenger.AddListener("P429SceneUnload", RemoveListeners);
+		Messenger.AddListener("SplorbAllItemsCheat", OnCheatEnabled);
 	}
 	
 	private void RemoveListeners()
 	{
-		Messenger.RemoveListener("P429SceneUnload", new Callback(RemoveListeners));
-		Messenger.RemoveListener("SplorbAllItemsCheat", new Callback(OnCheatEnabled));
-		Messenger<string, string>.RemoveListener("RfidCardSwiped", new Callback<string, string>(OnRfidCardSwiped));
+		Messenger.RemoveListener("P429SceneUnload", RemoveListeners);
+		Messenger.RemoveListener("SplorbAllItemsCheat", OnCheatEnabled);
+		Messenger<string, string>.RemoveListener("RfidCardSwiped", OnRfidCardSwiped);
 		RemoveControllerListeners();
 	}
 	
@@ -260,7 +260,7 @@ public partial class RocketRideSplorbWheelAxleTrigger : MonoBehaviour
 	/// </summary>
 	private void OnCheatEnabled()
 	{
-		Messenger.RemoveListener("SplorbAllItemsCheat", new Callback(OnCheatEnabled));
+		Messenger.RemoveListener("SplorbAllItemsCheat", OnCheatEnabled);
 		ReadSplorbData();
 	}
 	
