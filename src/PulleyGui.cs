@@ -92,7 +92,7 @@ public partial class PulleyGui : MonoBehaviour
     float m_XPosDiff = 21.871658f;//11.62186f - (-10.2498f);
 
     /// <summary>
-    /// Local Z limits of the pulley top; the left slider and ExternalMoveYSlider both clamp to
+    /// Local Z limits of the pulley top; the left slider and ExternalMoveZSlider both clamp to
     /// these.
     /// </summary>
     private const float LEFT_RIGHT_MIN = -12.76442f;
@@ -460,7 +460,7 @@ public partial class PulleyGui : MonoBehaviour
     {
         Messenger.AddListener("PulleyGameLift", OnLiftButtonClicked);
         Messenger<int>.AddListener("PulleyGameXSlider", ExternalMoveXSlider);
-        Messenger<int>.AddListener("PulleyGameZSlider", ExternalMoveYSlider);
+        Messenger<int>.AddListener("PulleyGameZSlider", ExternalMoveZSlider);
         // Listening to MINI_GAME_END lets the device close the game; OnDisable sends the same
         // message, but the name check in ExitReceivedFromExternal limits it to this game.
         Messenger<string>.AddListener("MINI_GAME_END", ExitReceivedFromExternal);
@@ -469,7 +469,7 @@ public partial class PulleyGui : MonoBehaviour
     {
         Messenger.RemoveListener("PulleyGameLift", OnLiftButtonClicked);
         Messenger<int>.RemoveListener("PulleyGameXSlider", ExternalMoveXSlider);
-        Messenger<int>.RemoveListener("PulleyGameZSlider", ExternalMoveYSlider);
+        Messenger<int>.RemoveListener("PulleyGameZSlider", ExternalMoveZSlider);
         Messenger<string>.RemoveListener("MINI_GAME_END", ExitReceivedFromExternal);
     }
 
@@ -504,9 +504,9 @@ public partial class PulleyGui : MonoBehaviour
     }
 
     /// <summary>
-    /// Drives the Z axis despite the name, e.g. 25 gives -12.76442 + 16.051443 * 0.25 = -8.7516.
+    /// Drives the Z axis, e.g. 25 gives -12.76442 + 16.051443 * 0.25 = -8.7516.
     /// </summary>
-    public void ExternalMoveYSlider(int pPosition)
+    public void ExternalMoveZSlider(int pPosition)
     {
         Debug.Log("ExternalMoveYSlider");
         float position = pPosition / 100.0f;
