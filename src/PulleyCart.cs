@@ -16,7 +16,7 @@ public class PulleyCart : MonoBehaviour
 
     private void OnTriggerEnter(Collider pCollider)
     {
-        Transform transform;
+        Transform itemTransform;
         GameObject collidedObj = pCollider.gameObject;
 
         // don't want the magnet to trigger the cart, but the items it is releasing - making the cart act like a net
@@ -27,23 +27,23 @@ public class PulleyCart : MonoBehaviour
             Destroy(collidedObj.collider);
 
             // make parent DropHelper object so it won't stack the same one on top of itself
-            transform = collidedObj.transform;
+            itemTransform = collidedObj.transform;
             // Parenting under DropHelper keeps caught items moving with the cart.
-            transform.parent = this.transform.Find("DropHelper").transform;
+            itemTransform.parent = this.transform.Find("DropHelper").transform;
 
             // The second item fills the last spot, then the cart's own trigger is removed so no
             // more items are caught, and the train is told to leave.
             if (m_FirstItemSet)
             {
-                transform.localPosition = new Vector3(-0.2018982f, 1.652267f, 0.6443443f);
-                transform.eulerAngles = new Vector3(341.7433f, 0, 63.83016f);
+                itemTransform.localPosition = new Vector3(-0.2018982f, 1.652267f, 0.6443443f);
+                itemTransform.eulerAngles = new Vector3(341.7433f, 0, 63.83016f);
                 Destroy(collider);
                 StartCoroutine(MoveTrain());
             }
             else
             {
-                transform.localPosition = new Vector3(-0.1017632f, 1.667823f, -1.246037f);
-                transform.eulerAngles = new Vector3(22.79132f, 0.9797416f, 287.713f);
+                itemTransform.localPosition = new Vector3(-0.1017632f, 1.667823f, -1.246037f);
+                itemTransform.eulerAngles = new Vector3(22.79132f, 0.9797416f, 287.713f);
                 m_FirstItemSet = true;
             }
         }
