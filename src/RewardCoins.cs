@@ -131,18 +131,18 @@ public class RewardCoins : MonoBehaviour
 		m_CurrentMaterialIndex = (m_CurrentMaterialIndex + 1) % m_PlayerMaterialArray.Length;
 		m_Skin1.renderer.material = m_PlayerMaterialArray[m_CurrentMaterialIndex];
 			
-		// This local hides the field of the same name, so the field is not set here. The FX object
-		// is parented to the player and is not destroyed by this method.
-		GameObject m_Rewards;
-		m_Rewards = Instantiate(Resources.Load("Rewards/TitaniumFX"), 
+		// The FX object is kept in a local, so the m_Rewards field is not set here. It is
+		// parented to the player and is not destroyed by this method.
+		GameObject titaniumFX;
+		titaniumFX = Instantiate(Resources.Load("Rewards/TitaniumFX"), 
 							m_Player.transform.position, m_Player.transform.rotation) as GameObject;
 			
-		m_Rewards.transform.parent = m_Player.transform;
-		m_Rewards.name = "TitaniumFX";
+		titaniumFX.transform.parent = m_Player.transform;
+		titaniumFX.name = "TitaniumFX";
 		
 		// Each suit or boots pickup adds a new AudioSource to the player. The field keeps only the
 		// newest one, and only that one is destroyed at the end.
-		m_RewardAudioSource = (AudioSource)m_Player.AddComponent<AudioSource>();
+		m_RewardAudioSource = m_Player.AddComponent<AudioSource>();
 		m_RewardAudioSource.playOnAwake = false;
 		m_RewardAudioSource.volume = .6f;
 		m_RewardAudioSource.clip = m_TitaniumSuitAudio;
@@ -252,7 +252,7 @@ public class RewardCoins : MonoBehaviour
 		m_hotFootL.name = "HotFootL";
 		m_hotFootR.name = "HotFootR";
 		
-		m_RewardAudioSource = (AudioSource)m_Player.AddComponent<AudioSource>();
+		m_RewardAudioSource = m_Player.AddComponent<AudioSource>();
 		m_RewardAudioSource.playOnAwake = false;
 		m_RewardAudioSource.clip = m_RocketAudio;
 		m_RewardAudioSource.Play();
