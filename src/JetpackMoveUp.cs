@@ -45,13 +45,13 @@ public class JetpackMoveUp : MonoBehaviour {
     void Start () {
         // Full scene path; renaming any bone in this chain makes Find return null and the light
         // access throw.
-        m_JetLight = (GameObject.Find("/MaleJetpack/Root/Spine1/Spine2/Spine3/Spine4/Spine5/Spine6/JetFX/JetpackLight") as GameObject).light;
+        m_JetLight = GameObject.Find("/MaleJetpack/Root/Spine1/Spine2/Spine3/Spine4/Spine5/Spine6/JetFX/JetpackLight").light;
 		// The jet light starts off and is only switched on elsewhere.
 		m_JetLight.enabled = false;
 		
-		m_CenterJet = (GameObject.Find("/MaleJetpack/Root/Spine1/Spine2/Spine3/Spine4/Spine5/Spine6/JetFX/CenterJet") as GameObject);
-		m_LeftJet 	= (GameObject.Find("/MaleJetpack/Root/Spine1/Spine2/Spine3/Spine4/Spine5/Spine6/JetFX/LeftJet") as GameObject);
-		m_RightJet 	= (GameObject.Find("/MaleJetpack/Root/Spine1/Spine2/Spine3/Spine4/Spine5/Spine6/JetFX/RightJet") as GameObject);
+		m_CenterJet = GameObject.Find("/MaleJetpack/Root/Spine1/Spine2/Spine3/Spine4/Spine5/Spine6/JetFX/CenterJet");
+		m_LeftJet 	= GameObject.Find("/MaleJetpack/Root/Spine1/Spine2/Spine3/Spine4/Spine5/Spine6/JetFX/LeftJet");
+		m_RightJet 	= GameObject.Find("/MaleJetpack/Root/Spine1/Spine2/Spine3/Spine4/Spine5/Spine6/JetFX/RightJet");
     }
 		
 	
