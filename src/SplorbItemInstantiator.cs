@@ -59,12 +59,10 @@ public class SplorbItemInstantiator : MonoBehaviour
 	/// </summary>
 	private void OnSplorbCardSwipe( string pNameType, string pTag )
 	{
-		string tempType = pNameType;
-		
-		Debug.Log ( "OnSplorbCardSwipe() " + tempType );	
+		Debug.Log ( "OnSplorbCardSwipe() " + pNameType );	
 		
 		
-		switch( tempType )
+		switch( pNameType )
 		{
 		case "Splorb 1":
 			if( SplorbData.GetSplorbCount( SplorbData.LEVER_FULCRUM_LIST ) == 4 )
@@ -132,10 +130,9 @@ public class SplorbItemInstantiator : MonoBehaviour
 		splorb = Instantiate( Resources.Load( "GenericSplorbs/" + pSplorbName ), pos, tOrigin.rotation ) as GameObject;
 		
 		Transform tSplorb = splorb.transform;
-		Vector3 newPos = new Vector3( 0, 0, 3 );
 		// Translate works in local space, so the machine lands 3 units ahead of the player's
 		// facing.
-		tSplorb.Translate( newPos );
+		tSplorb.Translate( new Vector3( 0, 0, 3 ) );
 		
 		splorb.name = pSplorbName;
 		
