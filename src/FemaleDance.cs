@@ -38,7 +38,7 @@ public class FemaleDance : MonoBehaviour
 			{	
 				if(Input.GetKeyDown(KeyCode.Keypad8) && !AnimationPlaying && m_Skin1.active)
 					{
-						StartCoroutine(DanceTime2());
+						StartCoroutine(DanceTime());
 					}
 			}
 		
@@ -46,7 +46,7 @@ public class FemaleDance : MonoBehaviour
 		/// Hides both skins and disables movement, shows the dance prefab for 12.4 seconds, then
 		/// restores everything.
 		/// </summary>
-		private IEnumerator DanceTime2()
+		private IEnumerator DanceTime()
 			{
 				// Set first so further key presses during the dance are ignored.
 				AnimationPlaying = true;
