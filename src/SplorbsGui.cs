@@ -137,8 +137,8 @@ public partial class SplorbsGui : MonoBehaviour
 	/// <summary>
 	/// Each call starts a new slide-in coroutine, including a call with false.
 	/// </summary>
-	public void SetDisplayButtons(bool pBool){
-		m_DisplayButtons = pBool;
+	public void SetDisplayButtons(bool pDisplay){
+		m_DisplayButtons = pDisplay;
 		StartCoroutine(AnimateButtons());
 	}
 	
