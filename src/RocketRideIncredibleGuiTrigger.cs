@@ -306,33 +306,33 @@ public class RocketRideIncredibleGuiTrigger : MonoBehaviour
         CheckAllSplorbs();
     }
 
-    private void OnSplorbLever(bool pBool)
+    private void OnSplorbLever(bool pCreated)
     {
-        m_SplorbLeverCreated = pBool;
+        m_SplorbLeverCreated = pCreated;
         CheckAllSplorbs();
     }
 
-    private void OnSplorbPulley(bool pBool)
+    private void OnSplorbPulley(bool pCreated)
     {
-        m_SplorbPulleyCreated = pBool;
+        m_SplorbPulleyCreated = pCreated;
         CheckAllSplorbs();
     }
 
-    private void OnSplorbIncline(bool pBool)
+    private void OnSplorbIncline(bool pCreated)
     {
-        m_SplorbRampCreated = pBool;
+        m_SplorbRampCreated = pCreated;
         CheckAllSplorbs();
     }
 
-    private void OnSplorbScrew(bool pBool)
+    private void OnSplorbScrew(bool pCreated)
     {
-        m_SplorbScrewCreated = pBool;
+        m_SplorbScrewCreated = pCreated;
         CheckAllSplorbs();
     }
 
-    private void OnSplorbWheelAxle(bool pBool)
+    private void OnSplorbWheelAxle(bool pCreated)
     {
-        m_SplorbWheelAxleCreated = pBool;
+        m_SplorbWheelAxleCreated = pCreated;
         CheckAllSplorbs();
     }
 
