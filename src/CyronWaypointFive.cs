@@ -29,7 +29,7 @@ public partial class CyronWaypointFive : MonoBehaviour
 	
 	private CyronWaypointManager 	m_WaypointManager;
 	private CyronTextPanelGUI 		m_DialogBox;
-	private AvatarCamera 			m_Gui;
+	private AvatarCamera 			m_AvatarCamera;
 	bool 							m_StationActive;
 	
 	private SplorbsGui				m_SplorbsGui;
@@ -197,7 +197,7 @@ public partial class CyronWaypointFive : MonoBehaviour
 		// CONTINUE TO NEXT WAYPOINT
 		m_WaypointManager.StationActive = false;
 		// Clears the manager's busy flag before reporting so later stations can trigger again.
-		Messenger<int>.Invoke("CyronWaypointComplete", (int)eWaypoint.CYRON_WAYPOINT_FIVE);
+		Messenger<int>.Invoke("CyronWaypointComplete", eWaypoint.CYRON_WAYPOINT_FIVE);
 		
 		// CREATE THIS CYRON ACHIEVEMENT
 		AchievementSaver milestone = AchievementSaver.Initialize();
@@ -221,11 +221,11 @@ public partial class CyronWaypointFive : MonoBehaviour
 		
 		m_WaypointLight.enabled 	= false;
 		
-		m_Gui.EnableAllButtons();
+		m_AvatarCamera.EnableAllButtons();
 		Messenger.Invoke("MainGuiEnableButtons");
 		
 		// When the view is zoomed, look mode is re-entered instead of giving back walking control.
-		if ( !m_Gui.IsZoomed() )
+		if ( !m_AvatarCamera.IsZoomed() )
 		{
 			m_Controller.enabled	= true;
 		}
@@ -271,7 +271,7 @@ public partial class CyronWaypointFive : MonoBehaviour
 			return;
 		}
 		
-		m_Gui	= m_Camera.GetComponent<AvatarCamera>();
+		m_AvatarCamera	= m_Camera.GetComponent<AvatarCamera>();
 		
 		// GRAB LYRIA CAMERA REFERENCE
 		m_LyriaCamera = GameObject.Find ("/Lira_holo_pad/LyriaCamera").camera;
@@ -326,11 +326,11 @@ public partial class CyronWaypointFive : MonoBehaviour
 		if (m_Player != null)
 		{
 			// SET PLAYER CONTROLLER
-			GameObject playerBody 	= GameObject.Find ("/Player/HeadBox");
+			GameObject headBox 	= GameObject.Find ("/Player/HeadBox");
 			
 			// Adds a separate audio source on the head, apart from the one the manager adds in its
 			// own Start.
-			m_PlayerAudioSource 	= playerBody.AddComponent<AudioSource>();
+			m_PlayerAudioSource 	= headBox.AddComponent<AudioSource>();
 			m_Controller 			= m_Player.GetComponent<ThirdPersonController>();
 		}
 		else
