@@ -65,9 +65,9 @@ public class CyronWaypointManager: AbstractWaypointManager
 		// SET AUDIO SOURCE
 		m_Player = GameObject.Find ("/Player");
 		
-		GameObject playerBody 	= GameObject.Find ("/Player/HeadBox");
+		GameObject headBox 	= GameObject.Find ("/Player/HeadBox");
 		
-		m_PlayerAudioSource 	= playerBody.AddComponent<AudioSource>();
+		m_PlayerAudioSource 	= headBox.AddComponent<AudioSource>();
 		m_PlayerAudioSource.playOnAwake = false;
 		m_PlayerAudioSource.clip = m_RacuAudioClips[0];
 		
@@ -145,7 +145,7 @@ public class CyronWaypointManager: AbstractWaypointManager
 			{
 				// Stored as waypoint ids, offset from CYRON_WAYPOINT_ONE, so they compare with
 				// m_WaypointIndex.
-				m_CompletedWaypoints.Add( (int)i + eWaypoint.CYRON_WAYPOINT_ONE );
+				m_CompletedWaypoints.Add( i + eWaypoint.CYRON_WAYPOINT_ONE );
 			}
 		}
 	}
