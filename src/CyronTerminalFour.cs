@@ -157,7 +157,7 @@ public partial class CyronTerminalFour : MonoBehaviour
         m_RewardCardComponent.enabled = true;
         Messenger.Invoke("MainGuiEnableButtons");
         // Station 4 is the id this class also checks in OnStationExit.
-        Messenger<int>.Invoke("CyronWaypointComplete", 4);
+        Messenger<int>.Invoke("CyronWaypointComplete", eWaypoint.CYRON_WAYPOINT_FOUR);
 
         AchievementSaver saver = AchievementSaver.Initialize();
         // Achievement (0, 6) is the one OnStationExit checks with PlayerData.HasAchievement before

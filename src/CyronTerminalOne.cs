@@ -346,7 +346,7 @@ public partial class CyronTerminalOne : MonoBehaviour
         Messenger.Invoke("MainGuiEnableButtons");
 
         // Display transmission for completing the challenge
-        Messenger<int>.Invoke("CyronWaypointComplete", 1);
+        Messenger<int>.Invoke("CyronWaypointComplete", eWaypoint.CYRON_WAYPOINT_ONE);
 
         //Save achievement
         AchievementSaver saver = AchievementSaver.Initialize();

@@ -206,7 +206,7 @@ public partial class CyronTerminalThree : MonoBehaviour
         m_Controller.enabled = true;
 
         // End the waypoint
-        Messenger<int>.Invoke("CyronWaypointComplete", 3);
+        Messenger<int>.Invoke("CyronWaypointComplete", eWaypoint.CYRON_WAYPOINT_THREE);
 
         //Save achievement
         AchievementSaver saver = AchievementSaver.Initialize();

@@ -420,7 +420,7 @@ public partial class CyronTerminalTwo : MonoBehaviour
 		Messenger.RemoveListener("MainGuiWalkClicked", OnWalkBtnClick);
 		Messenger.Invoke("MainGuiEnableButtons");
 		// 2 is this station's id, the same value that OnStationExit checks for.
-		Messenger<int>.Invoke("CyronWaypointComplete", 2);
+		Messenger<int>.Invoke("CyronWaypointComplete", eWaypoint.CYRON_WAYPOINT_TWO);
 		
 		AchievementSaver saver = AchievementSaver.Initialize();
 		// Progress is written when the player leaves by walking, not when the scan completes.

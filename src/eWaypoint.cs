@@ -1,6 +1,6 @@
 /// <summary>
-/// The Cyron waypoint ids. The stations report them with "CyronWaypointComplete" (one to four send
-/// the same numbers as literals), and CyronWaypointManager counts from one to six.
+/// The Cyron waypoint ids. The stations report them with "CyronWaypointComplete", and
+/// CyronWaypointManager counts from one to six.
 /// </summary>
 public static class eWaypoint
 {
