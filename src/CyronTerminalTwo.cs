@@ -301,8 +301,8 @@ public partial class CyronTerminalTwo : MonoBehaviour
 		
 		// Clearing this flag ends the LoopAnimation loop after its current half-second step.
 		m_DisplayController = false;		
-		GUITexture scanCroshair = GameObject.Find("/Challenge/Cards/TutorialController").GetComponent<GUITexture>();
-		scanCroshair.enabled = false;
+		GUITexture controllerCard = GameObject.Find("/Challenge/Cards/TutorialController").GetComponent<GUITexture>();
+		controllerCard.enabled = false;
 	}
 
 	void Update()
@@ -315,12 +315,11 @@ public partial class CyronTerminalTwo : MonoBehaviour
 	
 	private void ExamineObject()
 	{
-		Camera camera = m_Camera;
 		RaycastHit hit;
 		// The ray goes through the screen centre, where the scan circle sits. For 1024x768 the
 		// point is (512, 384).
 		Vector3 point = new Vector3(m_Camera.pixelWidth/2, m_Camera.pixelHeight/2,0);
-		Ray ray = camera.ScreenPointToRay(point);
+		Ray ray = m_Camera.ScreenPointToRay(point);
 		
 		// Only colliders within 100 units count, and only the first one hit, so an object in front
 		// can hide the Flibutar.
@@ -351,16 +350,16 @@ public partial class CyronTerminalTwo : MonoBehaviour
 	
 	private System.Collections.IEnumerator LoopAnimation()
 	{
-		GUITexture scanCroshair = GameObject.Find("/Challenge/Cards/TutorialController").GetComponent<GUITexture>();
+		GUITexture controllerCard = GameObject.Find("/Challenge/Cards/TutorialController").GetComponent<GUITexture>();
 		// The loop keeps running until FlibutarScanned clears m_DisplayController.
 		while(m_DisplayController)
 		{
-			scanCroshair.texture = m_ControllerTextures[3];
-			scanCroshair.enabled = true;
+			controllerCard.texture = m_ControllerTextures[3];
+			controllerCard.enabled = true;
 			
 			yield return new WaitForSeconds(0.5f);
 			
-			scanCroshair.texture = m_ControllerTextures[4];
+			controllerCard.texture = m_ControllerTextures[4];
 			
 			yield return new WaitForSeconds(0.5f);
 		}
