@@ -252,9 +252,9 @@ public partial class CyronTerminalOne : MonoBehaviour
         m_DialogBox.DisplayDialog("To walk and explore the world around you, find the four arrow keys on your keyboard! Then press and hold one of those keys to move in that direction.");
 
         // Display the up and down arrow key instructions
-        GUITexture obj = GameObject.Find("/Challenge/Cards/TutorialController").GetComponent<GUITexture>();
-        obj.texture = m_ControllerTextures[0];
-        obj.enabled = true;
+        GUITexture controllerCard = GameObject.Find("/Challenge/Cards/TutorialController").GetComponent<GUITexture>();
+        controllerCard.texture = m_ControllerTextures[0];
+        controllerCard.enabled = true;
 
         // Wait a few seconds for the player to read the text
         yield return new WaitForSeconds(5f);
@@ -266,7 +266,7 @@ public partial class CyronTerminalOne : MonoBehaviour
         int i = 0;
         while (time < 6f)
         {
-            obj.texture = m_ControllerTextures[i];
+            controllerCard.texture = m_ControllerTextures[i];
             yield return new WaitForSeconds(0.5f);
             time += 0.5f;
             i++;
@@ -325,8 +325,8 @@ public partial class CyronTerminalOne : MonoBehaviour
         m_DialogBox.DisplayDialog("Excellent! You now know how to explore.");
 
         // Hide the controller texture
-        GUITexture obj = GameObject.Find("/Challenge/Cards/TutorialController").GetComponent<GUITexture>();
-        obj.enabled = false;
+        GUITexture controllerCard = GameObject.Find("/Challenge/Cards/TutorialController").GetComponent<GUITexture>();
+        controllerCard.enabled = false;
 
         // Small break for realism
         yield return new WaitForSeconds(m_RacuAudioClips[5].length + 0.5f);

@@ -149,9 +149,9 @@ public partial class CyronTerminalThree : MonoBehaviour
     private void OnEnterVutron()
     {
         // Remove the controller texture
-        GUITexture obj = GameObject.Find("/Challenge/Cards/TutorialController").GetComponent<GUITexture>();
+        GUITexture controllerCard = GameObject.Find("/Challenge/Cards/TutorialController").GetComponent<GUITexture>();
         // The card hidden here is the same scene object the walking station uses.
-        obj.enabled = false;
+        controllerCard.enabled = false;
 
         // Remove this event listener because we no longer need it
         Messenger.RemoveListener("MainGuiOsitClicked", OnEnterVutron);
