@@ -8,7 +8,7 @@ public class FlibSplorbGui : MonoBehaviour {
 
 	private bool m_DisplayButton;
 	private bool m_AnimComplete;
-	private Texture2D m_TextureVariable;
+	private Texture2D m_CurrentTexture;
 	
 	/// <summary>
 	/// The flibuitar textures array where 
@@ -47,23 +47,23 @@ public class FlibSplorbGui : MonoBehaviour {
 	/// </summary>
 	IEnumerator StartAnimation()
 	{
-		m_TextureVariable = m_FlibuitarTextures[0];
+		m_CurrentTexture = m_FlibuitarTextures[0];
 
 		yield return new WaitForSeconds(0.5f);
 
-		m_TextureVariable = m_FlibuitarTextures[1];
+		m_CurrentTexture = m_FlibuitarTextures[1];
 		
 		yield return new WaitForSeconds(0.5f);
 
-		m_TextureVariable = m_FlibuitarTextures[2];
+		m_CurrentTexture = m_FlibuitarTextures[2];
 		
 		yield return new WaitForSeconds(0.5f);
 
-		m_TextureVariable = m_FlibuitarTextures[3];
+		m_CurrentTexture = m_FlibuitarTextures[3];
 		
 		yield return new WaitForSeconds(0.5f);
 		
-		m_TextureVariable = m_FlibuitarTextures[4];
+		m_CurrentTexture = m_FlibuitarTextures[4];
 		
 		m_AnimComplete = true;
 	}	
@@ -85,7 +85,7 @@ public class FlibSplorbGui : MonoBehaviour {
 			else
 			{	
 				Rect FlibRect = new Rect(268, 3, 72, 72);
-				GUI.DrawTexture(FlibRect, this.m_TextureVariable);
+				GUI.DrawTexture(FlibRect, this.m_CurrentTexture);
 			}
 		}
 	}
