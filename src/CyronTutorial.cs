@@ -237,8 +237,8 @@ public class CyronTutorial : MonoBehaviour
 	{
 		// Progress value 1 is written when the tutorial begins. SendLyriaReminder writes 2 at the
 		// end.
-		AchievementSaver a = AchievementSaver.Initialize();
-     	a.Write(0, 1);
+		AchievementSaver saver = AchievementSaver.Initialize();
+		saver.Write(0, 1);
 		yield return new WaitForSeconds(1);
 		
 		//Listener set here because this needs to be continuously active throughout the tutorial.
@@ -544,7 +544,7 @@ public class CyronTutorial : MonoBehaviour
 	 * After the dialog it advances to objective 7, "Check Status", when the players steps away from the vutron.
 	 * 
 	 */
-	private void OnRacuScanned(string pRacu)
+	private void OnRacuScanned(string pItemName)
 	{
 		Debug.LogError("just played audio, waiting for scan");
 		Messenger<string>.RemoveListener("SplorbItemScanned", OnRacuScanned);
@@ -552,7 +552,7 @@ public class CyronTutorial : MonoBehaviour
 		// Counts are dispatched before the overlay opens, so it shows current values.
 		SplorbData.DispatchSplorbCounts();
 		
-		FlashCommUtil.SendToFlash("openOsit", pRacu);
+		FlashCommUtil.SendToFlash("openOsit", pItemName);
 		
 		// Opening the vutron counts as being inside it. Later walk or look clicks count as
 		// leaving, and the vutron button counts as entering again.
@@ -890,8 +890,8 @@ public class CyronTutorial : MonoBehaviour
 	//Lyria Reminder Dossier
 	private void SendLyriaReminder()
 	{
-		AchievementSaver a = AchievementSaver.Initialize();
-     	a.Write(0, 2);
+		AchievementSaver saver = AchievementSaver.Initialize();
+		saver.Write(0, 2);
 		Messenger.AddListener("MainGuiLookClicked", OnExitLyriaReminder);
 		Messenger.AddListener("MainGuiWalkClicked", OnExitLyriaReminder);
 		
