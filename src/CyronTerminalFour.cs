@@ -525,8 +525,8 @@ public partial class CyronTerminalFour : MonoBehaviour
         }
         else
         {
-            Transform pl = m_Player.transform;
-			m_Flibuitar = Instantiate(Resources.Load("Cyron/FlibuitarAppear"), pl.position + new Vector3(0,1,0), pl.rotation) as GameObject;
+            Transform playerTransform = m_Player.transform;
+            m_Flibuitar = Instantiate(Resources.Load("Cyron/FlibuitarAppear"), playerTransform.position + new Vector3(0,1,0), playerTransform.rotation) as GameObject;
             m_Flibuitar.transform.Translate(new Vector3(0, 0, 3));
             m_Flibuitar.transform.Rotate(new Vector3(0, 180, 0));
             m_Flibuitar.name = "FlibuitarAppear";
