@@ -45,7 +45,7 @@ public partial class RedHorizontalScrewGui : MonoBehaviour
 	private bool					m_DisplayGui				= false;
 
 	private Transform				m_CannonTransform			= null;		// Assigned in SetReferences()
-	private float					m_CannonXPos				= 0.0f;		//AssignedInOnEnableEvent
+	private float					m_CannonZPos				= 0.0f;		//AssignedInOnEnableEvent
 	private float					m_ScrewPosition				= 0.0f;
 
 	void Awake ()
@@ -76,7 +76,7 @@ public partial class RedHorizontalScrewGui : MonoBehaviour
 		m_MaleTurnScrewAnimation.SetActiveRecursively(true);
 
 		// Set starting position
-		m_CannonXPos = m_CannonTransform.localPosition.z;
+		m_CannonZPos = m_CannonTransform.localPosition.z;
 
 		// Change cameras
 		m_MainCamera.active = false;
@@ -144,9 +144,9 @@ public partial class RedHorizontalScrewGui : MonoBehaviour
 	/// </summary>
 	private void OnUpButtonClicked ()
 	{
-		if (m_CannonXPos + SCREW_MOVE_DISTANCE < SCREW_MAX)
+		if (m_CannonZPos + SCREW_MOVE_DISTANCE < SCREW_MAX)
 		{
-			m_CannonXPos += SCREW_MOVE_DISTANCE;
+			m_CannonZPos += SCREW_MOVE_DISTANCE;
 			m_MaleTurnScrewAnimation.animation.Play("TurnCW");
 			Messenger.Invoke("RED_CANNON_MOVED");
 			StartCoroutine(MoveSprayer());
@@ -159,9 +159,9 @@ public partial class RedHorizontalScrewGui : MonoBehaviour
 	/// </summary>
 	private void OnDownButtonClicked ()
 	{
-		if (m_CannonXPos - SCREW_MOVE_DISTANCE > SCREW_MIN)
+		if (m_CannonZPos - SCREW_MOVE_DISTANCE > SCREW_MIN)
 		{
-			m_CannonXPos -= SCREW_MOVE_DISTANCE;
+			m_CannonZPos -= SCREW_MOVE_DISTANCE;
 			m_MaleTurnScrewAnimation.animation.Play("TurnCCW");
 			Messenger.Invoke("RED_CANNON_MOVED");
 			StartCoroutine(MoveSprayer());
@@ -177,18 +177,18 @@ public partial class RedHorizontalScrewGui : MonoBehaviour
 		Vector3 newPosition = new Vector3(m_CannonTransform.localPosition.x, m_CannonTransform.localPosition.y, m_CannonTransform.localPosition.z);
 		m_ScrewPosition = newPosition.z;
 
-		if (m_ScrewPosition > m_CannonXPos)
+		if (m_ScrewPosition > m_CannonZPos)
 		{
-			while (newPosition.z > m_CannonXPos)
+			while (newPosition.z > m_CannonZPos)
 			{
-				newPosition.z = Mathf.Max(newPosition.z - 0.005f, m_CannonXPos);
+				newPosition.z = Mathf.Max(newPosition.z - 0.005f, m_CannonZPos);
 				m_CannonTransform.localPosition = newPosition;
 				yield return null;
 			}
 		}else{
-			while (newPosition.z < m_CannonXPos)
+			while (newPosition.z < m_CannonZPos)
 			{
-				newPosition.z = Mathf.Min(newPosition.z + 0.005f, m_CannonXPos);
+				newPosition.z = Mathf.Min(newPosition.z + 0.005f, m_CannonZPos);
 				m_CannonTransform.localPosition = newPosition;
 				yield return null;
 			}
