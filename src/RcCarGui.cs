@@ -25,17 +25,17 @@ public partial class RcCarGui : MonoBehaviour
 	
 	private const float RAMP_ANG_MIN = -90f;
 	private const float RAMP_ANG_MAX = -0.3559f;
-	private const float RAMP_POS_MAX = 10.82f;
-	private const float RAMP_POS_MIN = 15.65f;
+	private const float RAMP_POS_MIN = 10.82f;
+	private const float RAMP_POS_MAX = 15.65f;
 	
 	/// <summary>
 	/// Angle range from the lower to the upper limit: -0.3559 - (-90) = 89.6441 degrees.
 	/// </summary>
 	private readonly float m_YPosDiff = (RAMP_ANG_MAX - RAMP_ANG_MIN);
 	/// <summary>
-	/// RAMP_POS_MIN is the larger value, so this is 15.65 - 10.82 = 4.83.
+	/// Position range from the lower to the upper limit: 15.65 - 10.82 = 4.83.
 	/// </summary>
-	private readonly float m_XPosDiff = (RAMP_POS_MIN - RAMP_POS_MAX);
+	private readonly float m_XPosDiff = (RAMP_POS_MAX - RAMP_POS_MIN);
 	
 	// ATTRIBUTES
 	public Texture m_LockTexture;
@@ -225,9 +225,9 @@ public partial class RcCarGui : MonoBehaviour
 		
 		float lHorzSliderCurrentValue;
 		Rect lHSliderRect = new Rect(m_HSliderPos.x, m_HSliderPos.y, HORIZ_SLIDER_WIDTH, HORIZ_SLIDER_HEIGHT);
-		// MIN is passed as the slider's left value and is the larger position, so moving the
-		// slider right lowers the x position.
-		lHorzSliderCurrentValue = GUI.HorizontalSlider(lHSliderRect, m_RampPosition, RAMP_POS_MIN, RAMP_POS_MAX, m_HSliderStyleEnabled, m_HThumbStyleEnabled);
+		// MAX is passed as the slider's left value, so moving the slider right lowers the x
+		// position.
+		lHorzSliderCurrentValue = GUI.HorizontalSlider(lHSliderRect, m_RampPosition, RAMP_POS_MAX, RAMP_POS_MIN, m_HSliderStyleEnabled, m_HThumbStyleEnabled);
 		// Slider changes apply only after the ramp is activated; until then the lock texture is
 		// drawn over it.
 		if(lHorzSliderCurrentValue != m_RampPosition && m_SlidersEnabled)
@@ -469,9 +469,9 @@ public partial class RcCarGui : MonoBehaviour
 			// The external value is a percentage; 50 gives 10.82 + 4.83 × 0.5 = 13.235, and the
 			// clamp keeps values outside 0 to 100 within the range.
 			float lSliderPercentage = pPosition/100f;
-			float lXPosDiff = RAMP_POS_MAX + (m_XPosDiff * lSliderPercentage);
+			float lXPosDiff = RAMP_POS_MIN + (m_XPosDiff * lSliderPercentage);
 			
-			m_RampPosition = Mathf.Clamp(lXPosDiff, RAMP_POS_MAX, RAMP_POS_MIN);
+			m_RampPosition = Mathf.Clamp(lXPosDiff, RAMP_POS_MIN, RAMP_POS_MAX);
 			UpdateRampPosition();
 		}
 	}
