@@ -402,8 +402,8 @@ public partial class RcCarGui : MonoBehaviour
 			string lSplorbName = "planeRC";
 			Messenger<string>.Invoke("SplorbItemScanned",lSplorbName);
 			
-			AchievementSaver as3 = AchievementSaver.Initialize();
-			as3.Write((int)CharacterEnum.Synapse, 3);
+			AchievementSaver lAchievementSaver = AchievementSaver.Initialize();
+			lAchievementSaver.Write((int)CharacterEnum.Synapse, 3);
 			
 			Messenger.Invoke("MainGuiOsitClicked");
 			FlashCommUtil.SendToFlash("openSplorb", lSplorbName);
@@ -469,9 +469,9 @@ public partial class RcCarGui : MonoBehaviour
 			// The external value is a percentage; 50 gives 10.82 + 4.83 × 0.5 = 13.235, and the
 			// clamp keeps values outside 0 to 100 within the range.
 			float lSliderPercentage = pPosition/100f;
-			float lXPosDiff = RAMP_POS_MIN + (m_XPosDiff * lSliderPercentage);
+			float lRampPosition = RAMP_POS_MIN + (m_XPosDiff * lSliderPercentage);
 			
-			m_RampPosition = Mathf.Clamp(lXPosDiff, RAMP_POS_MIN, RAMP_POS_MAX);
+			m_RampPosition = Mathf.Clamp(lRampPosition, RAMP_POS_MIN, RAMP_POS_MAX);
 			UpdateRampPosition();
 		}
 	}
@@ -483,9 +483,9 @@ public partial class RcCarGui : MonoBehaviour
 			float lSliderPercentage = pPosition/100f;
 			// 50 percent gives -90 + 89.6441 × 0.5 ≈ -45.18 degrees; out-of-range input is
 			// clamped.
-			float lYPosDiff = RAMP_ANG_MIN + (m_YPosDiff	* lSliderPercentage);
+			float lRampAngle = RAMP_ANG_MIN + (m_YPosDiff	* lSliderPercentage);
 			
-			m_RampAngle = Mathf.Clamp(lYPosDiff, RAMP_ANG_MIN, RAMP_ANG_MAX);
+			m_RampAngle = Mathf.Clamp(lRampAngle, RAMP_ANG_MIN, RAMP_ANG_MAX);
 			UpdateRampAngle();
 		}
 	}
