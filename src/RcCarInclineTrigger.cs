@@ -62,7 +62,7 @@ public class RcCarInclineTrigger : MonoBehaviour{
             float screenHeight = Screen.height;
             float buttonWidth = 160f;
 
-            Rect buttonPosition = new Rect((screenWidth - buttonWidth) / 2, (float)screenHeight - 40, buttonWidth, 20);
+            Rect buttonPosition = new Rect((screenWidth - buttonWidth) / 2, screenHeight - 40, buttonWidth, 20);
 
             // The button is drawn whenever the player is inside the trigger, but does nothing
             // before ten pops.

@@ -274,8 +274,8 @@ public partial class RedVerticalScrewGui : MonoBehaviour
         
         if( mainGuiGo != null )
         {
-            m_MainGui = (MainGui)mainGuiGo.GetComponent<MainGui>();
-            m_SplorbProgress = (Zone2SplorbProgress)mainGuiGo.GetComponent<Zone2SplorbProgress>();
+            m_MainGui = mainGuiGo.GetComponent<MainGui>();
+            m_SplorbProgress = mainGuiGo.GetComponent<Zone2SplorbProgress>();
             
             if( m_MainGui == null )
             {
@@ -350,10 +350,10 @@ public partial class RedVerticalScrewGui : MonoBehaviour
         
         if( playerGo != null )
         {
-            m_PlayersSkin1 = (SkinnedMeshRenderer)playerGo.transform.Find("Skin1").GetComponent<SkinnedMeshRenderer>();
-            m_PlayersSkin2 = (SkinnedMeshRenderer)playerGo.transform.Find("Skin2").GetComponent<SkinnedMeshRenderer>();
-            m_Controller = (ThirdPersonController)playerGo.GetComponent<ThirdPersonController>();
-            m_SplorbInstantiator = (SplorbItemInstantiator)playerGo.GetComponent<SplorbItemInstantiator>();
+            m_PlayersSkin1 = playerGo.transform.Find("Skin1").GetComponent<SkinnedMeshRenderer>();
+            m_PlayersSkin2 = playerGo.transform.Find("Skin2").GetComponent<SkinnedMeshRenderer>();
+            m_Controller = playerGo.GetComponent<ThirdPersonController>();
+            m_SplorbInstantiator = playerGo.GetComponent<SplorbItemInstantiator>();
             
             if( m_Controller == null )
             {
