@@ -22,13 +22,13 @@ public class WaterCollision : MonoBehaviour
             m_CollisionAlreadyOccurred = true;
             m_Collider = pCollider;
 
-            Transform waterTransform = pCollider.transform;
-            GameObject waterPrefab;
+            Transform carTransform = pCollider.transform;
+            GameObject splash;
             
-			waterPrefab = Instantiate(Resources.Load("RcCarGame/RcCar Splash Particles"),
-							waterTransform.position, Quaternion.Euler(Vector3.zero)) as GameObject;
+			splash = Instantiate(Resources.Load("RcCarGame/RcCar Splash Particles"),
+							carTransform.position, Quaternion.Euler(Vector3.zero)) as GameObject;
 			
-			waterPrefab.name = "SplashParticles";
+			splash.name = "SplashParticles";
         }
     }
 
