@@ -22,7 +22,7 @@ public class RcCarGateTrigger : MonoBehaviour
         // The gate camera starts off and is only switched on during the opening animation.
         m_GateCamera.GetComponent<Camera>().enabled = false;
 
-        if (PlayerData.HasAchievement(3, 4))
+        if (PlayerData.HasAchievement((int)CharacterEnum.Synapse, 4))
         {
             AutomaticallyOpenGate();
         }
@@ -63,7 +63,7 @@ public class RcCarGateTrigger : MonoBehaviour
 
         // Saving 3,4 lets Awake open the gate without the animation on later loads.
         AchievementSaver saver = AchievementSaver.Initialize();
-        saver.Write(3, 4);
+        saver.Write((int)CharacterEnum.Synapse, 4);
         
         // The gate camera stays on for 4 seconds before control returns to the game camera.
         yield return new WaitForSeconds(4f);

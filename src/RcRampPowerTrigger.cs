@@ -39,7 +39,7 @@ public class RcRampPowerTrigger : MonoBehaviour
 		
 		// With 3,6 already saved the ramp is activated at once, the handle is turned, and this
 		// trigger is destroyed.
-		if (PlayerData.HasAchievement(3, 6))
+		if (PlayerData.HasAchievement((int)CharacterEnum.Synapse, 6))
 		{
 			Messenger.Invoke("RcCarActiveRamp");
 			m_PowerHandle.transform.Rotate(new Vector3(270f, 0, 0));
@@ -124,7 +124,7 @@ public class RcRampPowerTrigger : MonoBehaviour
     void AnimComplete()
     {
         AchievementSaver achievementSaver = AchievementSaver.Initialize();
-        achievementSaver.Write(3, 6);
+        achievementSaver.Write((int)CharacterEnum.Synapse, 6);
 		
 		m_MainCamera.enabled = true;
         m_PowerBoxCamera.enabled = false;
