@@ -9,7 +9,7 @@ public class PurpleHorizontalScrewTrigger : MonoBehaviour
   //---------------------------------------
   private void Awake()
   {
-    m_Gui = base.gameObject.GetComponent<PurpleHorizontalScrewGui>();
+    m_Gui = gameObject.GetComponent<PurpleHorizontalScrewGui>();
     
     if(m_Gui == null)
     {

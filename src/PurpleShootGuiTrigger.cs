@@ -9,7 +9,7 @@ public class PurpleShootGuiTrigger : MonoBehaviour
   //---------------------------------------
   private void Awake()
   {
-    m_Gui = base.gameObject.GetComponent<PurpleShootGui>();
+    m_Gui = gameObject.GetComponent<PurpleShootGui>();
     
     if(m_Gui == null)
     {

@@ -9,7 +9,7 @@ public class RedShootGuiTrigger : MonoBehaviour
   //---------------------------------------
   private void Awake()
   {
-    m_Gui = base.gameObject.GetComponent<RedShootGui>();
+    m_Gui = gameObject.GetComponent<RedShootGui>();
     
     if(m_Gui == null)
     {
