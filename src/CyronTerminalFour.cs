@@ -157,7 +157,7 @@ public partial class CyronTerminalFour : MonoBehaviour
         m_RewardCardComponent.enabled = true;
         Messenger.Invoke("MainGuiEnableButtons");
         // Station 4 is the id this class also checks in OnStationExit.
-        Messenger<int>.Invoke("CyronWaypointComplete", 4);
+        Messenger<int>.Invoke("CyronWaypointComplete", eWaypoint.CYRON_WAYPOINT_FOUR);
 
         AchievementSaver saver = AchievementSaver.Initialize();
         // Achievement (0, 6) is the one OnStationExit checks with PlayerData.HasAchievement before
@@ -525,8 +525,8 @@ public partial class CyronTerminalFour : MonoBehaviour
         }
         else
         {
-            Transform pl = m_Player.transform;
-			m_Flibuitar = Instantiate(Resources.Load("Cyron/FlibuitarAppear"), pl.position + new Vector3(0,1,0), pl.rotation) as GameObject;
+            Transform playerTransform = m_Player.transform;
+            m_Flibuitar = Instantiate(Resources.Load("Cyron/FlibuitarAppear"), playerTransform.position + new Vector3(0,1,0), playerTransform.rotation) as GameObject;
             m_Flibuitar.transform.Translate(new Vector3(0, 0, 3));
             m_Flibuitar.transform.Rotate(new Vector3(0, 180, 0));
             m_Flibuitar.name = "FlibuitarAppear";

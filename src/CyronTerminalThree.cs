@@ -149,9 +149,9 @@ public partial class CyronTerminalThree : MonoBehaviour
     private void OnEnterVutron()
     {
         // Remove the controller texture
-        GUITexture obj = GameObject.Find("/Challenge/Cards/TutorialController").GetComponent<GUITexture>();
+        GUITexture controllerCard = GameObject.Find("/Challenge/Cards/TutorialController").GetComponent<GUITexture>();
         // The card hidden here is the same scene object the walking station uses.
-        obj.enabled = false;
+        controllerCard.enabled = false;
 
         // Remove this event listener because we no longer need it
         Messenger.RemoveListener("MainGuiOsitClicked", OnEnterVutron);
@@ -206,7 +206,7 @@ public partial class CyronTerminalThree : MonoBehaviour
         m_Controller.enabled = true;
 
         // End the waypoint
-        Messenger<int>.Invoke("CyronWaypointComplete", 3);
+        Messenger<int>.Invoke("CyronWaypointComplete", eWaypoint.CYRON_WAYPOINT_THREE);
 
         //Save achievement
         AchievementSaver saver = AchievementSaver.Initialize();

@@ -48,8 +48,8 @@ public partial class RocketRideSplorbScrewTrigger : MonoBehaviour
         SetReferences();
         //  set the positions for buttons which exit this station
         SetButtonPositions();
-		//	read the player prefs
-		ReadPlayerPrefs();
+		//	read the splorb data
+		ReadSplorbData();
 		//	remove splorbs (alike to instantiating default awareness splorb)
 		RemoveSplorbs();
 		//	listeners
@@ -258,7 +258,7 @@ public partial class RocketRideSplorbScrewTrigger : MonoBehaviour
 			if (m_HasScrewSplorb)
 			{
 				// Station 3 completion is reported only when the screw is placed.
-				Messenger<int>.Invoke("RocketRideStationComplete", 3);
+				Messenger<int>.Invoke("RocketRideStationComplete", (int)RocketLevelWaypoints.SCREW);
 				CreateCorrectSplorb();
 				return; // EARLY OUTTTTT!
 			}
@@ -357,8 +357,8 @@ public partial class RocketRideSplorbScrewTrigger : MonoBehaviour
 	{
 		//	remove this listener
 		Messenger.RemoveListener("SplorbAllItemsCheat", OnCheatEnabled);
-		//	read in the player prefs
-		ReadPlayerPrefs();
+		//	read in the splorb data
+		ReadSplorbData();
 	}
 	
 	/// <summary>
@@ -437,9 +437,9 @@ public partial class RocketRideSplorbScrewTrigger : MonoBehaviour
 	}
 
 	/// <summary>
- 	/// read in the player prefs
+ 	/// read in the splorb data
  	/// </summary>
-	private void ReadPlayerPrefs(){
+	private void ReadSplorbData(){
 		
 		//	get the booleans
 		m_HasLeverFulcrumSplorb = SplorbData.IsSplorbFull("LeverFulcrumSplorbList");
