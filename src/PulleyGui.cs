@@ -508,7 +508,7 @@ public partial class PulleyGui : MonoBehaviour
     /// </summary>
     public void ExternalMoveZSlider(int pPosition)
     {
-        Debug.Log("ExternalMoveYSlider");
+        Debug.Log("ExternalMoveZSlider");
         float position = pPosition / 100.0f;
         float diff = m_ZPosDiff * position;
         float newValue = LEFT_RIGHT_MIN + diff;
