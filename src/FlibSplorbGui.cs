@@ -27,9 +27,9 @@ public class FlibSplorbGui : MonoBehaviour {
 		m_AnimComplete = false;	
 	}
 	
-	public void SetDisplayButton(bool pBool)
+	public void SetDisplayButton(bool pDisplay)
 	{
-		m_DisplayButton = pBool;
+		m_DisplayButton = pDisplay;
 	}
 	
 	/// <summary>

@@ -13,9 +13,9 @@ public class GreenBalloon : MonoBehaviour {
         m_ExpandingBalloon = false;
 	}
 
-    public void Expand(bool pBool)
+    public void Expand(bool pExpand)
     {
-        m_ExpandingBalloon = pBool;
+        m_ExpandingBalloon = pExpand;
     }
 	
 	void Update () {

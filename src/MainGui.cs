@@ -79,9 +79,9 @@ public class MainGui : MonoBehaviour
     /// <summary>
     /// Walk and look are exclusive: enabling one disables the other and swaps their up/down styles.
     /// </summary>
-    void EnableWalkMode(bool pBool)
+    void EnableWalkMode(bool pEnabled)
     {
-        m_WalkEnabled = pBool;
+        m_WalkEnabled = pEnabled;
         m_LookEnabled = !m_WalkEnabled;
 
         if (m_WalkEnabled)

@@ -16,9 +16,9 @@ public class PurpleBalloon : MonoBehaviour
     m_ExpandingBalloon = false;
   }
   
-  public void Expand(bool pBool)
+  public void Expand(bool pExpand)
   {
-    m_ExpandingBalloon = pBool;
+    m_ExpandingBalloon = pExpand;
   }
   
   private void Update()

@@ -37,9 +37,9 @@ public class RedBalloon : MonoBehaviour
     
     #region Public Methods
     
-    public void Expand(bool pBool)
+    public void Expand(bool pExpand)
     {
-        m_ExpandingBalloon = pBool;
+        m_ExpandingBalloon = pExpand;
     }
     
     #endregion

@@ -116,12 +116,12 @@ public partial class StrongManGui : MonoBehaviour
 		m_BlobShadow = GameObject.Find("/Player/blob shadow projector").GetComponent<Projector>();
 	}
 
-	private void ShowPlayer(bool pBool)
+	private void ShowPlayer(bool pShow)
 	{
-		m_Skin1.enabled = pBool;
-		m_Skin2.enabled = pBool;
-		m_BlobShadow.enabled = pBool;
-		m_Controller.enabled = pBool;
+		m_Skin1.enabled = pShow;
+		m_Skin2.enabled = pShow;
+		m_BlobShadow.enabled = pShow;
+		m_Controller.enabled = pShow;
 	}
 
 	private void OnEnable()

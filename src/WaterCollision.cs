@@ -35,8 +35,8 @@ public class WaterCollision : MonoBehaviour
     /// <summary>
     /// Called from outside to re-arm the splash, for example once a new car is in play.
     /// </summary>
-    public void SetCollisionAlreadyOccurred(bool pBool)
+    public void SetCollisionAlreadyOccurred(bool pOccurred)
     {
-        m_CollisionAlreadyOccurred = pBool;
+        m_CollisionAlreadyOccurred = pOccurred;
     }
 }
